@@ -114,7 +114,7 @@ public class COPassiveSkillManager2D : MonoBehaviour {
         {
             spawnDelayPercentage = float.Parse(coInfo.passiveSkillParameters);
         }
-        else if (coID == TeamManager2D.COIDs.NikaBernhadi)
+        else if (coID == TeamManager2D.COIDs.NikaNiels)
         {
             // The list is "percentage,interval": index 0 is the percentage and index 1 is the
             // interval.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JsonFx;
 
 /// <summary>
 /// Per-team battle HUD for the commander and vehicle effect buttons and their cooldown meters.

@@ -944,7 +944,7 @@ public class CampaignHandler : MonoBehaviour {
 		// The screen closes before the purchase request is sent.
 		CancelPromotion();
 		
-		string productID = "com.example.nitropia.bronzepack";
+		string productID = "com.ixnebex.nitropia.bronzepack";
 		
 		promotionStore.PurchaseProduct( productID );
 		

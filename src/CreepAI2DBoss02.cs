@@ -417,7 +417,7 @@ public class CreepAI2DBoss02 : CreepAI2DMoving
 		{
 			// A bomb tower stays targeted regardless of distance. Under AttackAndLeave, each
 			// re-check rolls attackStopAndMoveonProbability to decide whether to keep attacking.
-			if (lockedTargetLongRange.towerType == Tower2D.TowerType.Bomb)
+			if (lockedTargetLongRange.towerType == Tower2D.TowerType.Fixed)
 			{
 				if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
 				{
@@ -473,7 +473,7 @@ public class CreepAI2DBoss02 : CreepAI2DMoving
 		{
 			if (GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 			{
-				if (tw.towerType == Tower2D.TowerType.Bomb)
+				if (tw.towerType == Tower2D.TowerType.Fixed)
 				{
 					if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
 					{
@@ -564,7 +564,7 @@ public class CreepAI2DBoss02 : CreepAI2DMoving
 	{
 		if (lockedTargetShortRange != null && lockedTargetShortRange.IsAlive())
 		{
-			if (lockedTargetShortRange.towerType == Tower2D.TowerType.Bomb)
+			if (lockedTargetShortRange.towerType == Tower2D.TowerType.Fixed)
 			{
 				if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
 				{
@@ -620,7 +620,7 @@ public class CreepAI2DBoss02 : CreepAI2DMoving
 		{
 			if (GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 			{
-				if (tw.towerType == Tower2D.TowerType.Bomb)
+				if (tw.towerType == Tower2D.TowerType.Fixed)
 				{
 					if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
 					{

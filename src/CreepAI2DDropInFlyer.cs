@@ -360,7 +360,7 @@ public class CreepAI2DDropInFlyer : CreepAI2DMoving {
         // Only one target at a time is allowed. The GameManager weight check decides whether this
         // tower may take another attacker.
         if(lockedTarget == null && tw.IsAlive() && tw.TowerNotMovingAndReady() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw)){
-            if(tw.towerType == Tower2D.TowerType.Hybrid){
+            if(tw.towerType == Tower2D.TowerType.Fixed){
                 // AttackAndLeave creeps engage a hybrid tower only with decideToAttackProbability
                 // percent chance. Other behaviours always engage.
                 if(creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave){
@@ -382,7 +382,7 @@ public class CreepAI2DDropInFlyer : CreepAI2DMoving {
     
     private void AttackFirstTime(){
         if(DoTowerAliveCheck()){
-            if(lockedTarget.towerType==Tower2D.TowerType.Hybrid){
+            if(lockedTarget.towerType==Tower2D.TowerType.Fixed){
                 DoTheAttacking();
             }else if(lockedTarget.towerType==Tower2D.TowerType.GroundUnit && lockedTarget.TowerNotMovingAndReady() && CheckDistanceToLockedTowerWithInAttackRange()){
                 DoTheAttacking();
@@ -396,7 +396,7 @@ public class CreepAI2DDropInFlyer : CreepAI2DMoving {
     
     private void AttackAgain(){
         if(DoTowerAliveCheck()){
-            if(lockedTarget.towerType==Tower2D.TowerType.Hybrid){
+            if(lockedTarget.towerType==Tower2D.TowerType.Fixed){
                 // With AttackAndLeave, the creep keeps attacking only when rnd is greater than
                 // attackStopAndMoveonProbability; otherwise it moves on.
                 int rnd=UnityEngine.Random.Range(0,100);

@@ -306,9 +306,9 @@ public class CreepAI2DFlyingDragon : CreepAI2DMoving
 		if (lockedTarget == null && tw.IsAlive() && tw.TowerNotMovingAndReady() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 		{
 			
-			// Air units are attacked regardless of distance; AttackAndLeave only commits with
+			// Fixed towers are attacked regardless of distance; AttackAndLeave only commits with
 			// decideToAttackProbability percent chance.
-			if (tw.towerType == Tower2D.TowerType.AirUnit)
+			if (tw.towerType == Tower2D.TowerType.Fixed)
 			{
 			
 				if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave) 
@@ -348,7 +348,7 @@ public class CreepAI2DFlyingDragon : CreepAI2DMoving
 	{
 		if (DoTowerAliveCheck())
 		{
-			if (lockedTarget.towerType == Tower2D.TowerType.AirUnit)
+			if (lockedTarget.towerType == Tower2D.TowerType.Fixed)
 			{
 				DoTheAttacking();
 				return;
@@ -379,7 +379,7 @@ public class CreepAI2DFlyingDragon : CreepAI2DMoving
 	{
 		if (DoTowerAliveCheck())
 		{
-			if (lockedTarget.towerType == Tower2D.TowerType.AirUnit)
+			if (lockedTarget.towerType == Tower2D.TowerType.Fixed)
 			{
 				// 0 to 99; with AttackAndLeave the creep fires again only when this exceeds
 				// attackStopAndMoveonProbability, so a higher value means leaving more often.

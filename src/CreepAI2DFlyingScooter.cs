@@ -374,7 +374,7 @@ public class CreepAI2DFlyingScooter : CreepAI2DMoving {
 		// time.
 		if (lockedTarget == null && tw.IsAlive() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw)) {
 			// Tower can both detected by air and ground movement type
-			if (tw.towerType == Tower2D.TowerType.Defence) {
+			if (tw.towerType == Tower2D.TowerType.Fixed) {
 				// Attacking behaivor
 				if (creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave) {
 					// Range(0, 100) with ints gives 0 to 99, so decideToAttackProbability is read
@@ -428,7 +428,7 @@ public class CreepAI2DFlyingScooter : CreepAI2DMoving {
 	private void AttackAgain() {
 		if (DoTowerAliveCheck() && CheckDistanceToLockedTowerWithInAttackRange()) {
 			// A locked target of any other type gets no branch here and stays in Reloading.
-			if (lockedTarget.towerType == Tower2D.TowerType.Defence) {
+			if (lockedTarget.towerType == Tower2D.TowerType.Fixed) {
 				int randomDecide = UnityEngine.Random.Range(0, 100);
 				if (creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackTillEnd) {
 					DoTheAttacking();

@@ -378,7 +378,7 @@ public class CreepAI2DHealer : CreepAI2DMoving
 							{
 								for(int i=0;i<towersInRange.Count;i++)
 								{
-									if(towersInRange[i].towerType==Tower2D.TowerType.MainTower)
+									if(towersInRange[i].towerType==Tower2D.TowerType.Fixed)
 									{
 										groundUnitInRange.Add(towersInRange[i]);
 									}
@@ -446,7 +446,7 @@ public class CreepAI2DHealer : CreepAI2DMoving
 	{
 		if(lockedTarget!=null && lockedTarget.IsAlive())
 		{
-			if(lockedTarget.towerType==Tower2D.TowerType.MainTower)
+			if(lockedTarget.towerType==Tower2D.TowerType.Fixed)
 			{
 				if(creepAttackingBehavior==CreepAttackingBehavior.AttackAndLeave)
 				{
@@ -501,7 +501,7 @@ public class CreepAI2DHealer : CreepAI2DMoving
 		// ResetLockedTarget releases that weight again through CreepLockedOffTower.
 		if(tw.IsAlive() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 		{
-			if(tw.towerType==Tower2D.TowerType.MainTower)
+			if(tw.towerType==Tower2D.TowerType.Fixed)
 			{
 				if(creepAttackingBehavior==CreepAttackingBehavior.AttackAndLeave)
 				{

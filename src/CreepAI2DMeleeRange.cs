@@ -551,7 +551,7 @@ public class CreepAI2DMeleeRange : CreepAI2DMoving {
 	private void ProcessLockedTowerForRangeAttack(){
 		if(lockedTargetRange != null && lockedTargetRange.IsAlive()){
 			
-			if(lockedTargetRange.towerType == Tower2D.TowerType.Tower){
+			if(lockedTargetRange.towerType == Tower2D.TowerType.Fixed){
 				// tower , level in one behavious
 				if(creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave){
 					// attack continue the behaviour
@@ -606,7 +606,7 @@ public class CreepAI2DMeleeRange : CreepAI2DMoving {
 			
 			if(GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw)){
 
-				if(tw.towerType == Tower2D.TowerType.Tower){
+				if(tw.towerType == Tower2D.TowerType.Fixed){
 					// level in two behaviours , tower or ground unit
 					
 					//a castle is coming into view

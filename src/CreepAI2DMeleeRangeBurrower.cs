@@ -9,6 +9,7 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
 
     const int MELEE_ATTACK_ANIM_ID = 3;
     const int RANGE_ATTACK_ANIM_ID = 2;
+    const string animStateParam = "AnimState";
 
     public CreepAttackRange creepMeleeSightRange;
     public CreepAttackRange creepRangeAttackSight;
@@ -632,7 +633,7 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
     {
         if ((lockedTargetRange != null) && lockedTargetRange.IsAlive())
         {
-            if (lockedTargetRange.towerType == Tower2D.TowerType.InfraStructure)
+            if (lockedTargetRange.towerType == Tower2D.TowerType.Fixed)
             {
                 if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
                 {
@@ -691,7 +692,7 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
             if (GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
             {
                 //infraStructure
-                if (tw.towerType == Tower2D.TowerType.InfraStructure)
+                if (tw.towerType == Tower2D.TowerType.Fixed)
                 {
                     if (creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
                     {

@@ -451,7 +451,7 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
         // cooldown. Because of this, teleporting neither heals the boss nor resets its cooldowns.
         CreepMaker creepMarker = GameManager2D.current.GetRandomMaker();
 
-        creepMarker.SpawnBossAtNewPosition(GameManager2D.BossType.B_Type_12 , this.currentHealth, 
+        creepMarker.SpawnBossAtNewPosition((int)CreepMaker.CreepPrefabs.BigBossGope , this.currentHealth, 
             this.baseBattleStatus, this.healerSummonedCount, this.nextRangeAttackAvailableTime1, 
             this.nextRangeAttackAvailableTime2, this.nextRangeAttackAvailableTime3, 
             this.nextRangeAttackAvailableTime4, this.nextRangeAttackAvailableTime5, this.korishiyaEffectActive);
@@ -611,7 +611,7 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
             // attacking or teleporting.
             this.RegenerateHealth(Time.fixedDeltaTime);
 
-            if (this.currentAction == Creep2DCurrentAction.Walking)
+            if (this.currentAction == Creep2DCurrentAction.Moving)
             {
                 this.LookForTowerToAttack();
             }
@@ -1019,7 +1019,7 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
                 // A locked spinner is not checked for distance. Under AttackAndLeave the boss
                 // keeps attacking it only with attackStopAndMoveonProbability percent chance, and
                 // otherwise lets it go.
-                if (this.lockedTargetRange.towerType == Tower2D.TowerType.Spinner)
+                if (this.lockedTargetRange.towerType == Tower2D.TowerType.Fixed)
                 {
                     if (this.creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave)
                     {
@@ -1085,7 +1085,7 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
             // locked onto it.
             if (GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw) == true)
             {
-                if (tw.towerType == Tower2D.TowerType.Spinner)
+                if (tw.towerType == Tower2D.TowerType.Fixed)
                 {
                     this.SetLockedTarget(tw);
                     this.lockedTargetRange = tw;

@@ -181,11 +181,11 @@ public class CreepAI2DShooting : CreepAI2DMoving
     
     void ProcessTowerToAttack(Tower2D tw)
     {        
-        // GameManager2D's weight check limits how many creeps can lock onto one tower. Tower types
-        // other than air or ground units are never attacked.
+        // GameManager2D's weight check limits how many creeps can lock onto one tower. Fixed towers
+        // and ground units are both attacked.
         if (lockedTarget == null && tw.IsAlive() && tw.TowerNotMovingAndReady() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw) == true)
         {
-            if (tw.towerType == Tower2D.TowerType.AirUnit)
+            if (tw.towerType == Tower2D.TowerType.Fixed)
             {
                 if (this.creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave)
                 {
@@ -228,7 +228,7 @@ public class CreepAI2DShooting : CreepAI2DMoving
     {
         if (this.DoTowerAliveCheck() == true && this.CheckDistanceToLockedTowerWithInAttackRange() == true)
         {
-            if (lockedTarget.towerType == Tower2D.TowerType.AirUnit)
+            if (lockedTarget.towerType == Tower2D.TowerType.Fixed)
             {
                 int rn = UnityEngine.Random.Range(0, 100);
                 if (this.creepAttackingBehavior == CreepAttackingBehavior.AttackTillEnd)

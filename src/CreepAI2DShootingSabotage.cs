@@ -444,7 +444,7 @@ public class CreepAI2DShootingSabotage : CreepAI2DMoving
 	{
 		if(tw.IsAlive() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 		{
-			if(tw.towerType == Tower2D.Tower2DType.FixedTowerWithRange)
+			if(tw.towerType == Tower2D.TowerType.Fixed)
 			{
 				// Range(0, 100) returns 0–99, so a probability of 30 locks on 30 times in 100.
 				var rndNum = Random.Range(0, 100);
@@ -527,7 +527,7 @@ public class CreepAI2DShootingSabotage : CreepAI2DMoving
 			LookAtLockedTarget(lockedTargetMelee);
 
 			currentAction = Creep2DCurrentAction.Attacking;
-			anim.SetInteger("AnimState", (int)Creep2DCurrentAction.Mele);
+			anim.SetInteger("AnimState", 3);
 			anim.speed = otherAnimationSpeed;
 			AudioManager.current.AU_Darkstrike_mele();
 			// attackCount starts at 0, so the line plays on the first attack. With frequentCount 4

@@ -5,6 +5,16 @@ public class CreepAI2DSlug : CreepAI2DMoving
 {
 		private const float lookForTowerIntervalMin = 0.5f;
 		private const float lookForTowerIntervalMax = 1.0f;
+		private const string animStateStr = "AnimState";
+		private const string attackTypeStr = "AttackType";
+		private const string idleAnimationTagStr = "tag_Idle";
+		private const string walkAnimationTagStr = "tag_Walk";
+		// Animation event IDs: the two hits of melee attack 1, the end of melee attack 1, and the hit
+		// that ends melee attack 2.
+		private const int meleeAttack_1_1_AnimID = 1011;
+		private const int meleeAttack_1_2_AnimID = 1012;
+		private const int meleeAttack_1_AnimID = 201;
+		private const int meleeAttack_2_AnimID = 202;
 		public CreepAttackRange creepMeleeSightRange;
 		private float lookForTowerToAttackTime;
 		private List<string> unitsThatAreMeleeAttackingMe;

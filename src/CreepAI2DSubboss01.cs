@@ -619,7 +619,7 @@ public class CreepAI2DSubboss01 : CreepAI2DMoving
 		{
 			// Base buildings and air units can only be hit by the mortar (type 1). Ground units
 			// prefer the splash and fall back to the mortar.
-			if(lockedTargetRange.towerType == Tower2D.TowerType.BaseBuilding || lockedTargetRange.towerMovement == GameManager2D.UnitMovementType.Air)
+			if(lockedTargetRange.towerType == Tower2D.TowerType.Fixed || lockedTargetRange.towerMovement == GameManager2D.UnitMovementType.Air)
 			{
 				if(nextRangeAttackAvailableTime1 < Time.time)
 				{
@@ -809,7 +809,7 @@ public class CreepAI2DSubboss01 : CreepAI2DMoving
 	{
 		if(lockedTargetRange != null && lockedTargetRange.IsAlive())
 		{
-			if(lockedTargetRange.towerType == Tower2D.TowerType.BaseBuilding)
+			if(lockedTargetRange.towerType == Tower2D.TowerType.Fixed)
 			{// HANDLE BASE BUILDINGS
 				
 				if(creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave)
@@ -869,7 +869,7 @@ public class CreepAI2DSubboss01 : CreepAI2DMoving
 		{
 			if(GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw))
 			{
-				if(tw.towerType == Tower2D.TowerType.BaseBuilding)
+				if(tw.towerType == Tower2D.TowerType.Fixed)
 				{// HANDLE BASE BUILDINGS
 					if(creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave)
 					{

@@ -561,7 +561,7 @@ public class CreepAI2DSubboss02 : CreepAI2DMoving {
 			
 			// Mines and air towers can only be hit by the type 1 cone. Ground units prefer the
 			// type 2 splash.
-			if (lockedTargetRange.towerType == Tower2D.TowerType.Mine || lockedTargetRange.towerMovement == GameManager2D.UnitMovementType.Air) {
+			if (lockedTargetRange.towerType == Tower2D.TowerType.Fixed || lockedTargetRange.towerMovement == GameManager2D.UnitMovementType.Air) {
 				if (nextRangeAttackAvailableTime1 < Time.time) {
 					rangeAttackTypeID = 1;
 					rangeDamageAmount = rangeDamageAmount1;
@@ -690,7 +690,7 @@ public class CreepAI2DSubboss02 : CreepAI2DMoving {
 	
 	private void ProcessLockedTowerForRangeAttack () {
 		if (lockedTargetRange != null && lockedTargetRange.IsAlive ()) {
-			if (lockedTargetRange.towerType == Tower2D.TowerType.Mine) {
+			if (lockedTargetRange.towerType == Tower2D.TowerType.Fixed) {
 				// With AttackAndLeave, each follow-up shot at a mine passes
 				// attackStopAndMoveonProbability out of 100. Otherwise the creep drops the lock
 				// and walks on.
@@ -736,7 +736,7 @@ public class CreepAI2DSubboss02 : CreepAI2DMoving {
 			 
 			if (GameManager2D.current.CheckAttackWeightOfTowerToAttack (tw)) {
 				
-				if (tw.towerType == Tower2D.TowerType.Mine) {
+				if (tw.towerType == Tower2D.TowerType.Fixed) {
 					
 					if (creepAttackingBehavior == CreepAI2DBase.CreepAttackingBehavior.AttackAndLeave) {
 						// if set to attack and leave

@@ -632,7 +632,7 @@ public class CreepAI2DSubboss03 : CreepAI2DMoving {
 						Vector3 availableSlotPos = Vector3.zero;
 						// The unit offers a free slot beside it. The boss paths there and only
 						// starts fighting on arrival, in ReachedMeleeFightPoint.
-						if (groundUnit.MeleeChallengeReceived(creepID, this, out availableSlotPos)) {
+						if (groundUnit.MeleeChallengeReceived(creepID, this, ref availableSlotPos)) {
 							//found melee unit avaolable for attack
 							InterceptTowerForMeleeAttack(groundUnit, availableSlotPos);
 						}

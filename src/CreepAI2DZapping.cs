@@ -140,7 +140,7 @@ public class CreepAI2DZapping : CreepAI2DMoving {
     private void ProcessTowerToAttack(Tower2D tw) {
         if(lockedTarget == null && tw.IsAlive() && GameManager2D.current.CheckAttackWeightOfTowerToAttack(tw)) {
             //attacking tw second is not done because if they change weight they got to come back while under attack
-            if(tw.towerType == Tower2D.TowerType.Tower) {
+            if(tw.towerType == Tower2D.TowerType.Fixed) {
                 if(creepAttackingBehavior == CreepAttackingBehavior.AttackAndLeave) {
                     // The roll is 0..99, so the chance to lock on equals decideToAttackProbability
                     // percent.
@@ -171,7 +171,7 @@ public class CreepAI2DZapping : CreepAI2DMoving {
     //attack again l8er
     private void AttackAgain() {
         if(DoTowerAliveCheck() && CheckDistanceToLockedTowerWithInAttackRange()) {
-            if(lockedTarget.towerType == Tower2D.TowerType.Tower) {
+            if(lockedTarget.towerType == Tower2D.TowerType.Fixed) {
                 //can stop early
                 //generate value
                 int rand = Random.Range(0, 100);

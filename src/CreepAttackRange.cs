@@ -172,9 +172,9 @@ public class CreepAttackRange : MonoBehaviour {
 			// check the weights
 			if(GameManager2D.current.CheckAttackWeightOfTowerToAttack(returnTower)){
 				
-				// Ground towers bypass the distance test; only other types must be at least
+				// Fixed towers bypass the distance test; only other types must be at least
 				// safeDistance away.
-				if(returnTower.towerType==GameManager2D.UnitType.Ground){
+				if(returnTower.towerType==Tower2D.TowerType.Fixed){
 					attackableTowers.Add(returnTower);
 				}else if(Vector3.Distance(returnTower.GetCenter(),this.gameObject.transform.position)>=safeDistance){
 					attackableTowers.Add(returnTower);
@@ -209,7 +209,7 @@ public class CreepAttackRange : MonoBehaviour {
 			// check the weights
 			if(GameManager2D.current.CheckAttackWeightOfTowerToAttack(returnTower)){
 				
-				if(returnTower.towerType==GameManager2D.UnitType.Ground){
+				if(returnTower.towerType==Tower2D.TowerType.Fixed){
 					attackableTowers.Add(returnTower);
 				}else if(Vector3.Distance(returnTower.GetTransform().position,this.gameObject.transform.position)>=safeDistance){
 					attackableTowers.Add(returnTower);
@@ -240,9 +240,9 @@ public class CreepAttackRange : MonoBehaviour {
 			// check the weights
 			if(GameManager2D.current.CheckAttackWeightOfTowerToAttack(returnTower)){
 				
-				// Only Ground towers are returned; other types passing the weight check are left
+				// Only fixed towers are returned; other types passing the weight check are left
 				// out.
-				if(returnTower.towerType==GameManager2D.UnitType.Ground){
+				if(returnTower.towerType==Tower2D.TowerType.Fixed){
 					attackableTowers.Add(returnTower);
 				}
 				

@@ -8,6 +8,9 @@ using System.Collections.Generic;
 /// </summary>
 public class CreepMaker : MonoBehaviour
 {
+	// Prefab IDs of the bosses, as CreepDataHolder numbers them.
+	public enum CreepPrefabs { BigBossGope = 12, SickleBoss = 15, BigBossHound = 16, BigBossNano = 17 }
+
 	public Transform targetPosition;
 	public Transform exitPoint;
 	private Transform trans;

@@ -84,7 +84,7 @@ public class EnemyTowerGroundExplosion : MonoBehaviour {
 				Tower2D tower = coll.gameObject.GetComponent<Tower2D>();
 				if(tower.gameObject) {
 					// Air towers and dead towers take no ground blast damage.
-					if (tower.IsAlive() && tower.towerType != GameManager2D.HumanType.AIR) {
+					if (tower.IsAlive() && tower.towerMovement != GameManager2D.UnitMovementType.Air) {
 						float dist = Vector3.Distance(trans.position, tower.transform.position);
 						if (dist <= areaOfEffect) {
 							// Damage falls off linearly from full at the centre to a quarter at

@@ -179,7 +179,7 @@ public class FactoryUnitDeathScout2D : FactoryUnitBase2D
 				Flip(direction);
 
 				SelectWalkAnimation(direction);
-				anim.SetInteger("AnimState", (int)AnimationState.Run);
+				anim.SetInteger("AnimState", (int)FactoryUnitAction.MovingToLocation);
 
 				trans.position = Vector3.MoveTowards(trans.position, nextMovePoint, movingSpeed * Time.fixedDeltaTime);
 				
@@ -222,7 +222,7 @@ public class FactoryUnitDeathScout2D : FactoryUnitBase2D
 				Flip(direction);
 
 				SelectWalkAnimation(direction);
-				anim.SetInteger("AnimState", (int)AnimationState.Run);
+				anim.SetInteger("AnimState", (int)FactoryUnitAction.MovingToLocation);
 			
 				trans.position = Vector3.MoveTowards(trans.position, nextMovePoint, movingSpeed * Time.fixedDeltaTime);
 				
@@ -376,7 +376,7 @@ public class FactoryUnitDeathScout2D : FactoryUnitBase2D
 		{
 			interceptMovementHappend = true;
 			currentAction = FactoryUnitAction.Intercepting;
-			anim.SetInteger("AnimState", (int)AnimationState.Run);
+			anim.SetInteger("AnimState", (int)FactoryUnitAction.MovingToLocation);
             anim.speed = walkingAnimationSpeed;
 
             seeker.StartPath(trans.position, targetPos);
@@ -441,7 +441,7 @@ public class FactoryUnitDeathScout2D : FactoryUnitBase2D
 				{
 					LookAtLockedTarget(lockedTargetRange);
 					currentAction = FactoryUnitAction.Reloading;
-					anim.SetInteger("AnimState", (int)AnimationState.Idle);
+					anim.SetInteger("AnimState", (int)FactoryUnitAction.Idle);
 					nextShortRangeAttackAvailableTime = Time.time + shortRangeAttackReloadTime;
 
 					RemoveFlashes();

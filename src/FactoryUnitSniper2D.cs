@@ -94,7 +94,7 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
                 Vector3 pathVector = (nextMovePoint - trans.position).normalized;
                 Flip(pathVector);
                 SelectWalkAnimation(pathVector);
-                anim.SetInteger("AnimState", (int)FactoryUnitAction.Walking);
+                anim.SetInteger("AnimState", (int)FactoryUnitAction.MovingToLocation);
                 trans.position = Vector3.MoveTowards(trans.position, nextMovePoint, movingSpeed * Time.fixedDeltaTime);
                 if (Vector3.Distance(trans.position, nextMovePoint) <= distanceToChangeToNextPathPoint) {
                     currentWaypoint++;
@@ -201,7 +201,7 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
         if (Vector3.Distance(guardRangeObj.gameObject.transform.position, creep.GetTransform().position) - creep.CreepColliderAdjustment < holdingPositionRange) {
             interceptMovementHappend = true;
             currentAction = FactoryUnitAction.Intercepting;
-            anim.SetInteger("AnimState", (int)FactoryUnitAction.Walking);
+            anim.SetInteger("AnimState", (int)FactoryUnitAction.MovingToLocation);
             anim.speed = walkingAnimationSpeed;
             seeker.StartPath(trans.position, fightPosition);
         }else{

@@ -2167,6 +2167,12 @@ public class GameManager2D : MonoBehaviour
         NORMAL, CO_BATTLE, DESTROY_ENEMYBASE
     }
 
+    // Animation event IDs a rig's animations send to AnimationCompleted (RigUrana2D).
+    public enum RigEffectQueueReturnValues
+    {
+        ANIM_Is_AttackCompleted, OTHR_AttackToIdle, ANIM_Is_UranaEffect, ANIM_Is_UranaEffectEnd, OTHR_UranaEffect
+    }
+
     public enum UnitAttackTargetMovementType
     {
         DontAttack, Ground, Air, GroundAndAir
@@ -3203,7 +3209,7 @@ public class GameManager2D : MonoBehaviour
                 GuardRangeFactory2D guardRange = gameObjs[i].GetComponent<GuardRangeFactory2D>();
 
                 //Move all ArkoSens to the position where the gant mover is clicked
-                if (guardRange.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Walking)
+                if (guardRange.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Ground)
                 {
                     guardRange.MoveToNewPosition(position, false);
                     guardRange.ArkoSenFieldEffectActivated(false);
@@ -3231,7 +3237,7 @@ public class GameManager2D : MonoBehaviour
                 GuardRangeFactory2D guardRange = gameObjs[i].GetComponent<GuardRangeFactory2D>();
 
                 //Arko Sen Leader. 
-                if (guardRange.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Walking)
+                if (guardRange.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Ground)
                 {
                     guardRange.ArkoSenFieldEffectActivated(showEffect);
                 }

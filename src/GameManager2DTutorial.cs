@@ -118,12 +118,12 @@ public class GameManager2DTutorial : GameManager2D {
 	public override void TowerConstructed(int towerCategory){
 		// The checks go from the latest tower step (06_02) to the earliest (06). Each Set_ call
 		// changes the state, and the else-if makes sure one construction moves the tutorial only
-		// one step. Armories never move it.
-		if(towerCategory != (int)TowerData.TOWER_CATEGORY.ARMORY && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06_02){
+		// one step. Command centres never move it.
+		if(towerCategory != (int)Towers.TowerControl && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06_02){
 			TutorialHandler.Set_Message_006_03();
-		}else if(towerCategory != (int)TowerData.TOWER_CATEGORY.ARMORY && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06_01){
+		}else if(towerCategory != (int)Towers.TowerControl && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06_01){
 			TutorialHandler.Set_Message_006_02();
-		}else if(towerCategory != (int)TowerData.TOWER_CATEGORY.ARMORY && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06){
+		}else if(towerCategory != (int)Towers.TowerControl && TutorialHandler._States == GameTutorialHandler.TutorialStates.Message_06){
 			TutorialHandler.Set_Message_006_01();
 		}
 		
@@ -434,7 +434,7 @@ public class GameManager2DTutorial : GameManager2D {
 					moveRigByHUDClickOn = false;
 					return true;
 				}
-				else if(gu.towerType == Tower2D.TowerType.Stationary && unitsOrRigSelected == false)
+				else if(gu.towerType == Tower2D.TowerType.Fixed && unitsOrRigSelected == false)
 				{
 					AudioManager.current.AU_TowerClicked();
 					ResetInterface();
@@ -457,7 +457,7 @@ public class GameManager2DTutorial : GameManager2D {
 						currentlySelectedTower.ShowSelection(true);
 					}
 				}
-				if(gu.towerType == Tower2D.TowerType.Stationary && unitsOrRigSelected == true)
+				if(gu.towerType == Tower2D.TowerType.Fixed && unitsOrRigSelected == true)
 				{
 					UserClicked_Path(position, obj);
 				}
@@ -918,9 +918,9 @@ public class GameManager2DTutorial : GameManager2D {
 	
 	public override void UserSelectedRigInScene(RigBase2D rig)
 	{
-		// Rigs cannot be selected once the tutorial has no active state. A rig is selected only
+		// Rigs cannot be selected while the tutorial is in its Initial state. A rig is selected only
 		// when none is selected yet.
-		if(TutorialHandler._States == GameTutorialHandler.TutorialStates.NoState) return;
+		if(TutorialHandler._States == GameTutorialHandler.TutorialStates.Initial) return;
 		
 		AudioManager.current.AU_SelectUnits();
 		ResetInterface();

@@ -812,7 +812,7 @@ public class HUDUIController : MonoBehaviour
 
     public void UpdateWaveString(int total, int current)
     {
-        if (GameManager2D.current.Game_Mode == GameManager2D.GameMode.STORY){
+        if (GameManager2D.current.Game_Mode == GameManager2D.GameMode.NORMAL){
         
             if (ApplicationManager.current.isSmallDevice){
                 // Small devices show current and total waves on one line; other devices stack

@@ -197,7 +197,7 @@ public class ImpactDrive : MonoBehaviour
 
             // Invincible creeps are skipped on enter, but the stay check below does not test
             // invincibility.
-            if (creep.IsAlive() && !creep.IsInvincible() && (creep.GetCreepType() == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null
+            if (creep.IsAlive() && !creep.IsInvincible() && (creep.creepMovement == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null
                                                                                )
 
 
@@ -219,7 +219,7 @@ public class ImpactDrive : MonoBehaviour
 
             // Stay catches creeps that were already inside when the hit landed or after a burn
             // interruption. The ID list keeps them from being frozen twice.
-            if (creep.IsAlive() && (creep.GetCreepType() == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null //creep is not in the list  
+            if (creep.IsAlive() && (creep.creepMovement == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null //creep is not in the list  
                                                                                && !creepsInRange2D.Contains(creep.GetCreepID())
                                                                                )
 

@@ -61,7 +61,7 @@ public class ImpactDriveHitDamageCauser : MonoBehaviour
             CreepAI2DBase creep = other.gameObject.GetComponent<CreepAI2DBase>();
 
             //deliver damage
-            if (creep.IsAlive() && !creep.IsInvincible() && creep.GetCreepType() == GameManager2D.UnitMovementType.Ground) //If it is alive and on the ground, take damage
+            if (creep.IsAlive() && !creep.IsInvincible() && creep.creepMovement == GameManager2D.UnitMovementType.Ground) //If it is alive and on the ground, take damage
             {
                 creep.TakeDamage(damageCauser, damageAmount, GameManager2D.UsedWeapon.Nitrus);
             }

@@ -260,7 +260,7 @@ public class NitroFieldHandler : MonoBehaviour
                     CreepAI2DBase creep = other.gameObject.GetComponent<CreepAI2DBase>();
                     // GetComponent is not null-checked, so every object tagged as a creep must
                     // carry CreepAI2DBase.
-                    if (creep.IsAlive() && creep.creepMovement != GameManager2D.UnitMovementType.Air && creep.GetCreepType() == GameManager2D.CreepType.Normal && !(creep.IsCreepFrozen))
+                    if (creep.IsAlive() && creep.creepMovement != GameManager2D.UnitMovementType.Air && creep.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep && !(creep.IsCreepFrozen))
                     {
                         TowerFreezeEffect freezeEffect = other.gameObject.GetComponent<TowerFreezeEffect>();
                         // Checks both the component and the ID, so a creep already frozen by any

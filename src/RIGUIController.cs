@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using JsonFx;
 
 /// <summary>
 /// Team setup screen for support vehicles. Vehicle slots are addressed by index 0-9, taken from the

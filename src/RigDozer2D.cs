@@ -733,7 +733,7 @@ public class RigDozer2D : RigBase2D
 							if(creepInRange != null)
 							if(creepInRange.IsAlive())
 							{
-								if(creepInRange.GetCreepType() == CreepAI2DBase.CreepType.SimpleCreep)
+								if(creepInRange.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep)
 								{
 									melleAttackPosition = creepInRange.GetTransform().position;
 								}
@@ -1500,7 +1500,7 @@ public class RigDozer2D : RigBase2D
 	{
 		Vector3 enemyPos = Vector3.zero;
 		
-		if(creepInRange.GetCreepType() == CreepAI2DBase.CreepType.SimpleCreep)
+		if(creepInRange.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep)
 		{
 			enemyPos = creepInRange.GetTransform().position;
 		}
@@ -1671,7 +1671,7 @@ public class RigDozer2D : RigBase2D
 			if(lockedTargetMelee.IsAlive())
 			{
 				Vector3 newPos = Vector3.zero;
-				if(lockedTargetMelee.GetCreepType() == CreepAI2DBase.CreepType.SimpleCreep)
+				if(lockedTargetMelee.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep)
 				{
 					newPos = lockedTargetMelee.GetTransform().position;
 				}

@@ -79,7 +79,7 @@ public class RigDozerEffectExplosion : EffectApplicator
 
 			// Only live walking creeps burn; the check for an existing RigDozerEffect stops a
 			// creep from stacking several burns.
-			if(creepBase.IsAlive() == true && creepBase.GetCreepType() == CreepAI2DBase.CreepType.WALKING)
+			if(creepBase.IsAlive() == true && creepBase.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep)
 			{
 				if(other.gameObject.GetComponentInChildren<RigDozerEffect>() == null)
 				{

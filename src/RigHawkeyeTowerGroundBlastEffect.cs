@@ -66,7 +66,7 @@ public class RigHawkeyeTowerGroundBlastEffect : MonoBehaviour
 			{
 				CreepAI2DBase creepBase = coll.gameObject.GetComponent<CreepAI2DBase>();
 
-				if(creepBase.IsAlive() == true && creepBase.GetCreepType() == CreepAI2DBase.CreepType.WALKING)
+				if(creepBase.IsAlive() == true && creepBase.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep)
 				{
 					creepBase.TakeDamage(damageCauser, damageAmount, GameManager2D.UsedWeapon.LongRange);
 				}

@@ -1,4 +1,3 @@
-using GameData2D;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -1036,7 +1035,7 @@ public class RigNemesis2D : RigBase2D {
 		CleanMeleeAttackPoints();
 		if (constraint.node != null) {
 			Pathfinding.Node closestLocationNode = constraint.node;
-        	closestLocationNode.GetConnections(new NodeDelegate(otherPoints.Add));
+        	closestLocationNode.GetConnections(new Pathfinding.NodeDelegate(otherPoints.Add));
         	for (int i = 0; i < otherPoints.Count; i++) {
         		meleeAttackPositionSlots.Add((Vector3)otherPoints[i].position);
         		meleeAttackingCreepsSlots.Add(string.Empty);

@@ -314,7 +314,7 @@ public class RigRei2D : RigBase2D
                 {
                     // Waypoints are consumed once the unit is within
                     // distanceToChangeToNextPathPoint. Stepping past the last one ends the move.
-                    if ((double)Vector3.Distance(this.trans.position, this.nextMovePoint) > (double)this.distanceToChangeToNextPathPoint)
+                    if ((double)Vector3.Distance(this.trans.position, this.nextMovePoint) > (double)distanceToChangeToNextPathPoint)
                         return;
                     ++this.currentWaypoint;
                     if (this.currentWaypoint >= this.path.vectorPath.Count)
@@ -346,7 +346,7 @@ public class RigRei2D : RigBase2D
                     this.Flip(normalized);
                     this.SelectWalkAnimation(normalized);
                     this.trans.position = Vector3.MoveTowards(this.trans.position, this.nextMovePoint, this.movingSpeed * Time.fixedDeltaTime);
-                    if ((double)Vector3.Distance(this.trans.position, this.nextMovePoint) <= (double)this.distanceToChangeToNextPathPoint)
+                    if ((double)Vector3.Distance(this.trans.position, this.nextMovePoint) <= (double)distanceToChangeToNextPathPoint)
                     {
                         ++this.currentWaypoint;
                         if (this.currentWaypoint >= this.path.vectorPath.Count)
@@ -516,7 +516,7 @@ public class RigRei2D : RigBase2D
                         // a creep whose edge reaches the guard circle counts as inside it. For
                         // example, a distance of 5.3 with an adjustment of 0.5 is within a range
                         // of 5.
-                        if (ofRangeWithPriority != null && ofRangeWithPriority.IsAlive() && (double)Vector3.Distance(this.guardRangeObj.transform.position, ofRangeWithPriority.GetCreepType() != CreepAI2DBase.CreepType.NormalCreep ? ofRangeWithPriority.GetComponent<CreepAI2DFixed>().groundPosition : ofRangeWithPriority.GetTransform().position) - (double)ofRangeWithPriority.CreepColliderAdjustment <= (double)this.holdingPositionRange)
+                        if (ofRangeWithPriority != null && ofRangeWithPriority.IsAlive() && (double)Vector3.Distance(this.guardRangeObj.transform.position, ofRangeWithPriority.GetCreepType() != CreepAI2DBase.CreepType.MovingCreep ? ofRangeWithPriority.GetComponent<CreepAI2DFixed>().groundPosition : ofRangeWithPriority.GetTransform().position) - (double)ofRangeWithPriority.CreepColliderAdjustment <= (double)this.holdingPositionRange)
                         {
                             flag = true;
                             this.IssueMeleeChallenge(ofRangeWithPriority);
@@ -1075,7 +1075,7 @@ public class RigRei2D : RigBase2D
         Vector3 zero1 = Vector3.zero;
         // The unit fights immediately if it is already within unitsMeleeAttackReach (1). Otherwise
         // it paths to a fight point.
-        Vector3 position = creepInRange.GetCreepType() != CreepAI2DBase.CreepType.NormalCreep ? creepInRange.GetComponent<CreepAI2DFixed>().groundPosition : creepInRange.GetTransform().position;
+        Vector3 position = creepInRange.GetCreepType() != CreepAI2DBase.CreepType.MovingCreep ? creepInRange.GetComponent<CreepAI2DFixed>().groundPosition : creepInRange.GetTransform().position;
         if ((double) Vector3.Distance(this.trans.position, position) < (double) this.unitsMeleeAttackReach)
         {
             this.lockedTargetMelee = creepInRange;
@@ -1206,7 +1206,7 @@ public class RigRei2D : RigBase2D
         if (this.lockedTargetMelee != null && this.lockedTargetMelee.IsAlive())
         {
             Vector3 zero = Vector3.zero;
-            Vector3 position = this.lockedTargetMelee.GetCreepType() != CreepAI2DBase.CreepType.NormalCreep ? this.lockedTargetMelee.GetComponent<CreepAI2DFixed>().groundPosition : this.lockedTargetMelee.GetTransform().position;
+            Vector3 position = this.lockedTargetMelee.GetCreepType() != CreepAI2DBase.CreepType.MovingCreep ? this.lockedTargetMelee.GetComponent<CreepAI2DFixed>().groundPosition : this.lockedTargetMelee.GetTransform().position;
             // The attack is allowed if the target is inside the guard range (edge-adjusted) or
             // within reach of the unit itself. Otherwise the unit gives up and returns to Idle.
             if ((double) Vector3.Distance(this.guardRangeObj.transform.position, position) - (double) this.lockedTargetMelee.CreepColliderAdjustment < (double) this.holdingPositionRange || (double) Vector3.Distance(this.trans.position, position) < (double) this.unitsMeleeAttackReach)

@@ -93,7 +93,7 @@ public class RigReiGhostFieldEffect : Tower2DGroundUnit
 		if(nearestInfo.node != null)
 		{
 			Pathfinding.Node nearestNodeOnGraph = nearestInfo.node;
-			nearestNodeOnGraph.GetConnections(new NodeDelegate(neighbourNodes.Add));
+			nearestNodeOnGraph.GetConnections(new Pathfinding.NodeDelegate(neighbourNodes.Add));
 			for(int i = 0; i < neighbourNodes.Count; i++)
 			{
 				meleeAttackPositionSlots.Add((Vector3)neighbourNodes[i].position);

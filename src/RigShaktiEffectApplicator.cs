@@ -46,7 +46,7 @@ public class RigShaktiEffectApplicator : EffectApplicator
 			Tower2D towerBase = other.gameObject.GetComponent<Tower2D>();
 			
 			// Only live armed towers join, and each tower is listed once.
-			if(towerBase.IsAlive() && towerBase.towerType == Tower2D.TowerType.ARMED && !towersInRange.Contains(towerBase))
+			if(towerBase.IsAlive() && towerBase.towerType == Tower2D.TowerType.Fixed && !towersInRange.Contains(towerBase))
 			{
 				towerBase.ShowingEffectsOnSelectedTower(true);
 				towersInRange.Add(towerBase);
@@ -60,7 +60,7 @@ public class RigShaktiEffectApplicator : EffectApplicator
 		{
 			Tower2D towerBase = other.gameObject.GetComponent<Tower2D>();
 			
-			if(towerBase.IsAlive() && towerBase.towerType == Tower2D.TowerType.ARMED && towersInRange.Contains(towerBase))
+			if(towerBase.IsAlive() && towerBase.towerType == Tower2D.TowerType.Fixed && towersInRange.Contains(towerBase))
 			{
 				towerBase.ShowingEffectsOnSelectedTower(false);
 				towersInRange.Remove(towerBase);

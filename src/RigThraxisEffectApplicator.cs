@@ -59,7 +59,7 @@ public class RigThraxisEffectApplicator : EffectApplicator
 
 			// Creeps are tracked by ID and looked up again when damage is dealt, so a creep that
 			// has died or gone is skipped.
-			if(creepBase != null && creepBase.IsAlive() && creepBase.GetCreepType() == CreepAI2DBase.CreepType.WALKING && !creepsInRange.Contains(creepBase.GetCreepID()))
+			if(creepBase != null && creepBase.IsAlive() && creepBase.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep && !creepsInRange.Contains(creepBase.GetCreepID()))
 			{
 				creepsInRange.Add(creepBase.GetCreepID());
 			}

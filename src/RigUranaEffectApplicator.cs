@@ -84,7 +84,7 @@ public class RigUranaEffectApplicator : MonoBehaviour {
 			if(other.gameObject.CompareTag("tag_Creep"))
 			{
 				CreepAI2DBase creep = other.gameObject.GetComponent<CreepAI2DBase>();
-				if(creep.IsAlive() && !creep.IsInvincible() && creep.GetCreepType() == CreepAI2DBase.CreepType.SoldierCreep && 
+				if(creep.IsAlive() && !creep.IsInvincible() && creep.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep && 
 				   !creep.IsCreepFrozen && other.gameObject.GetComponent<RigUranaEffect>() == null)
 				{
 					AttachEffect(other.gameObject, creep);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 
 /// <summary>
 /// Shows team stats as given; unlike the other panels it leaves the case of the text as it is.

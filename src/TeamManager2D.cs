@@ -647,7 +647,7 @@ public class TeamManager2D : MonoBehaviour {
 		if(toControl.Length > 0) {
 			for(int i = 0; i < toControl.Length; i++) {
                 GuardRangeFactory2D currentGuardRangeFactory = toControl[i].GetComponent<GuardRangeFactory2D>();
-				if(currentGuardRangeFactory.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Regular) {
+				if(currentGuardRangeFactory.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Ground) {
 					currentGuardRangeFactory.MoveToNewPositionOrderedByArkoSen(location, range, speedIncrease, speedDecrease);
 				}
 			}
@@ -665,7 +665,7 @@ public class TeamManager2D : MonoBehaviour {
 		if(toControl.Length > 0) {
 			for(int i = 0; i < toControl.Length; i++) {
                 GuardRangeFactory2D currentGuardRangeFactory = toControl[i].GetComponent<GuardRangeFactory2D>();
-				if(currentGuardRangeFactory.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Regular) {
+				if(currentGuardRangeFactory.GetGuardsMovement() == GuardRangeFactory2D.GuardRangersMovementType.Ground) {
 					currentGuardRangeFactory.ArkoSenFieldEffectActivated(showEffect);
 				}
 			}
@@ -799,7 +799,7 @@ public class TeamManager2D : MonoBehaviour {
             for(int i = 0; i < toControl.Length; i++) {
                 if(toControl[i].gameObject.tag.Equals("tag_Creep")) {
 					theCreepToApply = toControl[i].gameObject.GetComponent<CreepAI2DBase>();
-					if(theCreepToApply != null && theCreepToApply.IsAlive() && theCreepToApply.GetCreepType() == CreepInfo.CreepType.CREEP && !theCreepToApply.IsKorishiyaEffectActive()) {
+					if(theCreepToApply != null && theCreepToApply.IsAlive() && theCreepToApply.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep && !theCreepToApply.IsKorishiyaEffectActive()) {
 						currentDistance = Vector3.Distance(theCreepToApply.GetCenter(), location);
 						if(currentDistance < theCreepToApplyDistance) {
 							theCreepToApplyDistance = currentDistance;
@@ -822,7 +822,7 @@ public class TeamManager2D : MonoBehaviour {
 		}
 		else {
 			CreepAI2DBase theCurrentCreep = clickedUnit.GetComponent<CreepAI2DBase>();
-			if(theCurrentCreep != null && theCurrentCreep.IsAlive() && theCurrentCreep.GetCreepType() == CreepInfo.CreepType.CREEP && !theCurrentCreep.IsKorishiyaEffectActive()) {
+			if(theCurrentCreep != null && theCurrentCreep.IsAlive() && theCurrentCreep.GetCreepType() == CreepAI2DBase.CreepType.MovingCreep && !theCurrentCreep.IsKorishiyaEffectActive()) {
                 COKorishiyaEffect cos = ObjectPoolManager.CreatePooled(
                                 KorishiyaEffectApplicatorPrefab, 
                                 theCurrentCreep.GetKorishiyaEffectAttachPoint(), 

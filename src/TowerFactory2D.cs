@@ -337,26 +337,26 @@ public class TowerFactory2D : Tower2DFixed {
 	public void InitParameters_SCOUTS() {
 		
 		// INIT TOWER PARAMETERS
-		towerBaseHealth = TowerData.FACTORY_health[(levelNo - 1) * 11 + GameManager2D.current.Factory_Armour];
+		towerBaseHealth = hz.FACTORY_health[(levelNo - 1) * 11 + GameManager2D.current.Factory_Armour];
 		Init_scoutsParameters();
 	}
 
 	void Init_scoutsParameters() {
 
 		// levelNo is 1-based; every SCOUT and FACTORY table is indexed with levelNo - 1.
-		Info_Scouts.movingSpeed = TowerData.SCOUT_movingSpeed[levelNo - 1];
-		Info_Scouts.healthBase = TowerData.SCOUT_healthBase[levelNo - 1];
-		Info_Scouts.maximumBearableCreepWeight = TowerData.SCOUT_maximumBearableCreepWeight[levelNo - 1];
+		Info_Scouts.movingSpeed = hz.SCOUT_movingSpeed[levelNo - 1];
+		Info_Scouts.healthBase = hz.SCOUT_healthBase[levelNo - 1];
+		Info_Scouts.maximumBearableCreepWeight = hz.SCOUT_maximumBearableCreepWeight[levelNo - 1];
 
-		Info_Scouts.shortRangeDamageAmount = TowerData.SCOUT_shortRangeDamageAmount[levelNo - 1];
-		Info_Scouts.shortRangeAttackDistance = TowerData.SCOUT_shortRangeAttackDistance[levelNo - 1];
-		Info_Scouts.shortRangeAreaOfEffect = TowerData.SCOUT_shortRangeAreaOfEffect[levelNo - 1];
-		Info_Scouts.shortRangeAttackDuration = TowerData.SCOUT_shortRangeAttackDuration[levelNo - 1];
-		Info_Scouts.shortRangeAttackReloadTime = TowerData.SCOUT_shortRangeAttackReloadTime[levelNo - 1];
+		Info_Scouts.shortRangeDamageAmount = hz.SCOUT_shortRangeDamageAmount[levelNo - 1];
+		Info_Scouts.shortRangeAttackDistance = hz.SCOUT_shortRangeAttackDistance[levelNo - 1];
+		Info_Scouts.shortRangeAreaOfEffect = hz.SCOUT_shortRangeAreaOfEffect[levelNo - 1];
+		Info_Scouts.shortRangeAttackDuration = hz.SCOUT_shortRangeAttackDuration[levelNo - 1];
+		Info_Scouts.shortRangeAttackReloadTime = hz.SCOUT_shortRangeAttackReloadTime[levelNo - 1];
 		
-		scoutGuardRangeRadious = TowerData.FACTORY_guardRangeRadius[levelNo - 1];
+		scoutGuardRangeRadious = hz.FACTORY_guardRangeRadius[levelNo - 1];
 
-		scoutRespawnTime = TowerData.FACTORY_scoutRepsawn[levelNo - 1];
+		scoutRespawnTime = hz.FACTORY_scoutRepsawn[levelNo - 1];
 
 		if (levelNo == 6) {
 
@@ -453,7 +453,7 @@ public class TowerFactory2D : Tower2DFixed {
 
 	public override void FactoryUnitRemovedFromGame(string unitId, FactoryUnitBase2D.FactoryUnitCategory _category) {
 
-		if (_category == FactoryUnitBase2D.FactoryUnitCategory.Scout) {
+		if (_category == FactoryUnitBase2D.FactoryUnitCategory.DeathScout) {
 		
 			ScoutRemoved(unitId);
 		}

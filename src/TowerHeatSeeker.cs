@@ -9,7 +9,7 @@ public class TowerHeatSeeker : MonoBehaviour {
 	/*
 	 * Variables
 	 */
-	const float movingSpeed = 10f;
+	protected float movingSpeed = 10f;
 	const float rotateSpeed = 200f;
 
 	Transform trans;

@@ -28,13 +28,13 @@ public class TowerUpgradeLevelUpgrade : MonoBehaviour {
 	#endregion
 
 	/// <summary>
-	/// towerAttribType is an int cast from SEEKERTOWERATTRIBUTES; any other value updates no bar.
+	/// towerAttribType is an int cast from TOWER_ATTRIBUTES; any other value updates no bar.
 	/// Each current bar animates from previousValue to currentValue, and each next bar from
 	/// currentValue to nextValue.
 	/// </summary>
 	public void SetUpgradeLevel(int towerAttribType, float currentValue, float nextValue, float previousValue, bool callFromStart) {
 		switch(towerAttribType) {
-			case (int)DataManager.SEEKERTOWERATTRIBUTES.TOWERATTRIB_MOVESPD:
+			case (int)DataManager.TOWER_ATTRIBUTES.ARMOR:
 				if (bar01_current != null) {
 					bar01_current.UpgradeBarAnim_TowerUpgrades(currentValue, previousValue, true,  callFromStart, true);
 				}
@@ -43,7 +43,7 @@ public class TowerUpgradeLevelUpgrade : MonoBehaviour {
 				}
 			break;
 
-			case (int)DataManager.SEEKERTOWERATTRIBUTES.TOWERATTRIB_ARMOURPEN:
+			case (int)DataManager.TOWER_ATTRIBUTES.BUILD_TIME:
 				if (bar02_current != null) {
 					bar02_current.UpgradeBarAnim_TowerUpgrades(currentValue, previousValue, true,  callFromStart, true);
 				}
@@ -52,7 +52,7 @@ public class TowerUpgradeLevelUpgrade : MonoBehaviour {
 				}
 			break;
 
-			case (int)DataManager.SEEKERTOWERATTRIBUTES.TOWERATTRIB_ARMOURPENRADIUS:
+			case (int)DataManager.TOWER_ATTRIBUTES.COST:
 				if (bar03_current != null) {
 					bar03_current.UpgradeBarAnim_TowerUpgrades(currentValue, previousValue, true,  callFromStart, true);
 				}

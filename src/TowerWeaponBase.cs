@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class TowerWeaponBase : MonoBehaviour {
 
+	// Animation event IDs the weapon animations of a rig (RigThraxis2D) send to AnimationCompleted.
+	public enum AttackType { Idle, Reload, LaynchPhase_ByAnimation, LaynchPhase_ByAnimation_2 }
+
 	protected Transform trans;
 	protected float damageAmount;
 	protected float areaOfEffect;

@@ -278,7 +278,7 @@ public class WaveManager : MonoBehaviour {
 			{
 				isFastForward = true;
 				
-				if(GameManager2D.current.Game_Mode == GameManager2D.GameMode.CAMPAIGN)
+				if(GameManager2D.current.Game_Mode == GameManager2D.GameMode.NORMAL)
 				{
 					_gameManager.SetFastForwardIndicator(WaveDelay);
 				}else if(GameManager2D.current.Game_Mode == GameManager2D.GameMode.DESTROY_ENEMYBASE)

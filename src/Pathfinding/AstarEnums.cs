@@ -34,11 +34,13 @@ public interface IFunnelGraph {
 	void AddPortal (Node n1, Node n2, List<Vector3> left, List<Vector3> right);
 }
 
+namespace Pathfinding {
 public delegate void NodeDelegate (Node node);
 public delegate void OnGraphDelegate (NavGraph graph);
 public delegate void OnPathDelegate (Pathfinding.Path p);
 public delegate void OnScanDelegate (AstarPath script);
 public delegate void OnVoidDelegate ();
+}
 
 /// <summary>
 /// Partial is separate from Complete, so callers can tell a path that fell short.
