@@ -2020,7 +2020,7 @@ public class AudioManager : MonoBehaviour {
 			ThraxisLaser = Resources.Load("Sound/" + ThraxisLaser_) as AudioClip;
 		}
 	
-		PlayAudio(ThraxisLaser, AudioClipThraxisCannon_vol);
+		PlayAudio(ThraxisLaser, ThraxisLaser_vol);
 	}
 	
 	
@@ -2038,7 +2038,7 @@ public class AudioManager : MonoBehaviour {
 			ThraxisCannon = Resources.Load("Sound/" + ThraxisCannon_) as AudioClip;
 		}
 	
-		PlayAudio(ThraxisCannon, ThraxisCurlyRocket_vol);
+		PlayAudio(ThraxisCannon, AudioClipThraxisCannon_vol);
 	}
 	
 	
@@ -2056,7 +2056,7 @@ public class AudioManager : MonoBehaviour {
 			ThraxisCurlyRocket = Resources.Load("Sound/" + ThraxisCurlyRocket_) as AudioClip;
 		}
 	
-		PlayAudio(ThraxisCurlyRocket, ThraxisLaser_vol);
+		PlayAudio(ThraxisCurlyRocket, ThraxisCurlyRocket_vol);
 	}
 	
 	

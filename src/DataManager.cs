@@ -104,7 +104,12 @@ public class DataManager : MonoBehaviour
         }
 
         if (CurrentSlotDataNitrus != null)
+        {
             currentPlayerDataNitrus.ResetPlayerDataNitrusPerSlot(SlotNumber);
+            SavePlayerDataNitrus();
+        }
+
+        ResetSlotDataDLC1(SlotNumber);
     }
 
     /// <summary>
@@ -115,7 +120,7 @@ public class DataManager : MonoBehaviour
         if (currentPlayerDataDLC1 != null)
         {
             currentPlayerDataDLC1.ResetPlayerSlotDLC1(SlotNumber);
-            Save();
+            SavePlayerDataDLC1();
         }
     }
 

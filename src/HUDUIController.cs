@@ -1244,6 +1244,10 @@ public class HUDUIController : MonoBehaviour
             Debug.Log("Sound Toggle : " + ApplicationManager.current.dataManager.SoundToggle);
             // Modify the UI label
             lblSoundToggle.text = SoundToggle.isChecked ? "ON" : "OFF";
+
+            if(AudioManager.current){
+                AudioManager.current.SoundOnOffHandler(SoundToggle.isChecked);
+            }
         }
     }
     

@@ -14,7 +14,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Plays from Play until Stop; one-shots leave the source's own state alone.
+	// Plays from Play until Stop; one-shots leave the source's own state alone and are listed in Engine.SoundsPlayed.
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -27,6 +27,6 @@ namespace UnityEngine
 
 		public void Stop() { isPlaying = false; }
 
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Engine.SoundsPlayed.Add(clip); }
 	}
 }

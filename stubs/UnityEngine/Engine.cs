@@ -24,6 +24,9 @@ namespace UnityEngine
 		// Exceptions thrown by scripts; the engine logs them and goes on.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
+		// One-shot sounds the scripts played (AudioSource.PlayOneShot).
+		public static readonly List<AudioClip> SoundsPlayed = new List<AudioClip>();
+
 		public static string PersistentDataPath
 		{
 			get
@@ -33,6 +36,9 @@ namespace UnityEngine
 			}
 			set { persistentDataPath = value; }
 		}
+
+		// Prefabs a test puts in the project's Resources folders, by path (the repository has none); Resources.Load finds them.
+		public static readonly Dictionary<string, GameObject> ResourcePrefabs = new Dictionary<string, GameObject>();
 
 		// A prefab asset: outside the scene (no messages, not found, kept over level loads); Instantiate makes it live.
 		public static GameObject NewPrefab(string name)
@@ -54,12 +60,14 @@ namespace UnityEngine
 			behaviours.Clear();
 			coroutines.Clear();
 			pendingDestroys.Clear();
+			ResourcePrefabs.Clear();
 			pendingLevel = null;
 			pendingLoad = null;
 			QuitRequested = false;
 			LevelsRequested.Clear();
 			LevelRequested = null;
 			Exceptions.Clear();
+			SoundsPlayed.Clear();
 			Application.loadedLevelName = "";
 			Application.OpenedURLs.Clear();
 			Time.Reset();

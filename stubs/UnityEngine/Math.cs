@@ -285,13 +285,17 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// Only Unity's built-in layers are known; the project's own layer names live in its settings, which are not in the repository.
-		static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+		// Unity's built-in layers, then the project's own layer names, which live in its settings (not in
+		// the repository): each gets the next user layer (8 to 31) the first time it is asked for.
+		static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
 
 		public static int NameToLayer(string layerName)
 		{
-			int i = Array.IndexOf(builtIn, layerName);
-			return layerName == null ? -1 : i;
+			if (layerName == null)
+				return -1;
+			if (!names.Contains(layerName) && names.Count < 32)
+				names.Add(layerName);
+			return names.IndexOf(layerName);
 		}
 	}
 }

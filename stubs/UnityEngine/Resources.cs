@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources. No assets are in the repository: prefabs load as null,
+// Stand-in for the Unity engine (UnityEngine): Resources. No assets are in the repository: prefabs load as null (or as a test put them in Engine.ResourcePrefabs),
 // sounds and sprites as blank placeholders.
 using System;
 
@@ -17,7 +17,9 @@ namespace UnityEngine
 				return AudioClip.Blank(path);
 			if (type == typeof(Sprite))
 				return Sprite.Blank(path);
-			return null;
+			GameObject prefab;
+			Engine.ResourcePrefabs.TryGetValue(path, out prefab);
+			return prefab;
 		}
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class RigTests
+{
+	// The game's class whose code threw (the engine's own frames skipped).
+	static Type ThrownIn(Exception e)
+	{
+		foreach (StackFrame frame in new StackTrace(e).GetFrames())
+			if (frame.GetMethod().DeclaringType.Namespace != "UnityEngine")
+				return frame.GetMethod().DeclaringType;
+		return null;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static T Range<T>(GameObject parent, string name, float radius) where T : Component
+	{
+		GameObject go = Child(parent, name);
+		CircleCollider2D circle = go.AddComponent<CircleCollider2D>();
+		circle.isTrigger = true;
+		circle.radius = radius;
+		return go.AddComponent<T>();
+	}
+
+	// The Dozer prefab of Resources/RigPrefabs with the parts its scripts look for; the animator's
+	// controller is not in the repository, so it is put in its idle state as the controller would.
+	static void DozerPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("RigDozer");
+		prefab.tag = "tag_Tower";
+		prefab.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.4f);
+		prefab.AddComponent<Seeker>();
+		prefab.AddComponent<AudioSource>();
+		RigDozer2D rig = prefab.AddComponent<RigDozer2D>();
+		rig.towerType = Tower2D.TowerType.GroundUnit;
+		rig.towerMovement = GameManager2D.UnitMovementType.Ground;
+		rig._AudioLoop = prefab.AddComponent<AudioLoop>();
+		rig.anim = Child(prefab, "Body").AddComponent<Animator>();
+		rig.anim.Play("tag_Idle");
+		rig.center = Child(prefab, "Center").transform;
+		rig.unitSelectedEffect = Child(prefab, "Selected").AddComponent<SpriteRenderer>();
+		rig.rigAttackRange = Child(prefab, "AttackRange");
+		rig.rigAttackRange.AddComponent<SpriteRenderer>();
+		rig.rigRangeAttackArea = Range<RigAttackRange>(prefab, "RangeAttackArea", 1f);
+		rig.rigRangeAttackArea.parentRig = rig;
+		rig.meleeAttackRange = Range<RigAttackRange>(prefab, "MeleeAttackRange", 0.5f);
+		rig.meleeAttackRange.parentRig = rig;
+		rig.guardRangePrefab = Engine.NewPrefab("RigGuardRange");
+		rig.guardRangePrefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		rig.guardRangePrefab.AddComponent<RigGuardRange>();
+		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
+		bar.healthSprite = Child(bar.gameObject, "Bar");
+		bar.healthSprite.AddComponent<SpriteRenderer>();
+		GroundUnitEffectIconPoper icons = Child(prefab, "EffectIcons").AddComponent<GroundUnitEffectIconPoper>();
+		icons.rigSpriteRender = Child(icons.gameObject, "Rig").AddComponent<SpriteRenderer>();
+		icons.midSpriteRender = Child(icons.gameObject, "Mid").AddComponent<SpriteRenderer>();
+		icons.coSpriteRender = Child(icons.gameObject, "CO").AddComponent<SpriteRenderer>();
+		rig.effectIconPoper = icons;
+		Engine.ResourcePrefabs["RigPrefabs/RigDozer"] = prefab;
+	}
+
+	// Shehara Zane's field: the applicator, its trigger collider (scaled to the field's radius) and
+	// the boost it puts on each ground unit inside.
+	static GameObject SheharaZaneFieldPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("SheharaZaneEffectApplicator");
+		COSheharaZaneEffectApplicator applicator = prefab.AddComponent<COSheharaZaneEffectApplicator>();
+		applicator.rotatingSprite = Child(prefab, "Rotating");
+		applicator.fieldEffectColliderPrefab = Engine.NewPrefab("FieldEffectCollider");
+		applicator.fieldEffectColliderPrefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		applicator.fieldEffectColliderPrefab.AddComponent<EffectApplicatorCollider>();
+		applicator.fieldEffect = Engine.NewPrefab("SheharaZaneEffect");
+		applicator.fieldEffect.AddComponent<COSheharaZaneEffect>();
+		return prefab;
+	}
+
+	// A battle level of 10 x 10 one-unit cells round the origin with a wall across the middle
+	// (cell column 5, x 0..1, from y -3 to 3); its managers; team 1's spawn point; and the
+	// special mission's fixed team: Dozer led by Shehara Zane.
+	static TeamManager2D BattleWithDozerTeam(Vector3 spawn)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "rigtests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Engine.PersistentDataPath = dir;
+		GameObject managers = new GameObject("ApplicationManager");
+		DataManager data = managers.AddComponent<DataManager>();
+		managers.AddComponent<ApplicationManager>().dataManager = data;
+		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
+		new GameObject("AudioManager").AddComponent<AudioManager>();
+
+		GameObject astar = new GameObject("A*");
+		astar.SetActive(false);
+		Pathfinding.GridGraph grid = astar.AddComponent<AstarPath>().astarData.gridGraph;
+		grid.width = 10;
+		grid.depth = 10;
+		grid.nodeSize = 1;
+		grid.center = Vector3.zero;
+		astar.SetActive(true);
+		for (int z = 2; z < 8; z++)
+			grid.GetNode(5, z).walkable = false;
+
+		GameObject level = new GameObject("GameManager2D");
+		level.AddComponent<GameManager2D>();
+		level.AddComponent<COPassiveSkillManager2D>();
+		ApplicationManager.NumerOfTeamsAllowed = 1;
+
+		GameObject position = new GameObject("Team01_Position");
+		position.tag = "tag_Team01_Position";
+		position.transform.position = spawn;
+		GameObject mission = new GameObject("SpecialMissionRigCOList");
+		mission.tag = "tag_SpecialMissionRIgCOList";
+		SpecialMissionRigCOList team = mission.AddComponent<SpecialMissionRigCOList>();
+		team.rigList = new int[] { (int)TeamManager2D.RigIDs.Dozer };
+		team.coList = new int[] { (int)TeamManager2D.COIDs.SheharaZane };
+
+		DozerPrefab();
+		GameObject teams = new GameObject("TeamManager2D");
+		teams.SetActive(false);
+		TeamManager2D manager = teams.AddComponent<TeamManager2D>();
+		manager.SheharaZaneEffectApplicatorPrefab = SheharaZaneFieldPrefab();
+		teams.SetActive(true);
+		return manager;
+	}
+
+	// Job 11: the special mission's Dozer comes down at team 1's spawn point; sent to a place past
+	// the wall it walks round the wall's end along the A* path and stops there. Its commander
+	// Shehara Zane's passive skill lengthened its range (3 by 5% at level 0), and her field,
+	// dropped on it, speeds it by half its base 1.2 units a second.
+	[Fact]
+	public void DozerWalksRoundTheWallAndSheharaZanesFieldSpeedsItUp()
+	{
+		Engine.Reset();
+		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0));
+		Engine.Step();
+		RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
+		Assert.NotNull(rig);
+		Assert.Equal(3f * 1.05f, rig.rigRangeAttackArea.GetComponent<CircleCollider2D>().radius, 4);
+
+		Vector3 target = new Vector3(2.5f, -0.5f, 0);
+		manager.MoveAllRigsToANewLocation(new List<Vector3> { target });
+		float farthest = 0f;
+		for (int frame = 0; frame < 1200 && rig.currentAction == RigDozer2D.RigCurrentAction.MovingToLocation; frame++)
+		{
+			Engine.Step();
+			farthest = Math.Max(farthest, Math.Abs(rig.transform.position.y + 0.5f));
+		}
+		Assert.Equal(RigDozer2D.RigCurrentAction.Idle, rig.currentAction);
+		Assert.True(Vector3.Distance(rig.transform.position, target) <= 0.1f, "rig stopped at " + rig.transform.position);
+		Assert.True(farthest > 2.5f, "rig did not go round the wall");
+
+		Assert.True(manager.ApplyCOFieldEffect(0, target, null, true));
+		Engine.Run(5);
+		manager.MoveAllRigsToANewLocation(new List<Vector3> { new Vector3(3.5f, 3.5f, 0) });
+		Vector3 last = rig.transform.position;
+		float walked = 0f;
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Engine.Step();
+			walked += Vector3.Distance(rig.transform.position, last);
+			last = rig.transform.position;
+		}
+		// Half a second (25 fixed steps) at 1.2 * 1.5 units a second; unboosted it would be 0.6.
+		Assert.InRange(walked, 0.85f, 0.9001f);
+		// The level's HUD is not built, so GameManager2D's own start and its calls into the HUD
+		// fail; nothing else may.
+		foreach (Exception e in Engine.Exceptions)
+			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
+	}
+}
