@@ -72,7 +72,8 @@ public class TowerGroundExplosionNemesis : MonoBehaviour {
 					// Random.Range(0, 100) gives 0 to 99, so a probability of 10 kills on 10 rolls in 100.
 					if(Random.Range(0, 100) < instantKillProbability)
 					{
-						creep.TakeDamage(damageCauser, creep.GetCreepCurrentHealth(), usedWeapon);
+						// The creep's resistance cuts every hit, its current health too; this kills through it.
+						creep.TakeDamage(damageCauser, float.MaxValue, usedWeapon);
 					}
 					else
 					{

@@ -81,7 +81,7 @@ public class TowerPlacementHandler2D : MonoBehaviour
 		//Get Achievement - AU - Build every unique tower type in one level
 		if(GetAchievementAllTowersBuild())
 		{
-			DataManager.current.SetAchivement("Build_every_unique_tower_in_a_level");
+			DataManager.current.SetAchivement("T_Build_every_unique_tower_in_a_level");
 		}
 		
 		// The count goes up even when towerNum matched no prefab.
