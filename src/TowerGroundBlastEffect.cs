@@ -8,16 +8,16 @@ public class TowerGroundBlastEffect : MonoBehaviour {
 	
 	const float originalSpriteWidth = .37f;
 
-	Transform trans;
+	protected Transform trans;
 	public GameObject sprite;
 	
-	float damageAmount;
-	float areaOfEffect;
-	string damageCauser;
+	protected float damageAmount;
+	protected float areaOfEffect;
+	protected string damageCauser;
 	
 	bool startDestroy;
-	bool alive;
-	GameManager2D.UsedWeapon usedWeapon;
+	protected bool alive;
+	protected GameManager2D.UsedWeapon usedWeapon;
 	
 	public GameObject blastPrefab;
 	
@@ -64,7 +64,7 @@ public class TowerGroundBlastEffect : MonoBehaviour {
 		startDestroy = true;
 	}
 	
-	public void OnTriggerEnter2D(Collider2D coll)
+	public virtual void OnTriggerEnter2D(Collider2D coll)
 	{
 		if(alive && coll.gameObject.tag.Equals("tag_Creep"))
 		{

@@ -1,64 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// The blast of Nemesis' field effect: like TowerGroundBlastEffect it damages the creeps its
-/// trigger meets, less with distance, but each hit may kill at once and carries the rig's critical
-/// damage factor.
+/// The blast of Nemesis' field effect: a TowerGroundBlastEffect whose hits may kill at once and
+/// otherwise carry the rig's critical damage factor.
 /// </summary>
-public class TowerGroundExplosionNemesis : MonoBehaviour {
+public class TowerGroundExplosionNemesis : TowerGroundBlastEffect {
 
-	const float originalSpriteWidth = .37f;
-
-	Transform trans;
-
-	float damageAmount;
-	float areaOfEffect;
-	string damageCauser;
 	float instantKillProbability;
 	float criticalAttackDamageFactor;
 
-	bool startDestroy;
-	bool alive;
-	GameManager2D.UsedWeapon usedWeapon;
-
-	public GameObject blastPrefab;
-
-	void Awake()
-	{
-		trans = gameObject.transform;
-		gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
-	}
-
 	public void Init(float areaOfEffect, float damageAmount, string damageCauser, GameManager2D.UsedWeapon weapon, float instantKillProbability, float criticalAttackDamageFactor)
 	{
-		this.areaOfEffect = areaOfEffect;
-		this.damageAmount = damageAmount;
-		this.damageCauser = damageCauser;
-		this.usedWeapon = weapon;
 		this.instantKillProbability = instantKillProbability;
 		this.criticalAttackDamageFactor = criticalAttackDamageFactor;
-		gameObject.transform.localScale = new Vector3(areaOfEffect / originalSpriteWidth, areaOfEffect / originalSpriteWidth, 1f);
-		alive = true;
-		ObjectPoolManager.CreatePooled(blastPrefab, transform.position, Quaternion.identity);
+		Init(areaOfEffect, damageAmount, damageCauser, weapon);
 	}
 
-	void FixedUpdate()
-	{
-		if(startDestroy)
-		{
-			startDestroy = false;
-			ObjectPoolManager.DestroyPooled(gameObject);
-		}
-	}
-
-	public void AnimationCompleted()
-	{
-		alive = false;
-		gameObject.transform.localScale = new Vector3(0.1f, 0.1f, 1f);
-		startDestroy = true;
-	}
-
-	public void OnTriggerEnter2D(Collider2D coll)
+	public override void OnTriggerEnter2D(Collider2D coll)
 	{
 		if(alive && coll.gameObject.tag.Equals("tag_Creep"))
 		{
@@ -83,11 +41,5 @@ public class TowerGroundExplosionNemesis : MonoBehaviour {
 				}
 			}
 		}
-	}
-
-	void OnDestroy()
-	{
-		trans = null;
-		blastPrefab = null;
 	}
 }
