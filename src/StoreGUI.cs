@@ -46,52 +46,53 @@ public class StoreGUI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The 3-team pack is COs 5, 3 and 4 with rigs 4, 3 and 5. The gold pack holds it too; each of
-	/// the gold ids sold to owners of part of it grants the same as the full gold pack.
+	/// Products are told apart by the last part of their store id. The 3-team pack is COs 5, 3 and
+	/// 4 with rigs 4, 3 and 5. The gold pack holds it too; each of the gold ids sold to owners of
+	/// part of it grants the same as the full gold pack.
 	/// </summary>
 	private void GrantProduct(string productIdentifier) {
 		DataManager data = ApplicationManager.current.dataManager;
-		switch (productIdentifier) {
-		case "com.ixnebex.nitropia.NitrusDoubler":
+		switch (productIdentifier.Substring(productIdentifier.LastIndexOf('.') + 1)) {
+		case "NitrusDoubler":
 			data.NitrusDoubler = true;
 			break;
-		case "com.ixnebex.nitropia.NitrusCollecter":
+		case "NitrusCollecter":
 			data.NitrusCollector = true;
 			break;
-		case "com.ixnebex.nitropia.500nitrus_consume":
+		case "500nitrus_consume":
 			data.PurchasedNitus = 500;
 			break;
-		case "com.ixnebex.nitropia.1500nitrus_consume":
+		case "1500nitrus_consume":
 			data.PurchasedNitus = 1500;
 			break;
-		case "com.ixnebex.nitropia.4500nitrus_consume":
+		case "4500nitrus_consume":
 			data.PurchasedNitus = 4500;
 			break;
-		case "com.ixnebex.nitropia.9500nitrus_consume":
+		case "9500nitrus_consume":
 			data.PurchasedNitus = 9500;
 			break;
-		case "com.ixnebex.nitropia.15000nitrus_consume":
+		case "15000nitrus_consume":
 			data.PurchasedNitus = 15000;
 			break;
-		case "com.ixnebex.nitropia.3teampack":
+		case "3teampack":
 			this.Grant3TeamPack(data);
 			break;
-		case "com.ixnebex.nitropia.bronzepack":
+		case "bronzepack":
 			data.setGameModePurchaseOptions(1);
 			data.IsGameUnlocked = true;
 			break;
-		case "com.ixnebex.nitropia.silverpack":
-		case "com.ixnebex.nitropia.silverpackwithoutbronze":
+		case "silverpack":
+		case "silverpackwithoutbronze":
 			data.setGameModePurchaseOptions(2);
 			data.IsGameUnlocked = true;
 			data.PurchasedNitus = 250;
 			break;
-		case "com.ixnebex.nitropia.goldpack":
-		case "com.ixnebex.nitropia.goldpackwithoutbronze":
-		case "com.ixnebex.nitropia.goldpackwithoutsilver":
-		case "com.ixnebex.nitropia.goldpackwithout3teams":
-		case "com.ixnebex.nitropia.goldpackwithoutbronzeand3teams":
-		case "com.ixnebex.nitropia.goldpackwithoutsilverand3teams":
+		case "goldpack":
+		case "goldpackwithoutbronze":
+		case "goldpackwithoutsilver":
+		case "goldpackwithout3teams":
+		case "goldpackwithoutbronzeand3teams":
+		case "goldpackwithoutsilverand3teams":
 			data.setGameModePurchaseOptions(3);
 			data.IsGameUnlocked = true;
 			this.Grant3TeamPack(data);

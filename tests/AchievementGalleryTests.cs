@@ -2,27 +2,14 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class AchievementGalleryTests
 {
-	static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
 	// The kept managers as the first scene holds them: the game-centre manager set on the data manager.
 	static DataManager BootManagers()
 	{
-		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "achievetests-" + Guid.NewGuid().ToString("N"));
-		iOSGameCenterManager gameCenter = new GameObject("iOSGameCenterManager").AddComponent<iOSGameCenterManager>();
-		GameObject managers = new GameObject("ApplicationManager");
-		managers.SetActive(false);
-		DataManager data = managers.AddComponent<DataManager>();
-		data.gameCenterMgmr = gameCenter;
-		managers.AddComponent<ApplicationManager>().dataManager = data;
-		managers.SetActive(true);
+		DataManager data = TestScene.Boot(Path.Combine(Path.GetTempPath(), "achievetests-" + Guid.NewGuid().ToString("N")));
 		Engine.Step();
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		return data;
@@ -36,13 +23,13 @@ public class AchievementGalleryTests
 
 		GameObject row = Engine.NewPrefab("AchievementRow");
 		Achievements rowScript = row.AddComponent<Achievements>();
-		rowScript.achievementHeadding = Child<UILabel>(row, "Headding");
-		rowScript.achievementDefinition = Child<UILabel>(row, "Definition");
-		rowScript.nitrusAmount = Child<UILabel>(row, "NitrusAmount");
-		rowScript.claimButton = Child<UIImageButton>(row, "ClaimButton");
+		rowScript.achievementHeadding = Widget<UILabel>(row, "Headding");
+		rowScript.achievementDefinition = Widget<UILabel>(row, "Definition");
+		rowScript.nitrusAmount = Widget<UILabel>(row, "NitrusAmount");
+		rowScript.claimButton = Widget<UIImageButton>(row, "ClaimButton");
 		rowScript.claimButton.gameObject.AddComponent<BoxCollider>();
-		rowScript.nitrusImage = Child<UISprite>(row, "NitrusImage");
-		rowScript.iconImage = Child<UISprite>(row, "Icon");
+		rowScript.nitrusImage = Widget<UISprite>(row, "NitrusImage");
+		rowScript.iconImage = Widget<UISprite>(row, "Icon");
 
 		AchievementHandler screen = new GameObject("AchievementHandler").AddComponent<AchievementHandler>();
 		screen.GridParent = new GameObject("Grid").AddComponent<UIGrid>();
@@ -52,7 +39,7 @@ public class AchievementGalleryTests
 		gem.AddComponent<Animator>();
 		screen.NitrusValueAnim = gem.AddComponent<AchievementNitrusAnimation>();
 		screen.NitrusValueAnim.nitrusValue = screen.NitrusValue;
-		screen.NitrusValueAnim.countAnimation = Child<UILabel>(gem, "Count").gameObject;
+		screen.NitrusValueAnim.countAnimation = Widget<UILabel>(gem, "Count").gameObject;
 		screen.NitrusValueAnim.countAnimation.AddComponent<TweenPosition>();
 		screen.NitrusValueAnim.countAnimation.AddComponent<TweenAlpha>();
 		Engine.Step();

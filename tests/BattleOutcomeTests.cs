@@ -3,19 +3,14 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class BattleOutcomeTests
 {
 	// The kept managers as the boot leaves them, on slot 1 and the given save folder.
 	static DataManager BootManagers(string dir)
 	{
-		Engine.PersistentDataPath = dir;
-		GameObject managers = new GameObject("ApplicationManager");
-		managers.SetActive(false);
-		DataManager data = managers.AddComponent<DataManager>();
-		data.gameCenterMgmr = managers.AddComponent<iOSGameCenterManager>();
-		managers.AddComponent<ApplicationManager>().dataManager = data;
-		managers.SetActive(true);
+		DataManager data = TestScene.Boot(dir);
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		return data;
 	}
@@ -57,40 +52,18 @@ public class BattleOutcomeTests
 		}
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// A walking creep prefab with the parts its scripts look for; its stats come from
 	// CreepDataHolder by prefabID.
 	static GameObject CreepPrefab(int prefabID)
 	{
-		GameObject prefab = Engine.NewPrefab("Creep");
-		prefab.tag = "tag_Creep";
-		prefab.AddComponent<BoxCollider2D>();
-		prefab.AddComponent<Seeker>();
-		CreepAI2DShooting creep = prefab.AddComponent<CreepAI2DShooting>();
-		creep.creepPrefabID = prefabID;
+		CreepAI2DShooting creep = TestScene.CreepPrefab<CreepAI2DShooting>("Creep", prefabID);
+		creep.tag = "tag_Creep";
 		creep.creepName = "Creep";
-		GameObject holder = Child(prefab, "ItemHolder");
-		creep.itemHolder = holder.transform;
-		GameObject body = Child(holder, "Body");
-		creep.anim = body.AddComponent<Animator>();
-		creep.creepSprite = body.AddComponent<SpriteRenderer>();
-		creep.center = Child(holder, "Center").transform;
 		creep.deathExplosionPrefab = Engine.NewPrefab("Explosion");
 		creep.deathExplosionPrefab.AddComponent<Animator>();
 		creep.deathExplosionPrefab.AddComponent<UnitExplosion>();
-		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
-		GameObject sight = Child(prefab, "Sight");
-		sight.AddComponent<CircleCollider2D>();
-		sight.AddComponent<CreepSight>().parentCreep = creep;
-		return prefab;
+		TestScene.Sight(creep);
+		return creep.gameObject;
 	}
 
 	static T Trigger<T>(string name, Vector3 at, float radius) where T : MonoBehaviour
@@ -119,14 +92,7 @@ public class BattleOutcomeTests
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>().orthographicSize = 1f;
 
-		GameObject astar = new GameObject("A*");
-		astar.SetActive(false);
-		Pathfinding.GridGraph grid = astar.AddComponent<AstarPath>().astarData.gridGraph;
-		grid.width = 10;
-		grid.depth = 10;
-		grid.nodeSize = 1;
-		grid.center = Vector3.zero;
-		astar.SetActive(true);
+		TestScene.Map();
 
 		GameObject creeps = new GameObject("CreepDataHolder");
 		creeps.SetActive(false);

@@ -2,36 +2,16 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class CampaignTests
 {
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	// The first scene's kept managers; the save files live in dir.
 	static DataManager Boot(string dir)
 	{
-		Engine.PersistentDataPath = dir;
 		ApplicationManager.isChapterSelected = false;
 		ApplicationManager.IS_DLC1_SELECTED = false;
-		iOSGameCenterManager gameCenter = new GameObject("iOSGameCenterManager").AddComponent<iOSGameCenterManager>();
-		GameObject managers = new GameObject("ApplicationManager");
-		managers.tag = "ApplicationManager";
-		managers.SetActive(false);
-		DataManager data = managers.AddComponent<DataManager>();
-		data.gameCenterMgmr = gameCenter;
-		managers.AddComponent<ApplicationManager>().dataManager = data;
-		managers.SetActive(true);
-		return data;
+		return TestScene.Boot(dir);
 	}
 
 	// An NGUI button sends its message with itself, named as in the scene, as the argument.
@@ -50,31 +30,9 @@ public class CampaignTests
 	static MainMenuUIController MainMenuScene()
 	{
 		new GameObject("AudioManagerStart").AddComponent<AudioManagerStart>();
-		GameObject root = new GameObject("MainMenu");
-		root.SetActive(false);
-		MainMenuUIController menu = root.AddComponent<MainMenuUIController>();
-		menu.SlotsGrp = Child(root, "Slots");
-		menu.SlotNitrusCount = new UILabel[3];
-		menu.StartCampaignBacks = new UISprite[3];
-		GameObject[][] options = new GameObject[3][];
-		for (int s = 0; s < 3; s++)
-		{
-			GameObject slot = Child(menu.SlotsGrp, "Slot" + s);
-			options[s] = new GameObject[] { Child(slot, "New"), Child(slot, "Saved"), Child(slot, "Delete") };
-			menu.SlotNitrusCount[s] = Widget<UILabel>(options[s][1], "lblNitrus");
-			menu.StartCampaignBacks[s] = Widget<UISprite>(options[s][1], "Back");
-		}
-		menu.Slot1_options = options[0];
-		menu.Slot2_options = options[1];
-		menu.Slot3_options = options[2];
-		menu.lblDate = Widget<UILabel>(root, "lblDate");
-		menu.ConfirmLabel = Widget<UILabel>(root, "ConfirmLabel");
-		menu.ConfirmButton = Child(root, "Confirm");
-		menu.ConfirmButtonDisabled = Child(root, "ConfirmDisabled");
-		menu.scaleMenu = Child(root, "Scale").transform;
-		menu.postitionLogo = Child(root, "Logo").transform;
+		MainMenuUIController menu = TestScene.MainMenu();
+		GameObject root = menu.gameObject;
 		menu.menuGrps = new GameObject[] { Child(root, "Menu") };
-		menu.chaptersGrp = Child(root, "Chapters");
 		menu.chapter2 = Widget<UIButton>(menu.chaptersGrp, "02");
 		menu.chapter2.gameObject.AddComponent<BoxCollider>();
 		menu.lockIcon1_2 = Child(menu.chaptersGrp, "Lock");

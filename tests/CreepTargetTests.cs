@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class CreepTargetTests
 {
@@ -7,28 +8,10 @@ public class CreepTargetTests
 	// creeps and towers report to.
 	static void BattleLevel()
 	{
-		GameObject astar = new GameObject("A*");
-		astar.SetActive(false);
-		Pathfinding.GridGraph grid = astar.AddComponent<AstarPath>().astarData.gridGraph;
-		grid.width = 10;
-		grid.depth = 10;
-		grid.nodeSize = 1;
-		grid.center = Vector3.zero;
-		astar.SetActive(true);
-
+		TestScene.Map();
 		new GameObject("GameManager2D").AddComponent<GameManager2D>();
 		new GameObject("AudioManager").AddComponent<AudioManager>();
-		GameObject data = new GameObject("CreepDataHolder");
-		data.SetActive(false);
-		data.AddComponent<CreepDataHolder>().creepsIDsForLevel = new int[0];
-		data.SetActive(true);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		TestScene.CreepData();
 	}
 
 	static CreepAttackRange Sight(GameObject creep, CreepAI2DBase parent, string name, GameManager2D.UnitAttackTargetMovementType movement, CreepAI2DBase.CreepAttackTargets targets)
@@ -46,32 +29,11 @@ public class CreepTargetTests
 	// controller is not in the repository, so it is put in its walk state as the controller would.
 	static T CreepPrefab<T>(string name, int prefabID) where T : CreepAI2DMoving
 	{
-		GameObject prefab = Engine.NewPrefab(name);
-		prefab.AddComponent<BoxCollider2D>();
-		prefab.AddComponent<Seeker>();
-		T creep = prefab.AddComponent<T>();
-		creep.creepPrefabID = prefabID;
+		T creep = TestScene.CreepPrefab<T>(name, prefabID);
 		creep.creepAttackingBehavior = CreepAI2DBase.CreepAttackingBehavior.AttackTillEnd;
 		creep.attakingTargetTypes = CreepAI2DBase.CreepAttackTargets.TowersAndUnits;
 		creep.creepsAttackTargetMovementType = GameManager2D.UnitAttackTargetMovementType.GroundAndAir;
-		GameObject holder = Child(prefab, "ItemHolder");
-		creep.itemHolder = holder.transform;
-		GameObject body = Child(holder, "Body");
-		creep.anim = body.AddComponent<Animator>();
 		creep.anim.Play("tag_Walk");
-		creep.creepSprite = body.AddComponent<SpriteRenderer>();
-		creep.center = Child(holder, "Center").transform;
-		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
-		return creep;
-	}
-
-	// As CreepMaker releases a creep: a pooled copy of the prefab, told its target and exit.
-	static T Spawn<T>(T prefab, Vector3 at, Vector3 target) where T : CreepAI2DMoving
-	{
-		T creep = ((GameObject)ObjectPoolManager.CreatePooled(prefab.gameObject, at, Quaternion.identity)).GetComponent<T>();
-		creep.DoInitWithPosition(target, target, "0-1", "0");
 		return creep;
 	}
 
@@ -126,7 +88,7 @@ public class CreepTargetTests
 		Tower2DFixed tower = FixedTower("T1", new Vector3(-2.9f, -3.12f, 0));
 		Unit("U1", new Vector3(-2.9f, -3.45f, 0), GameManager2D.UnitMovementType.Air);
 
-		CreepAI2DMeleeRange creep = Spawn(prefab, new Vector3(-3.5f, -3.5f, 0), new Vector3(3.5f, -3.5f, 0));
+		CreepAI2DMeleeRange creep = TestScene.Spawn(prefab, new Vector3(-3.5f, -3.5f, 0), new Vector3(3.5f, -3.5f, 0));
 		for (int frame = 0; frame < 70 && creep.currentAction != CreepAI2DMoving.Creep2DCurrentAction.Attacking; frame++)
 			Engine.Step();
 
@@ -146,12 +108,10 @@ public class CreepTargetTests
 		BattleLevel();
 		CreepAI2DShooting prefab = CreepPrefab<CreepAI2DShooting>("Creep02", 1);
 		prefab.creepName = "Vilesnout";
-		GameObject sight = Child(prefab.gameObject, "Sight");
-		sight.AddComponent<CircleCollider2D>().isTrigger = true;
-		sight.AddComponent<CreepSight>().parentCreep = prefab;
+		TestScene.Sight(prefab).isTrigger = true;
 		FixedTower("T1", new Vector3(-2.5f, -2.5f, 0));
 
-		CreepAI2DShooting creep = Spawn(prefab, new Vector3(-3.5f, -3.5f, 0), new Vector3(3.5f, -3.5f, 0));
+		CreepAI2DShooting creep = TestScene.Spawn(prefab, new Vector3(-3.5f, -3.5f, 0), new Vector3(3.5f, -3.5f, 0));
 		for (int frame = 0; frame < 70 && creep.currentAction != CreepAI2DMoving.Creep2DCurrentAction.Attacking; frame++)
 			Engine.Step();
 

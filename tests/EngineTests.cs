@@ -5,26 +5,10 @@ using Xunit;
 public class EngineTests
 {
 	// The first scene's managers, built as the scene holds them: inspector fields set, then woken.
-	static DataManager BootScene()
+	static DataManager BootScene(string dir)
 	{
-		GameObject gameCenter = new GameObject("iOSGameCenterManager");
-		gameCenter.SetActive(false);
-		iOSGameCenterManager gameCenterMgmr = gameCenter.AddComponent<iOSGameCenterManager>();
-		GameObject data = new GameObject("DataManager");
-		data.SetActive(false);
-		DataManager dataManager = data.AddComponent<DataManager>();
-		dataManager.gameCenterMgmr = gameCenterMgmr;
-		GameObject app = new GameObject("ApplicationManager");
-		app.tag = "ApplicationManager";
-		app.SetActive(false);
-		app.AddComponent<ApplicationManager>().dataManager = dataManager;
-		GameObject intro = new GameObject("Intro");
-		intro.SetActive(false);
-		intro.AddComponent<Intro>();
-		gameCenter.SetActive(true);
-		data.SetActive(true);
-		app.SetActive(true);
-		intro.SetActive(true);
+		DataManager dataManager = TestScene.Boot(dir);
+		new GameObject("Intro").AddComponent<Intro>();
 		Engine.Run(3);
 		return dataManager;
 	}
@@ -34,9 +18,8 @@ public class EngineTests
 	{
 		Engine.Reset();
 		string dir = Path.Combine(Path.GetTempPath(), "engine-tests-" + System.Guid.NewGuid().ToString("N"));
-		Engine.PersistentDataPath = dir;
 
-		DataManager dataManager = BootScene();
+		DataManager dataManager = BootScene(dir);
 		ApplicationManager app = GameObject.FindWithTag("ApplicationManager").GetComponent<ApplicationManager>();
 		Assert.Same(app, ApplicationManager.current);
 		Assert.Same(dataManager, app.dataManager);
@@ -56,8 +39,7 @@ public class EngineTests
 
 		// A fresh start: the old managers are gone, the new ones read the save file.
 		Engine.Reset();
-		Engine.PersistentDataPath = dir;
-		DataManager reloaded = BootScene();
+		DataManager reloaded = BootScene(dir);
 		Assert.NotSame(dataManager, reloaded);
 		Assert.Same(reloaded, DataManager.current);
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT2;

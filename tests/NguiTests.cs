@@ -2,21 +2,10 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class NguiTests
 {
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	// The main menu's save-slot panel as the scene holds it: per slot a "new", a "saved" (with the
 	// slot's nitrus label and play-button sprite) and a "delete confirmation" option.
 	static MainMenuUIController BuildMainMenu(out DataManager data)
@@ -30,30 +19,7 @@ public class NguiTests
 		ApplicationManager.isChapterSelected = false;
 		new GameObject("AudioManagerStart").AddComponent<AudioManagerStart>();
 
-		GameObject root = new GameObject("MainMenu");
-		root.SetActive(false);
-		MainMenuUIController menu = root.AddComponent<MainMenuUIController>();
-		menu.SlotsGrp = Child(root, "Slots");
-		menu.SlotNitrusCount = new UILabel[3];
-		menu.StartCampaignBacks = new UISprite[3];
-		GameObject[][] options = new GameObject[3][];
-		for (int s = 0; s < 3; s++)
-		{
-			GameObject slot = Child(menu.SlotsGrp, "Slot" + s);
-			options[s] = new GameObject[] { Child(slot, "New"), Child(slot, "Saved"), Child(slot, "Delete") };
-			menu.SlotNitrusCount[s] = Widget<UILabel>(options[s][1], "lblNitrus");
-			menu.StartCampaignBacks[s] = Widget<UISprite>(options[s][1], "Back");
-		}
-		menu.Slot1_options = options[0];
-		menu.Slot2_options = options[1];
-		menu.Slot3_options = options[2];
-		menu.lblDate = Widget<UILabel>(root, "lblDate");
-		menu.ConfirmLabel = Widget<UILabel>(root, "ConfirmLabel");
-		menu.ConfirmButton = Child(root, "Confirm");
-		menu.ConfirmButtonDisabled = Child(root, "ConfirmDisabled");
-		menu.scaleMenu = Child(root, "Menu").transform;
-		menu.postitionLogo = Child(root, "Logo").transform;
-		menu.chaptersGrp = Child(root, "Chapters");
+		MainMenuUIController menu = TestScene.MainMenu();
 		menu.menuGrps = new GameObject[0];
 		return menu;
 	}

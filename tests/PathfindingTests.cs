@@ -10,64 +10,28 @@ public class PathfindingTests
 	// the bottom up to y = 3, so the only way from the left half to the right half is over its top.
 	static GridGraph BattleMap()
 	{
-		GameObject go = new GameObject("A*");
-		go.SetActive(false);
-		AstarPath astar = go.AddComponent<AstarPath>();
-		GridGraph grid = astar.astarData.gridGraph;
-		grid.width = 10;
-		grid.depth = 10;
-		grid.nodeSize = 1;
-		grid.center = Vector3.zero;
-		go.SetActive(true);
+		GridGraph grid = TestScene.Map();
 		for (int z = 0; z < 8; z++)
 			grid.GetNode(5, z).walkable = false;
 
 		// The level's managers the creep reports to.
 		new GameObject("GameManager2D").AddComponent<GameManager2D>();
-		GameObject data = new GameObject("CreepDataHolder");
-		data.SetActive(false);
-		data.AddComponent<CreepDataHolder>().creepsIDsForLevel = new int[0];
-		data.SetActive(true);
+		TestScene.CreepData();
 		return grid;
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// A ranged creep prefab with the parts its scripts look for.
-	static GameObject CreepPrefab()
+	static CreepAI2DShooting CreepPrefab()
 	{
-		GameObject prefab = Engine.NewPrefab("Creep02");
-		prefab.AddComponent<BoxCollider2D>();
-		prefab.AddComponent<Seeker>();
-		CreepAI2DShooting creep = prefab.AddComponent<CreepAI2DShooting>();
-		creep.creepPrefabID = 1;
+		CreepAI2DShooting creep = TestScene.CreepPrefab<CreepAI2DShooting>("Creep02", 1);
 		creep.creepName = "Vilesnout";
-		GameObject holder = Child(prefab, "ItemHolder");
-		creep.itemHolder = holder.transform;
-		GameObject body = Child(holder, "Body");
-		creep.anim = body.AddComponent<Animator>();
-		creep.creepSprite = body.AddComponent<SpriteRenderer>();
-		creep.center = Child(holder, "Center").transform;
-		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
-		GameObject sight = Child(prefab, "Sight");
-		sight.AddComponent<CircleCollider2D>();
-		sight.AddComponent<CreepSight>().parentCreep = creep;
-		return prefab;
+		TestScene.Sight(creep);
+		return creep;
 	}
 
-	// As CreepMaker releases a creep: a pooled copy of the prefab, told its target and exit.
 	static CreepAI2DBase Spawn(Vector3 at, Vector3 target)
 	{
-		CreepAI2DBase creep = ((GameObject)ObjectPoolManager.CreatePooled(CreepPrefab(), at, Quaternion.identity)).GetComponent<CreepAI2DBase>();
-		creep.DoInitWithPosition(target, target, "0-1", "0");
-		return creep;
+		return TestScene.Spawn(CreepPrefab(), at, target);
 	}
 
 	[Fact]

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class RigTests
 {
@@ -14,13 +15,6 @@ public class RigTests
 			if (frame.GetMethod().DeclaringType.Namespace != "UnityEngine")
 				return frame.GetMethod().DeclaringType;
 		return null;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static T Range<T>(GameObject parent, string name, float radius) where T : Component
@@ -98,14 +92,7 @@ public class RigTests
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		new GameObject("AudioManager").AddComponent<AudioManager>();
 
-		GameObject astar = new GameObject("A*");
-		astar.SetActive(false);
-		Pathfinding.GridGraph grid = astar.AddComponent<AstarPath>().astarData.gridGraph;
-		grid.width = 10;
-		grid.depth = 10;
-		grid.nodeSize = 1;
-		grid.center = Vector3.zero;
-		astar.SetActive(true);
+		Pathfinding.GridGraph grid = TestScene.Map();
 		for (int z = 2; z < 8; z++)
 			grid.GetNode(5, z).walkable = false;
 

@@ -7,20 +7,7 @@ public class SceneSoundTests
 	// The kept managers as the first scene holds them, woken together, with slot 1 chosen.
 	static DataManager BootManagers(string dir)
 	{
-		Engine.PersistentDataPath = dir;
-		GameObject gameCenter = new GameObject("iOSGameCenterManager");
-		gameCenter.SetActive(false);
-		iOSGameCenterManager gameCenterMgmr = gameCenter.AddComponent<iOSGameCenterManager>();
-		GameObject data = new GameObject("DataManager");
-		data.SetActive(false);
-		DataManager dataManager = data.AddComponent<DataManager>();
-		dataManager.gameCenterMgmr = gameCenterMgmr;
-		GameObject app = new GameObject("ApplicationManager");
-		app.SetActive(false);
-		app.AddComponent<ApplicationManager>().dataManager = dataManager;
-		gameCenter.SetActive(true);
-		data.SetActive(true);
-		app.SetActive(true);
+		DataManager dataManager = TestScene.Boot(dir);
 		Engine.Run(2);
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		return dataManager;

@@ -12,14 +12,7 @@ public class SpecialBattleTests
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "specialtests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
-		Engine.PersistentDataPath = dir;
-
-		GameObject managers = new GameObject("ApplicationManager");
-		iOSGameCenterManager gameCenter = managers.AddComponent<iOSGameCenterManager>();
-		DataManager data = managers.AddComponent<DataManager>();
-		data.gameCenterMgmr = gameCenter;
-		ApplicationManager app = managers.AddComponent<ApplicationManager>();
-		app.dataManager = data;
+		DataManager data = TestScene.Boot(dir);
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		return data;
 	}

@@ -6,8 +6,6 @@ using Xunit;
 
 public class StoreTests
 {
-	const string BronzePack = "com.ixnebex.nitropia.bronzepack";
-
 	// The store scene as the game wires it: the kept managers, the store's sound manager, the
 	// store screen with its option groups and labels, and the StoreGUI object it buys through.
 	static StoreManager BuildStore(out DataManager data, out StoreGUI gui, out string dir)
@@ -85,14 +83,17 @@ public class StoreTests
 	{
 		DataManager data; StoreGUI gui; string dir;
 		StoreManager store = BuildStore(out data, out gui, out dir);
-		AppStore.SetPaid(BronzePack, true);
+		store.SendMessage("PurchaseFullGame");
+		string bronzePack = AppStore.Asked[AppStore.Asked.Count - 1];
+		Assert.False(data.IsGameUnlocked);
+		AppStore.SetPaid(bronzePack, true);
 		try
 		{
 			store.SendMessage("PurchaseFullGame");
 		}
 		finally
 		{
-			AppStore.SetPaid(BronzePack, false);
+			AppStore.SetPaid(bronzePack, false);
 		}
 
 		Assert.True(data.getGameModePurchaseOptions(1));

@@ -3,16 +3,10 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class TowerTests
 {
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	// Every widget and object field of an NGUI panel left empty gets a widget of its own, as the
 	// panel's prefab has them wired.
 	static void Wire(MonoBehaviour panel)
@@ -104,33 +98,19 @@ public class TowerTests
 	static TowerBase2D Battle()
 	{
 		Engine.Reset();
-		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "towertests-" + Guid.NewGuid().ToString("N"));
 		// A tablet's screen (9.7 inches): the normal HUD, not the small devices' one.
 		Screen.width = 2048;
 		Screen.height = 1536;
 		Screen.dpi = 264f;
-		GameObject managers = new GameObject("ApplicationManager");
-		DataManager data = managers.AddComponent<DataManager>();
-		managers.AddComponent<ApplicationManager>().dataManager = data;
-		data.gameCenterMgmr = new GameObject("iOSGameCenterManager").AddComponent<iOSGameCenterManager>();
+		TestScene.Boot(Path.Combine(Path.GetTempPath(), "towertests-" + Guid.NewGuid().ToString("N")));
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		ApplicationManager.CurrentLevel = 1;
 		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 		new GameObject("AudioManager").AddComponent<AudioManager>();
 		new GameObject("COPassiveSkillManager2D").AddComponent<COPassiveSkillManager2D>();
 
-		GameObject astar = new GameObject("A*");
-		astar.SetActive(false);
-		Pathfinding.GridGraph grid = astar.AddComponent<AstarPath>().astarData.gridGraph;
-		grid.width = 10;
-		grid.depth = 10;
-		grid.nodeSize = 1;
-		grid.center = Vector3.zero;
-		astar.SetActive(true);
-		GameObject creepData = new GameObject("CreepDataHolder");
-		creepData.SetActive(false);
-		creepData.AddComponent<CreepDataHolder>().creepsIDsForLevel = new int[0];
-		creepData.SetActive(true);
+		TestScene.Map();
+		TestScene.CreepData();
 
 		// The tower HUD with its seven panels, hidden until a base or tower is tapped.
 		GameObject hudHolder = new GameObject("HUD_Normal");
@@ -202,30 +182,11 @@ public class TowerTests
 	// sight is too short to reach a tower, so it walks on.
 	static CreepAI2DBase Creep(int prefabID, Vector3 at, Vector3 target)
 	{
-		GameObject prefab = Engine.NewPrefab("Creep02");
+		CreepAI2DShooting prefab = TestScene.CreepPrefab<CreepAI2DShooting>("Creep02", prefabID);
 		prefab.tag = "tag_Creep";
-		prefab.AddComponent<BoxCollider2D>();
-		prefab.AddComponent<Seeker>();
-		CreepAI2DShooting creep = prefab.AddComponent<CreepAI2DShooting>();
-		creep.creepPrefabID = prefabID;
-		creep.creepName = "Vilesnout";
-		GameObject holder = Child(prefab, "ItemHolder");
-		creep.itemHolder = holder.transform;
-		GameObject body = Child(holder, "Body");
-		creep.anim = body.AddComponent<Animator>();
-		creep.creepSprite = body.AddComponent<SpriteRenderer>();
-		creep.center = Child(holder, "Center").transform;
-		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
-		GameObject sight = Child(prefab, "Sight");
-		sight.AddComponent<CircleCollider2D>().radius = 0.2f;
-		sight.AddComponent<CreepSight>().parentCreep = creep;
-
-		// As CreepMaker releases a creep: a pooled copy of the prefab, told its target and exit.
-		CreepAI2DBase spawned = ((GameObject)ObjectPoolManager.CreatePooled(prefab, at, Quaternion.identity)).GetComponent<CreepAI2DBase>();
-		spawned.DoInitWithPosition(target, target, "0-1", "0");
-		return spawned;
+		prefab.creepName = "Vilesnout";
+		TestScene.Sight(prefab).radius = 0.2f;
+		return TestScene.Spawn(prefab, at, target);
 	}
 
 	// Job 10 (issue 7): a cannon tower built on a base finds a creep walking into its range through

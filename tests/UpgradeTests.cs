@@ -3,21 +3,10 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static TestScene;
 
 public class UpgradeTests
 {
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Widget<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	// A clickable NGUI control: the component on an object with its collider.
 	static T Clickable<T>(GameObject parent, string name) where T : Component
 	{
@@ -38,14 +27,9 @@ public class UpgradeTests
 	static DataManager BootManagers()
 	{
 		Engine.Reset();
-		Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "upgradetests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Engine.PersistentDataPath);
-		iOSGameCenterManager gameCenter = new GameObject("iOSGameCenterManager").AddComponent<iOSGameCenterManager>();
-		GameObject managers = new GameObject("ApplicationManager");
-		managers.tag = "ApplicationManager";
-		DataManager data = managers.AddComponent<DataManager>();
-		data.gameCenterMgmr = gameCenter;
-		managers.AddComponent<ApplicationManager>().dataManager = data;
+		string dir = Path.Combine(Path.GetTempPath(), "upgradetests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		DataManager data = TestScene.Boot(dir);
 		ApplicationManager.IS_DLC1_SELECTED = false;
 		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
 		return data;

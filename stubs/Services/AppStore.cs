@@ -6,9 +6,15 @@ public static class AppStore
 	private static List<string> paidProducts = new List<string>();
 
 	/// <summary>
+	/// The products the game asked to buy, in order.
+	/// </summary>
+	public static readonly List<string> Asked = new List<string>();
+
+	/// <summary>
 	/// True only for a product a test has set paid.
 	/// </summary>
 	public static bool Purchase(string productId) {
+		Asked.Add(productId);
 		return paidProducts.Contains(productId);
 	}
 
