@@ -61,6 +61,9 @@ public class SpecialBattleTests
 	{
 		Engine.Reset();
 		BootManagers();
+		// Past the free levels the full game has been bought.
+		if (level >= 3)
+			TestScene.BuyFullGame();
 		ApplicationManager.CurrentLevel = level;
 		LevelInfo.LevelID = level + 1;
 		new GameObject("AudioManager").AddComponent<AudioManager>();

@@ -27,6 +27,30 @@ static class TestScene
 		return dataManager;
 	}
 
+	// The full game bought through the main menu's one-time offer: the store answers paid only
+	// because this test sets the product it was asked for paid.
+	public static void BuyFullGame()
+	{
+		GameObject menuObject = new GameObject("MainMenu");
+		menuObject.SetActive(false);
+		MainMenuUIController menu = menuObject.AddComponent<MainMenuUIController>();
+		menu.OneTimeOfferScreen = new GameObject("OneTimeOfferScreen");
+		menu.promotionStore = new GameObject("StoreGUIPromotion").AddComponent<StoreGUIPromotion>();
+		menu.promotionStore.MessageBox = new GameObject("MessageBox");
+		menu.promotionStore.lblMessage = new GameObject("lblMessage").AddComponent<UILabel>();
+		menu.ConfirmPromotion();
+		string fullGame = AppStore.Asked[AppStore.Asked.Count - 1];
+		AppStore.SetPaid(fullGame, true);
+		try
+		{
+			menu.ConfirmPromotion();
+		}
+		finally
+		{
+			AppStore.SetPaid(fullGame, false);
+		}
+	}
+
 	public static GameObject Child(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);

@@ -81,7 +81,8 @@ public class WaveTests
 		{
 			ApplicationManager.IS_DLC1_SELECTED = true;
 			DataManager data = BootManagers();
-			data.IsGameUnlocked = true;
+			TestScene.BuyFullGame();
+			Assert.True(data.IsGameUnlocked);
 
 			GameObject handlerObject = new GameObject("CampaignHandlerDLC1");
 			CampaignHandlerDLC1 handler = handlerObject.AddComponent<CampaignHandlerDLC1>();
