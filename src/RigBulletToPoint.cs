@@ -8,12 +8,12 @@ public class RigBulletToPoint : MonoBehaviour {
 
 	const float movingSpeed = 10f;
 
-	CreepAI2DBase target;
+	protected CreepAI2DBase target;
 	
-	Vector3 targetPos;
-	string damageCauser = string.Empty;
-	float damageAmount;
-	Transform trans;
+	protected Vector3 targetPos;
+	protected string damageCauser = string.Empty;
+	protected float damageAmount;
+	protected Transform trans;
 	
 	public GameObject bulletHitEffect;
 	
