@@ -1,16 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// One CO tile of the officers' den. Blue marks an owned or assigned CO, and dark grey marks one
-/// that is not owned.
+/// One CO tile of the officers' den: a RigUnitController whose presses go to the den instead of
+/// the rig room.
 /// </summary>
-public class OfficersCoUnitController : MonoBehaviour {
+public class OfficersCoUnitController : RigUnitController {
 
-    public UISprite Background;
-    public UISprite COImage;
-    public UISprite TeamNumberBackground;
-    public UILabel UI_TeamNumber;
-    public int COID;
     OfficersDenController DenController;
     // Use this for initialization
     void Start () 
@@ -18,29 +13,8 @@ public class OfficersCoUnitController : MonoBehaviour {
         DenController = (OfficersDenController)FindObjectOfType(typeof(OfficersDenController));
     }
 
-    public void EnableUnit(int teamID)
-    {
-        NGUITools.SetActive(UI_TeamNumber.gameObject, true);
-        NGUITools.SetActive(TeamNumberBackground.gameObject, true);
-        Background.color = new Color(0.0f, 0.329f, 0.995f,1);
-        // Team IDs are 0-based, and the badge shows them 1-based.
-        UI_TeamNumber.text = (teamID + 1).ToString();
-    }
-
-    public void MakeAvailable()
-    {
-        Background.color = new Color(0.0f, 0.329f, 0.995f, 1);
-    }
-    public void DisableUnit()
-    {
-        Background.color = new Color(0.133f, 0.133f, 0.133f,1f);
-        UI_TeamNumber.text = string.Empty;
-        NGUITools.SetActive(UI_TeamNumber.gameObject, false);
-        NGUITools.SetActive(TeamNumberBackground.gameObject, false);
-    }
-
     #region Button Callback
-    protected void SelectCOUnit()
+    new protected void SelectCOUnit()
     {
         DenController.FillSelectedCOInfo(COID);
     }
