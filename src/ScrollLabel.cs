@@ -82,7 +82,10 @@ public class ScrollLabel : CutSceneBase
         // The click sound plays only when the cut-scene audio manager exists.
         if (AudioManagerCutScenes.current != null)
             AudioManagerCutScenes.current.AU_BackButton();
-        Application.LoadLevel("CampaignUI");
+        if (!ApplicationManager.IS_DLC1_SELECTED)
+            Application.LoadLevel("CampaignUI");
+        else
+            Application.LoadLevel("CampaignUI_DLC1");
     }
 
     void OnDestroy()

@@ -63,21 +63,14 @@ public class CampaignTests
 		Assert.Equal(new[] { "CutScene00" }, Engine.LevelsRequested);
 
 		// CutScene00: its scrolling story marks map 1's lock as shown; back opens the map.
-		ScrollLabel scroll = new GameObject("Scroll").AddComponent<ScrollLabel>();
-		scroll.T1 = new GameObject("T1").transform;
-		scroll.BackBtn = new GameObject("BackBtn");
-		scroll.scaleMenu = new GameObject("Scale").transform;
-		scroll.proxyTop = new GameObject("Top").transform;
-		scroll.proxyBottom = new GameObject("Bottom").transform;
-		Engine.Step();
-		scroll.GoBack();
+		StoryScroll().GoBack();
 		Engine.Step();
 		Assert.Equal("CampaignUI", Application.loadedLevelName);
 		Assert.Empty(Engine.Exceptions);
 
 		// A later start of the game.
 		Engine.Reset();
-		Boot(dir);
+		DataManager data = Boot(dir);
 		menu = MainMenuScene();
 		Assert.Equal(ApplicationManager.GAME_SLOTS.NO_SLOT, ApplicationManager.CurrentSlot);
 		Assert.True(menu.Slot2_options[1].activeSelf);
@@ -89,7 +82,35 @@ public class CampaignTests
 		Engine.Step();
 		Assert.Equal(new[] { "CampaignUI" }, Engine.LevelsRequested);
 		Assert.Equal(ApplicationManager.GAME_SLOTS.SLOT2, ApplicationManager.CurrentSlot);
+
+		// Back on the menu with three levels done, chapter two opens the DLC1 intro cut scene,
+		// whose back button opens the DLC1 map.
+		data.LastLevelPlayed_OnSlot = 3;
+		Application.LoadLevel("MainMenu");
+		Engine.Step();
+		menu = MainMenuScene();
+		Press(menu, "StartCampaign", "StartCampaign1");
+		menu.SendMessage("ConfirmAction");
+		Press(menu, "SelectChapter", "02");
+		Engine.Step();
+		Assert.Equal("CutScene16", Application.loadedLevelName);
+		StoryScroll().GoBack();
+		Engine.Step();
+		Assert.Equal("CampaignUI_DLC1", Application.loadedLevelName);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A cut scene's scrolling story, started.
+	static ScrollLabel StoryScroll()
+	{
+		ScrollLabel scroll = new GameObject("Scroll").AddComponent<ScrollLabel>();
+		scroll.T1 = new GameObject("T1").transform;
+		scroll.BackBtn = new GameObject("BackBtn");
+		scroll.scaleMenu = new GameObject("Scale").transform;
+		scroll.proxyTop = new GameObject("Top").transform;
+		scroll.proxyBottom = new GameObject("Bottom").transform;
+		Engine.Step();
+		return scroll;
 	}
 
 	// Job 2, delete: a played slot, once deleted, stays empty after a restart, with no nitrus and
