@@ -53,6 +53,9 @@ public class CampaignTests
 		string dir = NewSaveDir();
 		Boot(dir);
 		MainMenuUIController menu = MainMenuScene();
+		// The start button shows the slots with the confirm bar's button still off.
+		menu.SendMessage("StartBtnMsg");
+		Assert.False(menu.ConfirmButton.activeSelf);
 		Assert.True(menu.Slot2_options[0].activeSelf);
 
 		Press(menu, "CreateSlot", "NewSlot1");

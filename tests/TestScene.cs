@@ -64,8 +64,8 @@ static class TestScene
 	}
 
 	// The main menu as the scene holds it, switched off: per slot a "new", a "saved" (with the
-	// slot's nitrus label and play-button sprite) and a "delete" option, the confirm bar, the parts
-	// it scales and places, and the chapter list.
+	// slot's nitrus label and play-button sprite) and a "delete" option, the confirm bar among the
+	// slots, the parts it scales and places, and the chapter list.
 	public static MainMenuUIController MainMenu()
 	{
 		GameObject root = new GameObject("MainMenu");
@@ -87,8 +87,8 @@ static class TestScene
 		menu.Slot3_options = options[2];
 		menu.lblDate = Widget<UILabel>(root, "lblDate");
 		menu.ConfirmLabel = Widget<UILabel>(root, "ConfirmLabel");
-		menu.ConfirmButton = Child(root, "Confirm");
-		menu.ConfirmButtonDisabled = Child(root, "ConfirmDisabled");
+		menu.ConfirmButton = Child(menu.SlotsGrp, "Confirm");
+		menu.ConfirmButtonDisabled = Child(menu.SlotsGrp, "ConfirmDisabled");
 		menu.scaleMenu = Child(root, "Scale").transform;
 		menu.postitionLogo = Child(root, "Logo").transform;
 		menu.chaptersGrp = Child(root, "Chapters");

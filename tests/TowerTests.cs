@@ -221,7 +221,7 @@ public class TowerTests
 	// Job 10: tapping the base opens the build panel; the cannon button, tapped once to preview and
 	// again to build, takes its price (95). Tapping the built tower opens its panel: upgrading to
 	// level 2 takes 124; selling gives back 90% of each price paid, cut to whole coins (85 + 111),
-	// and frees the base.
+	// frees the base, and takes the tower out of a creep's attack range.
 	[Fact]
 	public void CannonTowerBuiltUpgradedAndSoldThroughTheHud()
 	{
@@ -249,12 +249,21 @@ public class TowerTests
 		Assert.Equal(531, ApplicationManager.Gold);
 		Engine.Step();
 		tower.TowerUpgradeAnim.SendMessage("StopUpgradeAnimation");
-		Engine.Step();
+		// A creep's attack range over the tower holds it, and drops it when the tower is sold.
+		GameObject creepRange = new GameObject("AttackRange");
+		creepRange.transform.position = tower.transform.position;
+		creepRange.AddComponent<CircleCollider2D>().isTrigger = true;
+		CreepAttackRange range = creepRange.AddComponent<CreepAttackRange>();
+		range.unitsICanAttackMovement = GameManager2D.UnitAttackTargetMovementType.GroundAndAir;
+		range.unitsCreepCanAttack = CreepAI2DBase.CreepAttackTargets.TowersAndUnits;
+		Engine.Run(2);
+		Assert.Same(tower, range.GetTowerInRange());
 
 		GameManager2D.current.UserClicked_GameUnits(tower.gameObject, tower.transform.position, ref selected);
 		hud._CANNON.SendMessage("Button_3_OnClcik");
 		hud._CANNON.SendMessage("Button_3_OnClcik");
-		Engine.Step();
+		Engine.Run(2);
+		Assert.Null(range.GetTowerInRange());
 
 		Assert.Equal(531 + 85 + 111, ApplicationManager.Gold);
 		Assert.Equal("727", coins.text);

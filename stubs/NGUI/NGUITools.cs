@@ -3,13 +3,15 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	// Shows the object with every object under it, or hides it (and so all under it): children keep
-	// their own flag on hide, so a later plain SetActive(true) on the object shows them again.
+	// Shows the object and, when none of its children is shown, each child the same way; or hides it
+	// (and so all under it): children keep their own flag on hide.
 	public static void SetActive(GameObject go, bool state)
 	{
 		go.SetActive(state);
 		if (!state) return;
 		Transform t = go.transform;
+		for (int i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).gameObject.activeSelf) return;
 		for (int i = 0; i < t.childCount; i++)
 			SetActive(t.GetChild(i).gameObject, true);
 	}

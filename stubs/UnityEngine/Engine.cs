@@ -193,6 +193,7 @@ namespace UnityEngine
 			}
 			List<GameObject> tree = new List<GameObject>();
 			Collect(go, tree);
+			Physics2D.EndContacts(tree.Contains);
 			foreach (GameObject g in tree)
 				foreach (Component c in g.components.ToArray())
 					Ending(c);

@@ -50,6 +50,7 @@ namespace UnityEngine
 			activeSelfRaw = value;
 			if (wasActive && !activeInHierarchy)
 			{
+				Physics2D.EndContacts(g => !g.activeInHierarchy);
 				foreach (MonoBehaviour mb in before)
 				{
 					mb.StopAllCoroutines();

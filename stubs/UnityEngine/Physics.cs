@@ -338,6 +338,24 @@ namespace UnityEngine
 			}, i => c3[i], "");
 		}
 
+		/// <summary>Ends at once, with Exit to both objects, the contacts of colliders whose object is leaving (destroyed or switched off), while their components can still be read.</summary>
+		internal static void EndContacts(Func<GameObject, bool> leaving)
+		{
+			EndContacts(touching2D, leaving, "2D");
+			EndContacts(touching3D, leaving, "");
+		}
+
+		static void EndContacts(HashSet<KeyValuePair<Component, Component>> touching, Func<GameObject, bool> leaving, string suffix)
+		{
+			foreach (KeyValuePair<Component, Component> p in new List<KeyValuePair<Component, Component>>(touching))
+				if (touching.Contains(p) && (leaving(p.Key.gameObject) || leaving(p.Value.gameObject)))
+				{
+					touching.Remove(p);
+					Send(p.Key, "OnTriggerExit" + suffix, p.Value);
+					Send(p.Value, "OnTriggerExit" + suffix, p.Key);
+				}
+		}
+
 		static HashSet<KeyValuePair<Component, Component>> Contacts(HashSet<KeyValuePair<Component, Component>> before, int n, Func<int, int, bool> overlap, Func<int, Component> at, string suffix)
 		{
 			HashSet<KeyValuePair<Component, Component>> now = new HashSet<KeyValuePair<Component, Component>>(before.Comparer);
