@@ -29,6 +29,7 @@ public class Tower2DGroundUnit : Tower2D
 	protected float currentMoveDirectionX = 0.0f;  // only flip when facing left and right, so only ( -1, 0) and ( 1, 0)
 	protected Vector3 holdingPosition;
 	protected float damageReceivedReducePercentage = 1.0f;
+	private float fieldEffect_DamageReducePct = 0.0f;
 	protected HealthBar healthBar;
 
 	private float nextHealthRegenereateTime;
@@ -292,6 +293,21 @@ public class Tower2DGroundUnit : Tower2D
 	{
 		base.IncreaseHealthByPercentage(percentage);
 		UpdateHealthBar();
+	}
+
+	// Cuff Decker's field: its share of the reduction is kept apart, so the orders that add to and
+	// take from the same multiplier stay right whichever ends first.
+	public override void AddEffect_IncreseDamageDealt_ReduceDamageReceived(float damageDealtPct, float damageReceivedPct)
+	{
+		damageReceivedReducePercentage += fieldEffect_DamageReducePct - (1.0f - damageReceivedPct);
+		fieldEffect_DamageReducePct = 1.0f - damageReceivedPct;
+	}
+
+	//RemoveEffect_IncreseDamageDealt_ReduceDamageReceived
+	public override void RemoveEffect_IncreseDamageDealt_ReduceDamageReceived(float damageDealtPct, float damageReceivedPct)
+	{
+		damageReceivedReducePercentage += fieldEffect_DamageReducePct;
+		fieldEffect_DamageReducePct = 0.0f;
 	}
 
 	public override void AddEffect_MorbiusTheft_TakeNoDamage()

@@ -78,10 +78,25 @@ public class RigTests
 		return prefab;
 	}
 
+	// Cuff Decker's field: the applicator with its sprite, its trigger collider and the effect it
+	// puts on each ground unit inside.
+	static GameObject CuffDeckerFieldPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("CuffDeckerEffectApplicator");
+		COCuffDeckerEffectApplicator applicator = prefab.AddComponent<COCuffDeckerEffectApplicator>();
+		applicator.sprite = Child(prefab, "Sprite");
+		applicator.fieldEffectColliderPrefab = Engine.NewPrefab("FieldEffectCollider");
+		applicator.fieldEffectColliderPrefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		applicator.fieldEffectColliderPrefab.AddComponent<EffectApplicatorCollider>();
+		applicator.fieldEffect = Engine.NewPrefab("CuffDeckerEffect");
+		applicator.fieldEffect.AddComponent<COCuffDeckerEffect>();
+		return prefab;
+	}
+
 	// A battle level of 10 x 10 one-unit cells round the origin with a wall across the middle
 	// (cell column 5, x 0..1, from y -3 to 3); its managers; team 1's spawn point; and the
-	// special mission's fixed team: Dozer led by Shehara Zane.
-	static TeamManager2D BattleWithDozerTeam(Vector3 spawn)
+	// special mission's fixed team: Dozer led by the given commander.
+	static TeamManager2D BattleWithDozerTeam(Vector3 spawn, TeamManager2D.COIDs commander)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "rigtests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
@@ -108,13 +123,14 @@ public class RigTests
 		mission.tag = "tag_SpecialMissionRIgCOList";
 		SpecialMissionRigCOList team = mission.AddComponent<SpecialMissionRigCOList>();
 		team.rigList = new int[] { (int)TeamManager2D.RigIDs.Dozer };
-		team.coList = new int[] { (int)TeamManager2D.COIDs.SheharaZane };
+		team.coList = new int[] { (int)commander };
 
 		DozerPrefab();
 		GameObject teams = new GameObject("TeamManager2D");
 		teams.SetActive(false);
 		TeamManager2D manager = teams.AddComponent<TeamManager2D>();
 		manager.SheharaZaneEffectApplicatorPrefab = SheharaZaneFieldPrefab();
+		manager.CuffDeckerEffectApplicatorPrefab = CuffDeckerFieldPrefab();
 		teams.SetActive(true);
 		return manager;
 	}
@@ -127,7 +143,7 @@ public class RigTests
 	public void DozerWalksRoundTheWallAndSheharaZanesFieldSpeedsItUp()
 	{
 		Engine.Reset();
-		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0));
+		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0), TeamManager2D.COIDs.SheharaZane);
 		Engine.Step();
 		RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
 		Assert.NotNull(rig);
@@ -160,6 +176,45 @@ public class RigTests
 		Assert.InRange(walked, 0.85f, 0.9001f);
 		// The level's HUD is not built, so GameManager2D's own start and its calls into the HUD
 		// fail; nothing else may.
+		foreach (Exception e in Engine.Exceptions)
+			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
+	}
+
+	// Job 11: Cuff Decker's field (level 0: damage taken 50%, for 6 s), dropped on the Dozer,
+	// halves a hit on it; once the field's time is up the same hit takes its whole amount again.
+	[Fact]
+	public void CuffDeckersFieldHalvesTheHitsOnTheRigInsideUntilItEnds()
+	{
+		Engine.Reset();
+		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0), TeamManager2D.COIDs.CuffDecker);
+		Engine.Step();
+		RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
+		// The battle HUD's team panel, whose health meter each hit on the rig updates.
+		GameObject hud = new GameObject("HUD_Controller");
+		hud.SetActive(false);
+		COSkillController panel = Child(hud, "COSkill").AddComponent<COSkillController>();
+		panel.HealthMeter = Widget<UISlider>(hud, "HealthMeter");
+		hud.AddComponent<HUDUIController>().COSkillIndicators = new COSkillController[] { panel };
+		GameManager2D.current.HUD_NormalHoder = new GameObject("HUD_Normal");
+		GameManager2D.current.HUD_MobileHolder = new GameObject("HUD_Mobile");
+		GameManager2D.current.HUD_Controller = GameManager2D.current.HUD_ControllerMobile = hud;
+		GameManager2D.current.HandleHUD_visibility();
+		float health = rig.GetTowerHealth();
+		rig.TakeDamage("Creep", 100f, GameManager2D.UsedWeapon.Melee);
+		Assert.Equal(health - 100f, rig.GetTowerHealth(), 3);
+
+		Assert.True(manager.ApplyCOFieldEffect(0, rig.transform.position, null, true));
+		Engine.Run(5);
+		Assert.NotNull(rig.GetComponentInChildren<COCuffDeckerEffect>());
+		health = rig.GetTowerHealth();
+		rig.TakeDamage("Creep", 100f, GameManager2D.UsedWeapon.Melee);
+		Assert.Equal(health - 50f, rig.GetTowerHealth(), 3);
+
+		Engine.Run(6 * 60);
+		Assert.Null(rig.GetComponentInChildren<COCuffDeckerEffect>());
+		health = rig.GetTowerHealth();
+		rig.TakeDamage("Creep", 100f, GameManager2D.UsedWeapon.Melee);
+		Assert.Equal(health - 100f, rig.GetTowerHealth(), 3);
 		foreach (Exception e in Engine.Exceptions)
 			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
 	}
