@@ -16,12 +16,16 @@ public class RigAttributeHandler : MonoBehaviour
 		
 		for (int i = 0; i < UpgradeArr.Length; i++)
 		{
-			// The first `level` items are lit. Level 3 lights indices 0 to 2, and level 0 lights
-			// none.
+			// The first `level` items are lit and the next one is ready to buy. Level 3 lights
+			// indices 0 to 2 and readies 3; level 0 lights none and readies 0.
 			if (i <= level - 1)
 			{
 				UpgradeArr[i].SetUpgradeStatus(true);
 				
+			}
+			else if (i == level)
+			{
+				UpgradeArr[i].ReadyForUpgrade();
 			}
 			else
 			{

@@ -47,6 +47,7 @@ public class RigRoomController : MonoBehaviour {
     int SelectedTeamID = 0;
 
     int[] teamArr;
+    RigUpgradeButton SelectedAttrib;
     public RigAttributeHandler ArmorUpgradesHandler;
     public RigAttributeHandler TotalDamageUpgradesHandler;
     public RigAttributeHandler SpeedUpgradesHandler;
@@ -133,6 +134,7 @@ public class RigRoomController : MonoBehaviour {
     {
 		Debug.Log (">>>> " + RIGID);
         hideLables();
+        SelectedAttrib = null;
         SelectedRigID = RIGID;
         int FieldEffectLevel = ApplicationManager.current.dataManager.GetRigCurrentLevel_Attrib(RIGID, DataManager.RIG_ATTRIBUTES.FIELD_EFFECT);
         Selected_Rig_Title.text = CO_RIGinfo.Rig_Attrs[RIGID, 0];
@@ -316,6 +318,51 @@ public class RigRoomController : MonoBehaviour {
         TeamSelections[SelectedTeamID].Background.color = new Color(0.0f, 0.329f, 0.995f, 1);
 
 
+    }
+
+    /// <summary>
+    /// A tapped step that is ready (the one after the rig's saved level) is highlighted, and its
+    /// attribute, value at that level and cost are shown.
+    /// </summary>
+    protected void SelectAttribUpgrade(GameObject obj)
+    {
+        RigUpgradeButton button = obj.GetComponent<RigUpgradeButton>();
+        if (!button.isReadyToUpgrade)
+        {
+            return;
+        }
+        ResetSelectAttribButton();
+        button.SelectedToUpgrade();
+        SelectedAttrib = button;
+        int level = _dataManager.GetRigCurrentLevel_Attrib(SelectedRigID, button.AttribType);
+        float[][,] values = { CO_RIGinfo.Rig_Attrib_Speeds, CO_RIGinfo.Rig_Attrib_Armor, CO_RIGinfo.Rig_Attrib_Damage,
+            CO_RIGinfo.Rig_Attrib_Reload, CO_RIGinfo.Rig_Attrib_FieldEffect, CO_RIGinfo.Rig_Attrib_FieldEffectRecharge };
+        ShowUpgradeAttribValues(button.AttribType.ToString().Replace('_', ' '), values[(int)button.AttribType][SelectedRigID, level + 1].ToString(),
+            CO_RIGinfo.Rig_Attrib_Costs[level].ToString(), "LEVEL " + (level + 1));
+    }
+
+    /// <summary>
+    /// Buys the highlighted step for an owned rig when the nitrus covers its cost.
+    /// </summary>
+    protected void ConfirmAttribUpgrade()
+    {
+        if (SelectedAttrib == null || !ifCOEligible(SelectedRigID))
+        {
+            return;
+        }
+        int level = _dataManager.GetRigCurrentLevel_Attrib(SelectedRigID, SelectedAttrib.AttribType);
+        int cost = CO_RIGinfo.Rig_Attrib_Costs[level];
+        if (_dataManager.NitrousPerSlot < cost)
+        {
+            return;
+        }
+        _dataManager.SetNitrous(-cost);
+        _dataManager.Set_Rig_Attribute(SelectedRigID, SelectedAttrib.AttribType, level + 1);
+        AudioManagerRigRoom.current.AU_ConfirmUpgrade();
+        NitusAmount.text = _dataManager.NitrousPerSlot.ToString();
+        hideLables();
+        SelectedAttrib = null;
+        ResetSelectAttribButton();
     }
 
     protected void SelectTheCOForCurrentTeam()

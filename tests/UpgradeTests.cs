@@ -36,20 +36,24 @@ public class UpgradeTests
 	}
 
 	// The rig room (RigRoomController) as the scene holds it: the attribute rows (five ItemAttrib
-	// steps each), team panels and rig tiles, and the controller on its own object with the tag the
-	// tiles look for. The rows gather their steps in Start, which the controller's Start relies on,
-	// so the screen objects come up before the controller's.
+	// steps each, of the row's attribute), team panels and rig tiles, and the controller on its own
+	// object with the tag the tiles look for. The rows gather their steps in Start, which the
+	// controller's Start relies on, so the screen objects come up before the controller's.
 	static RigRoomController BuildRigRoomController(out GameObject root)
 	{
 		root = new GameObject("RigRoomScreen");
 		root.SetActive(false);
 		RigAttributeHandler[] rows = new RigAttributeHandler[6];
+		DataManager.RIG_ATTRIBUTES[] attributes = { DataManager.RIG_ATTRIBUTES.ARMOR, DataManager.RIG_ATTRIBUTES.TOTAL_DAMAGE,
+			DataManager.RIG_ATTRIBUTES.SPEED, DataManager.RIG_ATTRIBUTES.RELOAD_SPEED, DataManager.RIG_ATTRIBUTES.FIELD_EFFECT,
+			DataManager.RIG_ATTRIBUTES.EFFECT_RELOAD };
 		for (int r = 0; r < 6; r++)
 		{
 			rows[r] = Widget<RigAttributeHandler>(root, "AttribRow" + r);
 			for (int i = 0; i < 5; i++)
 			{
 				ItemAttrib item = Widget<ItemAttrib>(rows[r].gameObject, "Item" + i);
+				item.AttribType = attributes[r];
 				item.btnBack = Widget<UISprite>(item.gameObject, "Back");
 				item.upgradeIcon = Widget<UISprite>(item.gameObject, "Icon");
 			}
@@ -92,28 +96,74 @@ public class UpgradeTests
 		return room;
 	}
 
-	[Fact]
-	public void RigRoomShowsSelectedRigsSavedAttributeLevels()
+	static RigRoomController OpenRigRoom()
 	{
-		DataManager data = BootManagers();
-		data.Set_Rig_Attribute(1, DataManager.RIG_ATTRIBUTES.ARMOR, 3);
+		GameObject sounds = new GameObject("AudioManagerRigRoom");
+		sounds.AddComponent<AudioSource>();
+		sounds.AddComponent<AudioManagerRigRoom>();
 		GameObject screen;
 		RigRoomController room = BuildRigRoomController(out screen);
 		screen.SetActive(true);
 		room.gameObject.SetActive(true);
 		Engine.Step();
+		return room;
+	}
 
-		// Team 1's rig (0) has no armor step bought.
+	static string[] Steps(RigAttributeHandler row)
+	{
+		return Array.ConvertAll(row.GetComponentsInChildren<ItemAttrib>(), a => a.btnBack.spriteName);
+	}
+
+	// Job 5: the selected rig's rows show its saved steps as bought and the next as ready. A tapped
+	// ready step shows its value and cost; confirming buys it with nitrus, step after step, until
+	// the nitrus falls short of the cost. A bought step, or a rig not owned, buys nothing. The
+	// levels and the balance stand after a restart.
+	[Fact]
+	public void RigRoomBuysAttributeStepsWithNitrus()
+	{
+		DataManager data = BootManagers();
+		string dir = Engine.PersistentDataPath;
+		data.Set_Rig_Attribute(1, DataManager.RIG_ATTRIBUTES.ARMOR, 2);
+		data.NitrousPerSlot = 45;
+		RigRoomController room = OpenRigRoom();
 		ItemAttrib[] armor = room.ArmorUpgradesHandler.GetComponentsInChildren<ItemAttrib>();
-		Assert.Equal("activeBG", armor[0].btnBack.spriteName);
 
-		// Tapping SHAKTI's tile shows its saved three armor steps as bought.
+		// URANA is not owned: its ready step is not bought.
+		room.rigs[3].gameObject.SendMessage("SelectCOUnit");
+		room.SendMessage("SelectAttribUpgrade", armor[0].gameObject, SendMessageOptions.RequireReceiver);
+		room.SendMessage("ConfirmAttribUpgrade", null, SendMessageOptions.RequireReceiver);
+		Assert.Equal(0, data.GetRigCurrentLevel_Attrib(3, DataManager.RIG_ATTRIBUTES.ARMOR));
+
 		room.rigs[1].gameObject.SendMessage("SelectCOUnit");
 		Assert.Equal("SHAKTI", room.Selected_Rig_Title.text);
-		Assert.True(room.Selected_COSelectBtn.gameObject.activeSelf);
-		Assert.Equal(new[] { "unlockedBG", "unlockedBG", "unlockedBG", "activeBG", "activeBG" },
-			Array.ConvertAll(armor, a => a.btnBack.spriteName));
-		Assert.Equal("activeBG", room.SpeedUpgradesHandler.GetComponentsInChildren<ItemAttrib>()[0].btnBack.spriteName);
+		Assert.Equal(new[] { "unlockedBG", "unlockedBG", "ClickBG", "activeBG", "activeBG" }, Steps(room.ArmorUpgradesHandler));
+		Assert.Equal("ClickBG", Steps(room.SpeedUpgradesHandler)[0]);
+		room.SendMessage("SelectAttribUpgrade", armor[0].gameObject, SendMessageOptions.RequireReceiver);
+		Assert.Equal(string.Empty, room.SelecteAttibuteCost.text);
+
+		room.SendMessage("SelectAttribUpgrade", armor[2].gameObject, SendMessageOptions.RequireReceiver);
+		Assert.Equal("borderThin", armor[2].btnBack.spriteName);
+		Assert.Equal("ARMOR", room.SelectAttribTitle.text);
+		Assert.Equal("0.6", room.SelecteAttibuteAmount.text);
+		Assert.Equal("20", room.SelecteAttibuteCost.text);
+		room.SendMessage("ConfirmAttribUpgrade", null, SendMessageOptions.RequireReceiver);
+		Assert.Equal("25", room.NitusAmount.text);
+		room.SendMessage("SelectAttribUpgrade", armor[3].gameObject, SendMessageOptions.RequireReceiver);
+		room.SendMessage("ConfirmAttribUpgrade", null, SendMessageOptions.RequireReceiver);
+		Assert.Equal("5", room.NitusAmount.text);
+		// The last step costs 40.
+		room.SendMessage("SelectAttribUpgrade", armor[4].gameObject, SendMessageOptions.RequireReceiver);
+		room.SendMessage("ConfirmAttribUpgrade", null, SendMessageOptions.RequireReceiver);
+		Assert.Equal(5, data.NitrousPerSlot);
+		Assert.Empty(Engine.Exceptions);
+
+		Engine.Reset();
+		TestScene.Boot(dir);
+		ApplicationManager.CurrentSlot = ApplicationManager.GAME_SLOTS.SLOT1;
+		room = OpenRigRoom();
+		room.rigs[1].gameObject.SendMessage("SelectCOUnit");
+		Assert.Equal(new[] { "unlockedBG", "unlockedBG", "unlockedBG", "unlockedBG", "ClickBG" }, Steps(room.ArmorUpgradesHandler));
+		Assert.Equal("5", room.NitusAmount.text);
 		Assert.Empty(Engine.Exceptions);
 	}
 
