@@ -63,6 +63,15 @@ public class RigTests
 		Engine.ResourcePrefabs["RigPrefabs/RigDozer"] = prefab;
 	}
 
+	// A CO field's trigger collider, which the applicator scales to the field's radius.
+	static GameObject FieldEffectColliderPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("FieldEffectCollider");
+		prefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		prefab.AddComponent<EffectApplicatorCollider>();
+		return prefab;
+	}
+
 	// Shehara Zane's field: the applicator, its trigger collider (scaled to the field's radius) and
 	// the boost it puts on each ground unit inside.
 	static GameObject SheharaZaneFieldPrefab()
@@ -70,9 +79,7 @@ public class RigTests
 		GameObject prefab = Engine.NewPrefab("SheharaZaneEffectApplicator");
 		COSheharaZaneEffectApplicator applicator = prefab.AddComponent<COSheharaZaneEffectApplicator>();
 		applicator.rotatingSprite = Child(prefab, "Rotating");
-		applicator.fieldEffectColliderPrefab = Engine.NewPrefab("FieldEffectCollider");
-		applicator.fieldEffectColliderPrefab.AddComponent<CircleCollider2D>().isTrigger = true;
-		applicator.fieldEffectColliderPrefab.AddComponent<EffectApplicatorCollider>();
+		applicator.fieldEffectColliderPrefab = FieldEffectColliderPrefab();
 		applicator.fieldEffect = Engine.NewPrefab("SheharaZaneEffect");
 		applicator.fieldEffect.AddComponent<COSheharaZaneEffect>();
 		return prefab;
@@ -85,9 +92,7 @@ public class RigTests
 		GameObject prefab = Engine.NewPrefab("CuffDeckerEffectApplicator");
 		COCuffDeckerEffectApplicator applicator = prefab.AddComponent<COCuffDeckerEffectApplicator>();
 		applicator.sprite = Child(prefab, "Sprite");
-		applicator.fieldEffectColliderPrefab = Engine.NewPrefab("FieldEffectCollider");
-		applicator.fieldEffectColliderPrefab.AddComponent<CircleCollider2D>().isTrigger = true;
-		applicator.fieldEffectColliderPrefab.AddComponent<EffectApplicatorCollider>();
+		applicator.fieldEffectColliderPrefab = FieldEffectColliderPrefab();
 		applicator.fieldEffect = Engine.NewPrefab("CuffDeckerEffect");
 		applicator.fieldEffect.AddComponent<COCuffDeckerEffect>();
 		return prefab;
