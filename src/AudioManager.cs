@@ -5035,9 +5035,12 @@ public class AudioManager : MonoBehaviour {
 		LevelBGMPrefab = null;
 		_LevelBGM = null;
 
-		// Clears the static reference. After this, other scripts must check AudioManager.current
-		// before calling into it.
-		current = null;
+		// Clears the static reference when it still points to this manager. After this, other
+		// scripts must check AudioManager.current before calling into it.
+		if ( current == this )
+		{
+			current = null;
+		}
 
 		// The list exists only if Start ran, so the check guards a destroy that happens before
 		// Start.
