@@ -155,7 +155,7 @@ public class COUIController : CO_RIGinfo
 		{
 			TeamHolder _team = TeamInfo[i];
 			// Sprite numbers are the id plus one, e.g. id 3 gives "CO04".
-			_team.TeamCO_Sprite.spriteName = "CO0"+ (_COs[i]+1).ToString();
+			_team.TeamCO_Sprite.spriteName = "CO"+ (_COs[i]+1).ToString("D2");
 			// Id 9 needs no padding zero, so it gives "CO_SP10" rather than "CO_SP010".
 			if(_COs[i]==9)
 			{
@@ -165,7 +165,7 @@ public class COUIController : CO_RIGinfo
 			{
 				_team.TeamCO_SP_Sprite.spriteName = "CO_SP0" + (_COs[i]+1).ToString();	
 			}
-			_team.TeamRIG_Sprite.spriteName = "RIG0"+ (_RIGs[i]+1).ToString();
+			_team.TeamRIG_Sprite.spriteName = "RIG"+ (_RIGs[i]+1).ToString("D2");
 			if(_RIGs[i]==9)
 			{
 				_team.TeamRIG_SP_Sprite.spriteName = "RIG_SP" + (_RIGs[i]+1).ToString();
@@ -379,6 +379,8 @@ void GetUnlockedCOs()
 	{
 		int _coIndex= int.Parse(currentCO.name.Substring("CO".Length,2))-1;
 		int _currentUpgrade = _dataManager.GetHeroUpgrade(ApplicationManager.HERO_TYPE.CO, _coIndex);
+		if (_currentUpgrade >= MAX_UPGRADE_LEVEL)
+			return;
 		
 		_currentUpgrade+=1; //we have to add because of the way the levels to the special attack is done
 
