@@ -237,7 +237,7 @@ public class CampaignHandler : MonoBehaviour {
 		if( LevelsCompleted >= 3 )
 		{
 			BtnTowerUpgrade.collider.enabled = true;
-			BtnTowerUpgradeBack.spriteName = "BTN_Tower_normal".ToUpper();
+			BtnTowerUpgradeBack.spriteName = "BTN_Tower_normal";
 
 		}
 		else
