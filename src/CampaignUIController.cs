@@ -227,6 +227,7 @@ public class CampaignUIController : SlotInfo
                     modes[btn].defaultColor = new Color(0.0f, 0.329f, 1, 1);
                     modes[btn].hover = new Color(0.0f, 0.329f, 1, 1);
                     ApplicationManager.current.dataManager.GameDifficulty = btn;
+                    ApplicationManager.difficulty = (ApplicationManager.GAME_DIFFICULTY)btn;
                     Display_GameMode(btn, true);
 
        
