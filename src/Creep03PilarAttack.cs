@@ -81,8 +81,8 @@ public class Creep03PilarAttack: MonoBehaviour {
 		ObjectPoolManager.CreatePooled(pilar, desiredEffectPosition, Quaternion.identity);
 		
 		// attackCount is raised before ShowPilar runs, so with numberOfAttacks 2 the strike
-		// happens on counts 1, 2 and 3 before the object returns to the pool.
-		if (attackCount > numberOfAttacks)
+		// happens on counts 1 and 2 before the object returns to the pool.
+		if (attackCount >= numberOfAttacks)
 		{
 			// Pilar end
 			alive = false;
