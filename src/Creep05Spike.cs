@@ -49,13 +49,14 @@ public class Creep05Spike : MonoBehaviour {
 		float height= 0.0f;
 		float timeToPeakHeight= 0.0f;
 		flightDuration= 0.0f;
-		// Upward throw: the peak height scales with the target's own y, so a target near y = 0
-		// gives a flat arc.
+		// Upward throw: the peak height scales with the target's own y, and is raised to at least
+		// the height gap so the arc still reaches the target.
 		if (targetPos.y > this.transform.position.y)
         {
 			timeToPeakHeight= targetPos.y - this.transform.position.y;
 			float modHeight = Mathf.Abs (targetPos.y);
 			height = UnityEngine.Random.Range (modHeight * heightFactor1, modHeight * heightFactor2);
+			height = Mathf.Max (height, timeToPeakHeight);
 			Vy = Mathf.Sqrt (2 * gravity * height);
 			// Time of flight comes from solving the projectile equation for the later root; the y
 			// difference is used as the vertical drop term.
