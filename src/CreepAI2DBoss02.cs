@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -120,27 +121,27 @@ public class CreepAI2DBoss02 : CreepAI2DMoving
 		};
 		// otherParameters must hold at least four '|' groups with at least three, three, three and
 		// two comma fields. Example: "10,2,5|20,1.5,8|3,4,12|6,1.5" gives lightning 10/2/5,
-		// fireball 20/1.5/8, burn 3/4/12 and beam 6/1.5. float.Parse uses the current culture, so
-		// a fewer-field group or a culture-specific decimal throws.
+		// fireball 20/1.5/8, burn 3/4/12 and beam 6/1.5. float.Parse uses the invariant culture,
+		// so '.' is the decimal separator, and a fewer-field group throws.
 		string[] array = otherParameters.Split(separator);
 		string[] array2 = array[0].Split(separator2);
-		longRangeAttackDamage1 = float.Parse(array2[0]);
-		longRangeAttackAreaOfEffect1 = float.Parse(array2[1]);
-		longRangeAttackReloadTime1 = float.Parse(array2[2]);
+		longRangeAttackDamage1 = float.Parse(array2[0], CultureInfo.InvariantCulture);
+		longRangeAttackAreaOfEffect1 = float.Parse(array2[1], CultureInfo.InvariantCulture);
+		longRangeAttackReloadTime1 = float.Parse(array2[2], CultureInfo.InvariantCulture);
 		// Reads index 2, the same field as the lightning reload, so spread always equals that
 		// reload value.
-		longRangeAttackAreaOfEffectSpread1 = float.Parse(array2[2]);
+		longRangeAttackAreaOfEffectSpread1 = float.Parse(array2[2], CultureInfo.InvariantCulture);
 		array2 = array[1].Split(separator2);
-		longRangeAttackDamage2 = float.Parse(array2[0]);
-		longRangeAttackAreaOfEffect2 = float.Parse(array2[1]);
-		longRangeAttackReloadTime2 = float.Parse(array2[2]);
+		longRangeAttackDamage2 = float.Parse(array2[0], CultureInfo.InvariantCulture);
+		longRangeAttackAreaOfEffect2 = float.Parse(array2[1], CultureInfo.InvariantCulture);
+		longRangeAttackReloadTime2 = float.Parse(array2[2], CultureInfo.InvariantCulture);
 		array2 = array[2].Split(separator2);
-		longRangeAttackDamage3 = float.Parse(array2[0]);
-		longRangeAttackPathBurnTime3 = float.Parse(array2[1]);
-		longRangeAttackReloadTime3 = float.Parse(array2[2]);
+		longRangeAttackDamage3 = float.Parse(array2[0], CultureInfo.InvariantCulture);
+		longRangeAttackPathBurnTime3 = float.Parse(array2[1], CultureInfo.InvariantCulture);
+		longRangeAttackReloadTime3 = float.Parse(array2[2], CultureInfo.InvariantCulture);
 		array2 = array[3].Split(separator2);
-		shortRangeAttackDamage1 = float.Parse(array2[0]);
-		shortRangeAttackReloadTime1 = float.Parse(array2[1]);
+		shortRangeAttackDamage1 = float.Parse(array2[0], CultureInfo.InvariantCulture);
+		shortRangeAttackReloadTime1 = float.Parse(array2[1], CultureInfo.InvariantCulture);
 	}
 
 	protected override void Start()
