@@ -85,9 +85,9 @@ public class CreepAI2DDropInFlyer : CreepAI2DMoving {
                 // reset this flyers position with a little offset.
                 trans.position=path.vectorPath[calculateMoveDest]+new Vector3(0.15f*GameManager2D.GetPlusOrMinus(),0.15f*GameManager2D.GetPlusOrMinus(),0f);
                 
-                // Aim at the waypoint after the drop point. With a very short path (for example 1
-                // waypoint, range 0..1 gives 0), index 1 is past the end of the list.
-                currentWaypoint=calculateMoveDest+1;
+                // Aim at the waypoint after the drop point. With a very short path the drop point
+                // may be the last waypoint, so the index is kept within the list.
+                currentWaypoint=Mathf.Min(calculateMoveDest+1,path.vectorPath.Count-1);
                 nextMovePoint=path.vectorPath[currentWaypoint];
             }else{
                 currentWaypoint=0;
