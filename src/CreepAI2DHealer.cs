@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CreepAI2DHealer : CreepAI2DMoving
 {
@@ -75,26 +76,26 @@ public class CreepAI2DHealer : CreepAI2DMoving
 		
 		// otherParameters must hold three '|'-separated groups: "lockTime,reload", then
 		// "damage,areaOfEffect,reload", then "heal%,healRange,unitCount,reload". A missing group
-		// or value throws here, and float.Parse uses the current culture's decimal separator.
+		// or value throws here, and float.Parse uses the invariant culture's decimal separator.
 		string[] parameters=otherParameters.Split(parameterSplitter);
 		
 		string[] processParameter1=parameters[0].Split(valueSPlitter);
 		
-		towerLockedTime1=float.Parse(processParameter1[0]);
-		rangeAttackReloadTime1=float.Parse(processParameter1[1]);
+		towerLockedTime1=float.Parse(processParameter1[0],CultureInfo.InvariantCulture);
+		rangeAttackReloadTime1=float.Parse(processParameter1[1],CultureInfo.InvariantCulture);
 		
 		string[] processParameter2=parameters[1].Split(valueSPlitter);
 		
-		rangeDamageAmount2=float.Parse(processParameter2[0]);
-		areaOfEffect2=float.Parse(processParameter2[1]);
-		rangeAttackReloadTime2=float.Parse(processParameter2[2]);
+		rangeDamageAmount2=float.Parse(processParameter2[0],CultureInfo.InvariantCulture);
+		areaOfEffect2=float.Parse(processParameter2[1],CultureInfo.InvariantCulture);
+		rangeAttackReloadTime2=float.Parse(processParameter2[2],CultureInfo.InvariantCulture);
 		
 		string[] processParameter3=parameters[2].Split(valueSPlitter);
 		
-		healPercentage3=float.Parse(processParameter3[0]);
-		healRange3=float.Parse(processParameter3[1]);
+		healPercentage3=float.Parse(processParameter3[0],CultureInfo.InvariantCulture);
+		healRange3=float.Parse(processParameter3[1],CultureInfo.InvariantCulture);
 		numberOfUnitsHealed3=int.Parse(processParameter3[2]);
-		rangeAttackReloadTime3=float.Parse(processParameter3[3]);
+		rangeAttackReloadTime3=float.Parse(processParameter3[3],CultureInfo.InvariantCulture);
 		
 	}
 
