@@ -252,14 +252,20 @@ public class CreepAI2DMelee : CreepAI2DMoving
         UpdateLookForTowerToAttackTime();
 
         ResetLockedTarget();
-        // With a challenge still pending the creep stays in its current state instead of walking
-        // off.
+        // With a challenge still pending the creep waits Idle, or keeps waiting for its
+        // challenger, instead of walking off.
         if (!meleeChallangeAccepted)
         {
             currentAction = Creep2DCurrentAction.Moving;
             anim.SetInteger("AnimState", (int)currentAction);
             anim.speed = moingAnimationSpeed;
             SeekerStartPath(trans.position, movingFinalDestination);
+        }
+        else if (currentAction != Creep2DCurrentAction.MeleeWating)
+        {
+            currentAction = Creep2DCurrentAction.Idle;
+            anim.SetInteger("AnimState", (int)currentAction);
+            anim.speed = otherAnimationSpeed;
         }
     }
 
