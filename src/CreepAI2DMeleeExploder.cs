@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Pathfinding;
 
 /// <summary>
@@ -82,18 +83,18 @@ public class CreepAI2DMeleeExploder : CreepAI2DMoving
 		string[] tuple;
 		
 		tuple = parameterPackage[0].Split(splitter2);
-		// float.Parse uses the current culture, so a comma decimal separator would clash with the
-		// ',' splitter.
-		meleeDamageAmount1 = float.Parse(tuple[0]);
-		meleeAttackReloadTime1 = float.Parse(tuple[1]);
+		// float.Parse uses the invariant culture, so values always use '.' as the decimal separator
+		// and do not clash with the ',' splitter.
+		meleeDamageAmount1 = float.Parse(tuple[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime1 = float.Parse(tuple[1], CultureInfo.InvariantCulture);
 		
 		tuple = parameterPackage[1].Split(splitter2);
-		meleeDamageAmount2 = float.Parse(tuple[0]);
-		meleeAttackReloadTime2 = float.Parse(tuple[1]);
+		meleeDamageAmount2 = float.Parse(tuple[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime2 = float.Parse(tuple[1], CultureInfo.InvariantCulture);
 		
 		tuple = parameterPackage[2].Split(splitter2);
-		deathBlastDamageAmount = float.Parse(tuple[0]);
-		deathBlastAreaOfEffect = float.Parse(tuple[1]);
+		deathBlastDamageAmount = float.Parse(tuple[0], CultureInfo.InvariantCulture);
+		deathBlastAreaOfEffect = float.Parse(tuple[1], CultureInfo.InvariantCulture);
 	}
 	
 	protected override void Start()
