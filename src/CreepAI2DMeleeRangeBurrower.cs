@@ -351,7 +351,7 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
                 // Damage lands when the animation reaches the release frame, 100. The creep checks
                 // again that the target is still alive and inside the range trigger, because it
                 // may have died or left during the wind-up.
-                if (DoTowerAliveCheck(lockedTargetRange) && creepRangeAttackSight.TowerInRange(lockedTargetRange.towerID))
+                if (DoTowerAliveCheck(tempRangeAttackTower) && creepRangeAttackSight.TowerInRange(tempRangeAttackTower.towerID))
                 {
                     Vector3 sDirection = Vector3.zero;
                     if (currentMoveDirectionY < 0.0f)
@@ -363,13 +363,13 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
                         sDirection = rangePoint_Back.position;
                     }
 
-                    Vector3 targetPosition = lockedTargetRange.GetCenter();
+                    Vector3 targetPosition = tempRangeAttackTower.GetCenter();
                     CreepFlame fireAttack = ((GameObject)ObjectPoolManager.CreatePooled(fireBreamAttackPrefab, sDirection, Quaternion.identity)).GetComponent<CreepFlame>();
-                    fireAttack.Init(lockedTargetRange);
+                    fireAttack.Init(tempRangeAttackTower);
 
                     // Damage is applied directly at this moment. The flame object is only given
                     // the target.
-                    lockedTargetRange.TakeDamage(creepID, rangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
+                    tempRangeAttackTower.TakeDamage(creepID, rangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
                 }
             }
             else if (animID == 101)
