@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.Linq;
+using System.Globalization;
 using UnityEngine;
 using Pathfinding;
 
@@ -186,35 +187,35 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
 
             string[] splittedValues = splittedWhole[0].Split(charSpitter2);
 
-            this.healthRegenPercentage = float.Parse(splittedValues[0]);
+            this.healthRegenPercentage = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
             //--------------------------------------------------------------------
             //Attack - 1
             splittedValues = splittedWhole[1].Split(charSpitter2);
 
-            this.rangeDamageAmount1 = float.Parse(splittedValues[0]);
-            this.rangeAttackReloadTime1 = float.Parse(splittedValues[1]);
+            this.rangeDamageAmount1 = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
+            this.rangeAttackReloadTime1 = float.Parse(splittedValues[1], CultureInfo.InvariantCulture);
             //--------------------------------------------------------------------
             //Attack - 2
             splittedValues = splittedWhole[2].Split(charSpitter2);
 
-            this.rangeDamageAmount2 = float.Parse(splittedValues[0]);
-            this.rangeAttackReloadTime2 = float.Parse(splittedValues[1]);
+            this.rangeDamageAmount2 = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
+            this.rangeAttackReloadTime2 = float.Parse(splittedValues[1], CultureInfo.InvariantCulture);
             //--------------------------------------------------------------------
             //Attack - 3
             splittedValues = splittedWhole[3].Split(charSpitter2);
 
-            this.rangeDamageAmount3 = float.Parse(splittedValues[0]);
-            this.areaOfEffect3 = float.Parse(splittedValues[1]);
-            this.rangeAttackReloadTime3 = float.Parse(splittedValues[2]);
+            this.rangeDamageAmount3 = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
+            this.areaOfEffect3 = float.Parse(splittedValues[1], CultureInfo.InvariantCulture);
+            this.rangeAttackReloadTime3 = float.Parse(splittedValues[2], CultureInfo.InvariantCulture);
             //--------------------------------------------------------------------
             //Attack - 4
             splittedValues = splittedWhole[4].Split(charSpitter2);
-            this.rangeAttackReloadTime4 = float.Parse(splittedValues[0]);
+            this.rangeAttackReloadTime4 = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
             //--------------------------------------------------------------------
             //Attack - 5
             splittedValues = splittedWhole[5].Split(charSpitter2);
-            this.teleportRange5 = float.Parse(splittedValues[0]);
-            this.rangeAttackReloadTime5 = float.Parse(splittedValues[1]);
+            this.teleportRange5 = float.Parse(splittedValues[0], CultureInfo.InvariantCulture);
+            this.rangeAttackReloadTime5 = float.Parse(splittedValues[1], CultureInfo.InvariantCulture);
     }
 
     protected override void OnPathComplete(Path p)
@@ -1096,6 +1097,7 @@ public class CreepAI2DMeleeRangeTeleport : CreepAI2DMoving
                 {
                     if (Vector3.Distance(this.trans.position, tw.GetTransform().position) <= this.rangeAttackDistance)
                     {
+                        this.ResetLockedTarget(this.lockedTargetRange);
                         this.SetLockedTarget(tw);
                         this.lockedTargetRange = tw;
 
