@@ -66,12 +66,6 @@ public class CreepAI2DShooting4Points : CreepAI2DShooting
 				{
 					if(DoTowerAliveCheck() && lockedTarget.TowerNotMovingAndReady() && CheckDistanceToLockedTowerWithInAttackRange())
 					{
-						LookAtLockedTarget();
-						currentAction = Creep2DCurrentAction.Reloading;
-						anim.SetInteger("AnimState", (int)currentAction);
-						anim.speed = moingAnimationSpeed;
-						reloadFinishTime = Time.time + rangeAttackReloadTime;
-
 						if(currentAttackDuration >= rangeAttackDuration)
 						{
 							LookAtLockedTarget();
