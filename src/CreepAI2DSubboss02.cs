@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Pathfinding;
 
 public class CreepAI2DSubboss02 : CreepAI2DMoving {
@@ -100,28 +101,28 @@ public class CreepAI2DSubboss02 : CreepAI2DMoving {
 		string[] parameterLists = otherParameters.Split (splitter);
 		
 		string[] attributes = parameterLists[0].Split(splitter_level);
-		// float.Parse uses the current culture, so the decimal separator in otherParameters must
-		// match it. A ',' decimal separator would also clash with splitter_level.
-		healthRegenPercentage = float.Parse(attributes[0]);
+		// float.Parse uses the invariant culture, so otherParameters must use '.' as the decimal
+		// separator. A ',' decimal separator would also clash with splitter_level.
+		healthRegenPercentage = float.Parse(attributes[0], CultureInfo.InvariantCulture);
 		
 		attributes = parameterLists[1].Split(splitter_level);
-		rangeDamageAmount1 = float.Parse(attributes[0]);
-		rangeAttackReloadTime1 = float.Parse(attributes[1]);
-		areaOfEffect1 = float.Parse(attributes[2]);
+		rangeDamageAmount1 = float.Parse(attributes[0], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime1 = float.Parse(attributes[1], CultureInfo.InvariantCulture);
+		areaOfEffect1 = float.Parse(attributes[2], CultureInfo.InvariantCulture);
 		
 		attributes = parameterLists[2].Split(splitter_level);
-		splashDamageSlowPercentage2 = float.Parse(attributes[0]);
-		splashDamageTime2 = float.Parse(attributes[1]);
-		rangeAttackReloadTime2 = float.Parse(attributes[2]);
-		areaOfEffect2 = float.Parse(attributes[3]);
+		splashDamageSlowPercentage2 = float.Parse(attributes[0], CultureInfo.InvariantCulture);
+		splashDamageTime2 = float.Parse(attributes[1], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime2 = float.Parse(attributes[2], CultureInfo.InvariantCulture);
+		areaOfEffect2 = float.Parse(attributes[3], CultureInfo.InvariantCulture);
 		
 		attributes = parameterLists[3].Split(splitter_level);
-		meleeDamageAmount1 = float.Parse(attributes[0]);
-		meleeAttackReloadTime1 = float.Parse(attributes[1]);
+		meleeDamageAmount1 = float.Parse(attributes[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime1 = float.Parse(attributes[1], CultureInfo.InvariantCulture);
 		
 		attributes = parameterLists[4].Split(splitter_level);
-		meleeDamageAmount2 = float.Parse(attributes[0]);
-		meleeAttackReloadTime2 = float.Parse(attributes[1]);
+		meleeDamageAmount2 = float.Parse(attributes[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime2 = float.Parse(attributes[1], CultureInfo.InvariantCulture);
 	}
 	
 	protected override void Start () {
