@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CreepAI2DSubboss03 : CreepAI2DMoving {
 	private const float lookForTowerIntervalMin = 0.5f;
@@ -100,8 +101,8 @@ public class CreepAI2DSubboss03 : CreepAI2DMoving {
 	/// otherParameters holds six '|'-separated groups of ','-separated floats, in this order:
 	/// melee1 damage,reload | melee2 damage,reload | melee3 damage,reload | teleport range,reload |
 	/// flame damage,reload | mortar damage,area,duration,gap,reload. Missing groups or fields throw
-	/// IndexOutOfRange, and bad numbers throw FormatException. float.Parse follows the current
-	/// culture's decimal separator.
+	/// IndexOutOfRange, and bad numbers throw FormatException. float.Parse uses the invariant
+	/// culture, so '.' is the decimal separator.
 	/// </summary>
 	private void ProcessOtherParameters() {
 		char[] tempSplittingCharacter1 = { '|' };
@@ -109,35 +110,35 @@ public class CreepAI2DSubboss03 : CreepAI2DMoving {
 
 		string[] parameterHolder = otherParameters.Split(tempSplittingCharacter1);
 		string[] tempArr = parameterHolder[0].Split(tempSplittingCharacter2);
-		meleeDamageAmount1 = float.Parse(tempArr[0]);
-		meleeAttackReloadTime1 = float.Parse(tempArr[1]);
+		meleeDamageAmount1 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime1 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
 
 		tempArr = parameterHolder[1].Split(tempSplittingCharacter2);
-		meleeDamageAmount2 = float.Parse(tempArr[0]);
-		meleeAttackReloadTime2 = float.Parse(tempArr[1]);
+		meleeDamageAmount2 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime2 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
 
 		tempArr = parameterHolder[2].Split(tempSplittingCharacter2);
-		meleeDamageAmount3 = float.Parse(tempArr[0]);
-		meleeAttackReloadTime3 = float.Parse(tempArr[1]);
+		meleeDamageAmount3 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime3 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
 
 		tempArr = parameterHolder[3].Split(tempSplittingCharacter2);
-		teleportRange1 = float.Parse(tempArr[0]);
-		rangeAttackReloadTime1 = float.Parse(tempArr[1]);
+		teleportRange1 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime1 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
 
 
 		tempArr = parameterHolder[4].Split(tempSplittingCharacter2);
-		rangeDamageAmount2 = float.Parse(tempArr[0]);
-		rangeAttackReloadTime2 = float.Parse(tempArr[1]);
+		rangeDamageAmount2 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime2 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
 
 
 		tempArr = parameterHolder[5].Split(tempSplittingCharacter2);
-		rangeDamageAmount3 = float.Parse(tempArr[0]);
-		rangeDamageAreaOfEffect3 = float.Parse(tempArr[1]);
-		popcornAttackDuration3 = float.Parse(tempArr[2]);
+		rangeDamageAmount3 = float.Parse(tempArr[0], CultureInfo.InvariantCulture);
+		rangeDamageAreaOfEffect3 = float.Parse(tempArr[1], CultureInfo.InvariantCulture);
+		popcornAttackDuration3 = float.Parse(tempArr[2], CultureInfo.InvariantCulture);
 		// popcornAttackGapTime3 and nextPopAttackTime are read in, but only the duration limits
 		// the shower here; the spacing between shells comes from the animation events.
-		popcornAttackGapTime3 = float.Parse(tempArr[3]);
-		rangeAttackReloadTime3 = float.Parse(tempArr[4]);
+		popcornAttackGapTime3 = float.Parse(tempArr[3], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime3 = float.Parse(tempArr[4], CultureInfo.InvariantCulture);
 
 	}
 
