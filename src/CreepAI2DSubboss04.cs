@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Enemy driven by a state machine in currentAction: Moving walks the route to the exit,
@@ -71,8 +72,8 @@ public class CreepAI2DSubboss04 : CreepAI2DMoving
     private void ProcessOtherParameters()
     {
         char[] towerDelimiter = { '|' };
-        // float.Parse uses the current culture, so a comma decimal separator would clash with the
-        // ',' field delimiter.
+        // float.Parse uses the invariant culture, so a device's comma decimal separator cannot clash
+        // with the ',' field delimiter.
         string[] creeps = otherParameters.Split(towerDelimiter);// towers data seperated one by one
 
         char[] challangeDelimiter = { ',' };
@@ -83,21 +84,21 @@ public class CreepAI2DSubboss04 : CreepAI2DMoving
         // A missing group or field throws an index error, and a bad number throws from
         // float.Parse.
         individualTowerProperty = creeps[0].Split(challangeDelimiter);//range damage 1
-        rangeDamageAmount1 = float.Parse(individualTowerProperty[0]);
-        rangeAttackReloadTime1 = float.Parse(individualTowerProperty[1]);
+        rangeDamageAmount1 = float.Parse(individualTowerProperty[0], CultureInfo.InvariantCulture);
+        rangeAttackReloadTime1 = float.Parse(individualTowerProperty[1], CultureInfo.InvariantCulture);
         individualTowerProperty = creeps[1].Split(challangeDelimiter);//range damage 2
-        rangeDamageAmount2 = float.Parse(individualTowerProperty[0]);
-        rangeAttackReloadTime2 = float.Parse(individualTowerProperty[1]);
+        rangeDamageAmount2 = float.Parse(individualTowerProperty[0], CultureInfo.InvariantCulture);
+        rangeAttackReloadTime2 = float.Parse(individualTowerProperty[1], CultureInfo.InvariantCulture);
         individualTowerProperty = creeps[2].Split(challangeDelimiter);//range damage 3
-        rangeDamageAmount3 = float.Parse(individualTowerProperty[0]);
-        rangeAttackReloadTime3 = float.Parse(individualTowerProperty[1]);
+        rangeDamageAmount3 = float.Parse(individualTowerProperty[0], CultureInfo.InvariantCulture);
+        rangeAttackReloadTime3 = float.Parse(individualTowerProperty[1], CultureInfo.InvariantCulture);
 
         individualTowerProperty = creeps[3].Split(challangeDelimiter);//melee damage 1
-        meleeDamageAmount1 = float.Parse(individualTowerProperty[0]);
-        meleeAttackReloadTime1 = float.Parse(individualTowerProperty[1]);
+        meleeDamageAmount1 = float.Parse(individualTowerProperty[0], CultureInfo.InvariantCulture);
+        meleeAttackReloadTime1 = float.Parse(individualTowerProperty[1], CultureInfo.InvariantCulture);
         individualTowerProperty = creeps[4].Split(challangeDelimiter);//melee damage 2
-        meleeDamageAmount2 = float.Parse(individualTowerProperty[0]);
-        meleeAttackReloadTime2 = float.Parse(individualTowerProperty[1]);
+        meleeDamageAmount2 = float.Parse(individualTowerProperty[0], CultureInfo.InvariantCulture);
+        meleeAttackReloadTime2 = float.Parse(individualTowerProperty[1], CultureInfo.InvariantCulture);
     }
 
     protected override void Start()
