@@ -322,9 +322,13 @@ public class CreepAI2DSummoner : CreepAI2DMoving
 		
 		ResetLockedTarget();
 		
-		// While a challenge is accepted, the creep stays in its current state and waits for the
-		// challenger.
+		// While a challenge is accepted, the creep goes idle and waits for the challenger.
 		if(meleeChallangeAccepted){
+			
+			currentAction = Creep2DCurrentAction.Idle;
+			anim.SetInteger("AnimState",(int)currentAction);
+			anim.SetInteger("AttackType",-1);
+			anim.speed = otherAnimationSpeed;
 			
 		}else{
 			
