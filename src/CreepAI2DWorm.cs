@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Burrowing enemy: travels hidden, surfaces near a ground defender or when its underground timer
@@ -115,20 +116,20 @@ public class CreepAI2DWorm : CreepAI2DMoving {
         string[] stringArray = otherParameters.Split(mySplitter1);
         string[] stringArray_1 = stringArray[0].Split(mySplitter2);
 
-        // float.Parse follows the current culture, so a decimal point may be misread on systems
-        // that use a comma separator.
-        rangeDamageAmount1 = float.Parse(stringArray_1[0]);
-        areaOfEffect1 = float.Parse(stringArray_1[1]);
-        rangeAttackReloadTime1 = float.Parse(stringArray_1[2]);
+        // float.Parse uses the invariant culture, so a decimal point is read the same on every
+        // system.
+        rangeDamageAmount1 = float.Parse(stringArray_1[0], CultureInfo.InvariantCulture);
+        areaOfEffect1 = float.Parse(stringArray_1[1], CultureInfo.InvariantCulture);
+        rangeAttackReloadTime1 = float.Parse(stringArray_1[2], CultureInfo.InvariantCulture);
 
 
         stringArray_1 = stringArray[1].Split(mySplitter2);
-        rangeDamageAmount2 = float.Parse(stringArray_1[0]);
-        areaOfEffect2 = float.Parse(stringArray_1[1]);
-        rangeAttackReloadTime2 = float.Parse(stringArray_1[2]);
+        rangeDamageAmount2 = float.Parse(stringArray_1[0], CultureInfo.InvariantCulture);
+        areaOfEffect2 = float.Parse(stringArray_1[1], CultureInfo.InvariantCulture);
+        rangeAttackReloadTime2 = float.Parse(stringArray_1[2], CultureInfo.InvariantCulture);
 
         stringArray_1 = stringArray[2].Split(mySplitter2);
-        timeSpentUnderground = float.Parse(stringArray_1[0]);
+        timeSpentUnderground = float.Parse(stringArray_1[0], CultureInfo.InvariantCulture);
     }
 
 
@@ -389,8 +390,6 @@ public class CreepAI2DWorm : CreepAI2DMoving {
 
     private void LookAtLockedTarget(Tower2D tw) {
         Vector3 direction = (tw.GetCenter()-GetCenter()).normalized;
-        // The pathfinding node is nearest to the worm itself, not to the tower. If none is found
-        // the path goes toward Vector3.zero.
         Flip(direction);
         SelectWalkAnimation(direction);
     }
@@ -619,8 +618,10 @@ public class CreepAI2DWorm : CreepAI2DMoving {
     }
 
     private void InterceptTowerForSwallow(Tower2D groundUnit) {
-        Vector3 createdLocationDistanceCalculation = trans.position;
-        Vector3 nearestNonObstacle = Vector3.zero;
+        // The path goes to the graph node nearest the tower, or to the tower itself when no node
+        // is found.
+        Vector3 createdLocationDistanceCalculation = groundUnit.GetCenter();
+        Vector3 nearestNonObstacle = createdLocationDistanceCalculation;
         Pathfinding.NNInfo returned = AstarPath.active.GetNearest(createdLocationDistanceCalculation, Pathfinding.NNConstraint.Default);
 
         if(returned.node != null) {
