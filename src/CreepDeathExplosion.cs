@@ -14,6 +14,6 @@ public class CreepDeathExplosion : MonoBehaviour {
 	
 	public void InitDeathExplosion(float scale)
 	{
-		gameObject.transform.localScale = originalScale;
+		gameObject.transform.localScale = originalScale * scale;
 	}
 }
