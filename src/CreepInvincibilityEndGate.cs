@@ -55,10 +55,10 @@ public class CreepInvincibilityEndGate : MonoBehaviour {
 					conePoint =  new Vector3(transform.position.x + x, -cameraBoundY, transform.position.z);
 				}
 				
-				// Places the marker shiftDistance from the cone point along the line back to the
-				// marker; if the marker sits exactly on the cone point the direction is zero and
+				// Places the marker shiftDistance past the cone point along the line from the
+				// marker through it; if the marker sits exactly on the cone point the direction is zero and
 				// the marker lands on it.
-				transform.position = conePoint + Vector3.Normalize(transform.position - conePoint) * shiftDistance;
+				transform.position = conePoint + Vector3.Normalize(conePoint - transform.position) * shiftDistance;
 			}
 			
 		}else if(gateDirection == GateMoveDirection.Down_Right){
@@ -77,7 +77,7 @@ public class CreepInvincibilityEndGate : MonoBehaviour {
 					conePoint =  new Vector3(transform.position.x - x, -cameraBoundY, transform.position.z);
 				}
 				
-				transform.position = conePoint + Vector3.Normalize(transform.position - conePoint) * shiftDistance;
+				transform.position = conePoint + Vector3.Normalize(conePoint - transform.position) * shiftDistance;
 			}
 		}else if(gateDirection == GateMoveDirection.Up_Left){
 			if(markerPositionX < (cameraBoundX * (-1))
@@ -95,7 +95,7 @@ public class CreepInvincibilityEndGate : MonoBehaviour {
 					conePoint =  new Vector3(transform.position.x - x, cameraBoundY, transform.position.z);
 				}
 				
-				transform.position = conePoint + Vector3.Normalize(transform.position - conePoint) * shiftDistance;
+				transform.position = conePoint + Vector3.Normalize(conePoint - transform.position) * shiftDistance;
 			}
 		}else if(gateDirection == GateMoveDirection.Up_Right){
 			if(markerPositionX > cameraBoundX
@@ -113,7 +113,7 @@ public class CreepInvincibilityEndGate : MonoBehaviour {
 					conePoint =  new Vector3(transform.position.x + x, cameraBoundY, transform.position.z);
 				}
 				
-				transform.position = conePoint + Vector3.Normalize(transform.position - conePoint) * shiftDistance;
+				transform.position = conePoint + Vector3.Normalize(conePoint - transform.position) * shiftDistance;
 			}
 		}
 	}
