@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Mortar shell on a ballistic arc. Its peak height is random between 0.2 and 0.4 of the vertical
-/// gap, using a gap of at least 2; the horizontal speed is constant, chosen so the shell lands when
+/// gap, using a gap of at least 2, and is measured above the target when the target is higher; the
+/// horizontal speed is constant, chosen so the shell lands when
 /// the flight time ends.
 /// </summary>
 public class CreepMortar : MonoBehaviour
@@ -70,13 +71,13 @@ public class CreepMortar : MonoBehaviour
 		flightDuration = 0.0f;
 
 		if (targetPos.y > trans.position.y) {
-			h = Random.Range (hModification * heightFactor1, hModification * heightFactor2);
+			h = temp + Random.Range (hModification * heightFactor1, hModification * heightFactor2);
 			// Launch speed for apex height h: Vy = sqrt(2gh). For h = 0.8, Vy is about 3.96.
 			Vy = Mathf.Sqrt (2 * gravity * h);
 			float ts = Vy / gravity;
 			// For an upward target the flight time is the apex time plus the fall from apex to
-			// target. If the target is above the apex, the sqrt term is clamped to 0 and the shell
-			// lands at the apex time.
+			// target. The apex is above the target, so the sqrt term is clamped to 0 only against
+			// rounding.
 			float under = ts * ts - 2 * temp / gravity;
 			if (under < 0)
 				under = 0f;
