@@ -49,8 +49,8 @@ public class CreepSubboss03CloneAttack : MonoBehaviour
 			seeker.pathCallback += OnPathComplete;
 		}
 		
-		// This runs only on the first Start. For pooled reuse, Init resets the path, but a new
-		// path is only requested from here.
+		// On pooled reuse the pool sends Start before Init, so this asks for the last target; Init
+		// then asks for the new one.
 		seeker.StartPath(trans.position,	targetPosition);
 	}
 
@@ -116,6 +116,7 @@ public class CreepSubboss03CloneAttack : MonoBehaviour
         this.parent = parent;
 		// Clears any path left over from a previous use of this pooled object.
 		path = null;	// old path!
+		seeker.StartPath(trans.position, targetPosition);
 	}
 
 	private void Flip(Vector3 direction)
