@@ -13,7 +13,10 @@ public class DynLevelAynch : MonoBehaviour {
 	{
 		// Without a wave generator, this falls back to the editor scene.
 		if (DynWaveGen.currentDyn == null)
+		{
 			Application.LoadLevel ("DynEditor");
+			enabled = false;
+		}
 	}
 	// Use this for initialization
 	void Start () {
