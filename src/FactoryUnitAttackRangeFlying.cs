@@ -232,7 +232,7 @@ public class FactoryUnitAttackRangeFlying : MonoBehaviour
                     }
 
                     float Distance = Vector3.Distance(Creep.GetCenter(), transform.position);
-                    if (Distance > minimumDistance)
+                    if (Creep.creepMovement != GameManager2D.UnitMovementType.Air && Distance > minimumDistance)
                     {
                         return Creep;
                     }
