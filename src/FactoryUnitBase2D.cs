@@ -353,13 +353,19 @@ public class FactoryUnitBase2D : Tower2DGroundUnit {
 			}
 		}
 		
+		if(movingUnderAkoSenOrder)
+		{
+			damageReceivedReducePercentage				+= arkoSenOrder_DamageReducePct;
+			movingSpeed 								-= arkoSenOrder_SpeedIncreasePct;
+		}
+		
 		// The speed bonus is a fraction of the base speed. A base of 2 with speedIncreasePct 0.5
 		// adds 1, for a speed of 3.
 		arkoSenOrder_SpeedIncreasePct					= movingSpeedBase*speedIncreasePct;
 		arkoSenOrder_DamageReducePct					= damageReducePct;
 		
-		// Calling this again while an order is active stacks the changes, but the reset undoes
-		// only the last stored amounts.
+		// Calling this again while an order is active replaces the earlier changes, so the reset
+		// undoes the last stored amounts.
 		damageReceivedReducePercentage					-= damageReducePct;
 		movingSpeed 									+= arkoSenOrder_SpeedIncreasePct;
 		movingUnderAkoSenOrder				    		= true;	 
@@ -375,6 +381,12 @@ public class FactoryUnitBase2D : Tower2DGroundUnit {
 		{
 			ShowingEffectsOnSelectedTower(false);
 			return; 
+		}
+		
+		if(movingUnderMahaRhikoOrder)
+		{
+			damageReceivedReducePercentage				+= mahaRhikoOrder_DamageReducePct;
+			movingSpeed 								-= mahaRhikoOrder_SpeedIncreasePct;
 		}
 		
 		mahaRhikoOrder_SpeedIncreasePct					= movingSpeedBase*speedIncreasePct;
@@ -560,8 +572,8 @@ public class FactoryUnitBase2D : Tower2DGroundUnit {
 	}
 
 	/// <summary>
-	/// cassiusDeckerBlastAttached is never set to true here, so AttachBaseGotDestroyedIcon can
-	/// still attach an icon after the bomb.
+	/// cassiusDeckerBlastAttached is set to true here, so AttachBaseGotDestroyedIcon does not
+	/// attach an icon after the bomb.
 	/// </summary>
 	public void AttachCassiusDeckerBomb(GameObject obj)
 	{
@@ -572,8 +584,11 @@ public class FactoryUnitBase2D : Tower2DGroundUnit {
 			{
 				ObjectPoolManager.DestroyPooled(basedGotDestroyedIcon);
 			}
+			basedGotDestroyedIcon		=	null;
+			baseDestroyedIconAttached	=	false;
 		}
 		
+		cassiusDeckerBlastAttached	=	true;
 		obj.transform.parent	= trans;
 	}
 
