@@ -244,10 +244,9 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
         if (isAlive) {
             if (animID == 2) {
                 if (currentAction == FactoryUnitAction.Attacking) {
-                    // The continue check uses shortRangeAttackDistance, while AttackCreep accepts
-                    // targets up to longRangeAttackDistance, so a beam can start at long range and
-                    // end after the first animation cycle.
-                    if (lockedTargetRange != null && lockedTargetRange.IsAlive() && Vector3.Distance(trans.position, lockedTargetRange.GetTransform().position) - lockedTargetRange.CreepColliderAdjustment < shortRangeAttackDistance) {
+                    // The continue check uses longRangeAttackDistance, the same limit AttackCreep
+                    // accepts targets at, so a beam continues while the target stays in range.
+                    if (lockedTargetRange != null && lockedTargetRange.IsAlive() && Vector3.Distance(trans.position, lockedTargetRange.GetTransform().position) - lockedTargetRange.CreepColliderAdjustment <= longRangeAttackDistance) {
                         // Beam damage lands once per completed attack animation (animID 2) until
                         // currentAttackDuration reaches longRangeAttackDuration; then the unit
                         // reloads. Example: a 0.5s animation and a 2s duration give about four
@@ -519,8 +518,8 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
                 }
             }
         }
-        // meleeChallangesReceived is not cleared here; it keeps earlier ids and can be
-        // re-withdrawn on a later reject.
+        // meleeChallangesReceived is cleared here so earlier ids are not withdrawn again.
+        meleeChallangesReceived.Clear();
         meleeChallangeAccepted = false;
         CleanMeleeAttackPoints();
     }
