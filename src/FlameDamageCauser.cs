@@ -34,7 +34,7 @@ public class FlameDamageCauser : MonoBehaviour {
 	{
 		if(alive)
 		{
-			duration -= Time.fixedDeltaTime;
+			duration -= Time.deltaTime;
 			if(duration < 0.0f)
 			{
 				RemoveItSelf();
