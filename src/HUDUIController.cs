@@ -1442,7 +1442,7 @@ public class HUDUIController : MonoBehaviour
         if(TG_ButtonState == TimeGateButtonState.Selected)
         {
             TG_ButtonState = TimeGateButtonState.Normal;
-            game_Manager.CCImpackDriveAttackCancel();
+            game_Manager.CCTimeGateAttackCancel();
             GameManager2D.current.TimeGateAttackCancelledForTutorial();
             SetTimeGateButton();
         }
