@@ -67,7 +67,7 @@ public class HandleCannon : MonoBehaviour
 			CreepAI2DBase tmpCreep = other.gameObject.GetComponent<CreepAI2DBase>();
 			// Creeps marked NOTMoving never go into the list, and the exit handler skips them too,
 			// so their add and remove stay paired.
-			if (tmpCreep != null && tmpCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving) { creepsInRange2D.Add (tmpCreep.GetCreepID ()); }
+			if (tmpCreep != null && tmpCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving && !creepsInRange2D.Contains (tmpCreep.GetCreepID ())) { creepsInRange2D.Add (tmpCreep.GetCreepID ()); }
 		}
 	}
 	
@@ -81,15 +81,15 @@ public class HandleCannon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Creeps that appear inside the range never fire OnTriggerEnter2D, so they are added here by a
-	/// distance check. If the trigger also fires, the same ID can appear twice.
+	/// Creeps that appear inside the range are added here by a distance check. OnTriggerEnter2D may
+	/// add the same creep too, so an ID already in the list is not added again.
 	/// </summary>
 	public virtual void InformDropInCreepsAppear(CreepAI2DBase creep, GameManager2D.UnitMovementType creepMovement)
 	{
 		if (creep != null && creep.IsAlive() && !creep.IsInvincible())
 		{
 			float dst = Vector3.Distance(creep.GetCenter(), ParentTower.GetCenter());
-			if (dst <= attackRadious)
+			if (dst <= attackRadious && !creepsInRange2D.Contains(creep.GetCreepID()))
 			{
 				creepsInRange2D.Add(creep.GetCreepID());
 			}
