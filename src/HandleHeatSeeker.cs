@@ -141,9 +141,8 @@ public class HandleHeatSeeker : MonoBehaviour
                         result = tempCreep; // if there is an ground creep nearby, put that result
 
                         // tempShortestDistanceAir holds the last air creep's distance, or 0 if no
-                        // air creep was seen yet. With 0, any ground creep that becomes the
-                        // nearest ground creep passes this test.
-                        if(tempShortestDistanceAir <= 5f) {
+                        // air creep was seen yet. The test applies only once an air creep was seen.
+                        if(tempAirCreep != null && tempShortestDistanceAir <= 5f) {
 							// if the creep is very close to the details... need to get it first.
 							attackOnGround = tempCreep;
 						}
