@@ -19,7 +19,7 @@ public class HandleHeatSeekerMode2 : HandleHeatSeeker
 		if (AirCreep2D) 
 		{
 			// GroundCreep2d can be null here when only air creeps qualify.
-			if (Vector3.Distance (GroundCreep2d.transform.position, exitPosition) <= 2.5f)
+			if (GroundCreep2d != null && Vector3.Distance (GroundCreep2d.transform.position, exitPosition) <= 2.5f)
 			{
 				return GroundCreep2d; 
 			}
