@@ -20,6 +20,7 @@ public class HandleLaser : MonoBehaviour
 
 	protected float reloadTime;
 	protected float reloadTimeBase;
+	protected float reloadTimeMultiplier = 1f;
 	protected float damageAmount;
 	protected float attackRadious;
 	protected Vector3 exitPosition;
@@ -183,7 +184,7 @@ public class HandleLaser : MonoBehaviour
 			if(reloadTime <= 0)
 			{
 				act = Actions.Waiting;
-				reloadTime = reloadTimeBase;
+				reloadTime = reloadTimeBase * reloadTimeMultiplier;
 			}
 		}
 
@@ -277,11 +278,13 @@ public class HandleLaser : MonoBehaviour
 	}
 	public void AddEffect_SheharaZane_IncreaseRateOfFire(float rateOfFireIncreasePct)
 	{
+		reloadTimeMultiplier = rateOfFireIncreasePct;
 		reloadTime = reloadTime * rateOfFireIncreasePct;
 	}
 	
 	public void RemoveEffect_SheharaZane_IncreaseRateOfFire()
 	{
+		reloadTimeMultiplier = 1f;
 		reloadTime = reloadTimeBase;
 	}
 
