@@ -110,7 +110,7 @@ public class HandleNitro : MonoBehaviour
             CreepAI2DBase creep = other.gameObject.GetComponent<CreepAI2DBase>();
             // Static and air creeps are never added, so the mortar only tracks moving ground
             // units.
-            if (creep != null && creep.creepMovement != GameManager2D.UnitMovementType.NOTMoving && creep.creepMovement != GameManager2D.UnitMovementType.Air)
+            if (creep != null && creep.creepMovement != GameManager2D.UnitMovementType.NOTMoving && creep.creepMovement != GameManager2D.UnitMovementType.Air && !creepsInRange2D.Contains(creep.GetCreepID()))
             {
                 creepsInRange2D.Add(creep.GetCreepID());
                 
@@ -144,7 +144,7 @@ public class HandleNitro : MonoBehaviour
             float distanceBetweenCreepAndTower = Vector3.Distance(creep.GetCenter(), ParentTower.GetCenter());
             if (distanceBetweenCreepAndTower <= nitroAttackRange && creep.creepMovement != GameManager2D.UnitMovementType.Air)
             {
-                creepsInRange2D.Remove(creep.GetCreepID());
+                if (!creepsInRange2D.Contains(creep.GetCreepID())) creepsInRange2D.Add(creep.GetCreepID());
             }
         }
     }
