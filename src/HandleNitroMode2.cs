@@ -74,7 +74,7 @@ public class HandleNitroMode2 : HandleNitro
 	}
 	protected override void AttackOnCreep()
 	{
-		if (act == Actions.Idle)
+		if (act == Actions.Waiting)
 		{
 			if (ParentTower.CanAttackCreeps()) 
 			{
