@@ -145,7 +145,7 @@ public class HandleRocketMode2 : HandleRocket
 	protected override void RocketAttackOnCreep()
 	{
 		
-		if (act == Actions.Idle)
+		if (act == Actions.Waiting)
 		{
 			if (ParentTower.CanAttackCreeps()) 
 			{
