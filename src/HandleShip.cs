@@ -175,6 +175,10 @@ public class HandleShip : MonoBehaviour {
                     ShipGuardRange.UpgradeAllUnits(Info_Ship, specialUpgradeNo, SHIP);
                     
                 }
+                else
+                {
+                    upgradeCalledShip = false;
+                }
             }
             else
             {
