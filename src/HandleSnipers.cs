@@ -94,8 +94,8 @@ public class HandleSnipers : MonoBehaviour {
 						if (!upgradeCalledSniper) {
 							SpawnSniper(gameObject.transform.position);
 						}
-						// Reading respawnTimeSNIPER shrinks the stored respawn time again on every
-						// read, so each respawn can be shorter than the last.
+						// Reading respawnTimeSNIPER applies the current reduction to the stored
+						// respawn time without changing it.
 						sniperSpawningTime = respawnTimeSNIPER;
 						upgradeCalledSniper = false;
 						isWaitingForSinperSpawned = false;
@@ -163,7 +163,7 @@ public class HandleSnipers : MonoBehaviour {
 		this.interruptSpawn = interruptSpawn;
 
 		// Marks the pending respawn as handled by this upgrade, so the countdown in FixedUpdate
-		// will not spawn another sniper.
+		// will not spawn another sniper, unless the current sniper is dead and not replaced here.
 		upgradeCalledSniper = true;
 
 		if (sniperActive) {
@@ -175,6 +175,10 @@ public class HandleSnipers : MonoBehaviour {
 				if (SNIPER.IsAlive()) {		
 					
 					SniperGuardRange.UpgradeAllUnits(Info_Sniper, specialUpgradeNo, SNIPER);
+				}
+				else {
+
+					upgradeCalledSniper = false;
 				}
 			}
 			else {
@@ -283,7 +287,7 @@ public class HandleSnipers : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Example: 5 seconds with a 0.2 reduction reads as 4, then 3.2 on the next read; values
+	/// Example: 5 seconds with a 0.2 reduction reads as 4 on every read; values
 	/// outside 0 to under 1 leave it unchanged.
 	/// </summary>
 	float respawnTimeSNIPER {
@@ -293,7 +297,7 @@ public class HandleSnipers : MonoBehaviour {
 
 			if (spawnReduceValue >= 0 && spawnReduceValue < 1) {
 
-				sniperRespawnTime = sniperRespawnTime - (sniperRespawnTime * spawnReduceValue);
+				return sniperRespawnTime - (sniperRespawnTime * spawnReduceValue);
 			}
 
 			return sniperRespawnTime;
