@@ -71,9 +71,9 @@ public class HealthBar : MonoBehaviour
         {
             percentage = 0.01f; 
         }
-        else if (percentage < lowerLimit) 
+        else if (originalScale.x != 0 && percentage * Mathf.Abs(originalScale.x) < lowerLimit) 
         {
-            percentage = lowerLimit;
+            percentage = lowerLimit / Mathf.Abs(originalScale.x);
         }
 
         trans.localScale = new Vector3(percentage * originalScale.x, trans.localScale.y, trans.localScale.z);
