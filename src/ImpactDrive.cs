@@ -195,8 +195,7 @@ public class ImpactDrive : MonoBehaviour
         {
             CreepAI2DBase creep = other.gameObject.GetComponent<CreepAI2DBase>();
 
-            // Invincible creeps are skipped on enter, but the stay check below does not test
-            // invincibility.
+            // Invincible creeps are skipped on enter and by the stay check below.
             if (creep.IsAlive() && !creep.IsInvincible() && (creep.creepMovement == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null
                                                                                )
 
@@ -220,7 +219,7 @@ public class ImpactDrive : MonoBehaviour
             // Stay catches creeps that were already inside when the hit landed or after a burn
             // interruption. The ID list keeps them from being frozen twice.
             if (creep.IsAlive() && (creep.creepMovement == GameManager2D.UnitMovementType.Ground) && !creep.IsCreepFrozen && other.gameObject.GetComponent<TowerFreezeEffect>() == null //creep is not in the list  
-                                                                               && !creepsInRange2D.Contains(creep.GetCreepID())
+                                                                               && !creepsInRange2D.Contains(creep.GetCreepID()) && !creep.IsInvincible()
                                                                                )
 
 
