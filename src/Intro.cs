@@ -14,9 +14,12 @@ public class Intro : MonoBehaviour
 
 		if (name.Contains("Android OS")) {
 			// Takes the three characters after the "Android OS " prefix, e.g. "4.4" from "Android
-			// OS 4.4.2"; Parse throws if they are not a number.
+			// OS 4.4.2"; only their leading digits and dots are parsed.
 			name = name.Substring(11, 3);
-			float version = float.Parse(name);
+			int len = 0;
+			while (len < name.Length && (char.IsDigit(name[len]) || name[len] == '.'))
+				len++;
+			float version = float.Parse(name.Substring(0, len));
 
 			if (version >= 4.4f) {
 				ImmersiveMode.AddCurrentActivity();
