@@ -24,7 +24,7 @@ public class LoadLevelAsynch : MonoBehaviour
         if (os.Contains("Android OS"))
         {
             os = os.Substring(11, 3);
-            if (float.Parse(os) >= 4.4f)
+            if (float.Parse(os, System.Globalization.CultureInfo.InvariantCulture) >= 4.4f)
             {
                 ImmersiveMode.AddCurrentActivity();
             }
@@ -81,6 +81,7 @@ public class LoadLevelAsynch : MonoBehaviour
     public void LoadCampaign()
     {
         LevelInfo.isBack = false;
+        LevelInfo.isCampaign = false;
         if (ApplicationManager.IS_DLC1_SELECTED)
         {
             ao = Application.LoadLevelAsync("CampaignUI_DLC1");
