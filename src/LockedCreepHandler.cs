@@ -50,9 +50,10 @@ public class LockedCreepHandler : MonoBehaviour
 			
 			if(creep != null){
 				if(creep.creepMovement != GameManager2D.UnitMovementType.NOTMoving){
-					// Remove drops one copy. The same ID can be added by both the trigger and
+					// RemoveAll drops every copy. The same ID can be added by both the trigger and
 					// DropInCreepEnterScene.
-					creepsInRange2D.Remove(creep.GetCreepID());
+					string exitID = creep.GetCreepID();
+					creepsInRange2D.RemoveAll(id => id == exitID);
 				}
 			}
 		}
