@@ -33,7 +33,7 @@ public class OfficersTeamInfoSection : MonoBehaviour
 		// Sprite names are 1-based with two digits, so CO index 0 gives "CO01" and index 11 gives
 		// "CO12".
 		SelectedCOImage.spriteName = "CO"+(currCo+1).ToString("D2");
-		SelectedRigImage.spriteName = "RIG"+(01).ToString("D2");
+		SelectedRigImage.spriteName = "RIG"+(currRig+1).ToString("D2");
 		// Only the CO name is upper-cased; the rig name is shown as stored.
 		COName.text = COinfo.CO_Attrs[currCo,(int)Officers_AttrIndex.name].ToUpper();
 		RigName.text = CO_RIGinfo.Rig_Attrs[currRig, (int)Rig_AttrIndex.name];
