@@ -444,14 +444,21 @@ public class PlayerData :  ISerializable
 		
 		this.NitrusDoublerOn = (bool)info.GetValue("NitrusDoublerOn", typeof(bool));
 		this.NitrusCollecterOn = (bool)info.GetValue("NitrusCollecterOn", typeof(bool));
-		// ResetPlayerSlot later indexes these up to the current enum length, so the loaded arrays
-		// must be at least that long.
+		// A saved array shorter than the current enum is grown to its length, as ResetPlayerSlot
+		// and the achievement calls index these up to it.
 		this.AchievementsClaimed_PerSlot1 = (bool[])info.GetValue("AchievementsClaimed_PerSlot1", typeof(bool[]));
 		this.AchievementsClaimed_PerSlot2 = (bool[])info.GetValue("AchievementsClaimed_PerSlot2", typeof(bool[]));
 		this.AchievementsClaimed_PerSlot3 = (bool[])info.GetValue("AchievementsClaimed_PerSlot3", typeof(bool[]));	
 		this.AchievementsEarned_PerSlot1 = (bool[])info.GetValue("AchievementsEarned_PerSlot1", typeof(bool[]));
 		this.AchievementsEarned_PerSlot2 = (bool[])info.GetValue("AchievementsEarned_PerSlot2", typeof(bool[]));
 		this.AchievementsEarned_PerSlot3 = (bool[])info.GetValue("AchievementsEarned_PerSlot3", typeof(bool[]));
+		int achievementCount = Enum.GetValues(typeof(iOSGameCenterManager.Nitropia_AchivementList)).Length;
+		Array.Resize(ref AchievementsClaimed_PerSlot1, Math.Max(AchievementsClaimed_PerSlot1.Length, achievementCount));
+		Array.Resize(ref AchievementsClaimed_PerSlot2, Math.Max(AchievementsClaimed_PerSlot2.Length, achievementCount));
+		Array.Resize(ref AchievementsClaimed_PerSlot3, Math.Max(AchievementsClaimed_PerSlot3.Length, achievementCount));
+		Array.Resize(ref AchievementsEarned_PerSlot1, Math.Max(AchievementsEarned_PerSlot1.Length, achievementCount));
+		Array.Resize(ref AchievementsEarned_PerSlot2, Math.Max(AchievementsEarned_PerSlot2.Length, achievementCount));
+		Array.Resize(ref AchievementsEarned_PerSlot3, Math.Max(AchievementsEarned_PerSlot3.Length, achievementCount));
 		this.creepsKilledBy_All_Towers=(int[])info.GetValue("creepsKilledBy_All_Towers", typeof(int[]));
 		this.creepsKilledBy_ProtoLaser=(int[])info.GetValue("creepsKilledBy_ProtoLaser", typeof(int[]));
 		this.creepsKilledBy_HeatSeaker=(int[])info.GetValue("creepsKilledBy_HeatSeaker", typeof(int[]));
@@ -495,7 +502,7 @@ public class PlayerData :  ISerializable
 	public void ResetPlayerSlot(int SlotNumber)
 	{
 		// The loop bound is the current enum length, not the saved array length. A saved
-		// achievement array shorter than the enum throws IndexOutOfRangeException here.
+		// achievement array shorter than the enum was grown to the enum length when it was loaded.
 		Array achiements =Enum.GetValues(typeof(iOSGameCenterManager.Nitropia_AchivementList));
 		
 		switch(SlotNumber)
