@@ -47,8 +47,9 @@ public class PulseController : MonoBehaviour
 		// each finished pulse decrements the counter.
 		if(callToRandom <= 1)
 		{
-			// Burst size is 1..maxChilds, as the upper bound of the int Random.Range is exclusive.
-			this.callToRandom	= Random.Range(1,this.maxChilds+1); 
+			// Burst size is 1..min(maxChilds, child count), as the upper bound of the int
+			// Random.Range is exclusive.
+			this.callToRandom	= Random.Range(1,Mathf.Min(this.maxChilds,noOfChilds)+1); 
 			int currentRand = 0;
 			for(int i = 0; i < callToRandom; i++)
 			{
