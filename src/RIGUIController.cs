@@ -277,9 +277,8 @@ public class RIGUIController : CO_RIGinfo
 	}
 	
 	/// <summary>
-	/// Fills holders only for unlocked teams. Sprite names pad ids to two digits by hand: id 3
-	/// gives "CO04", and id 9 gives "CO_SP10" without the extra zero. The main sprites always add
-	/// "0", so id 9 gives "RIG010".
+	/// Fills holders only for unlocked teams. Sprite names pad ids to two digits: id 3 gives
+	/// "CO04", and id 9 gives "CO_SP10" and "RIG10" without an extra zero.
 	/// </summary>
 	void FillTeamHolder()
 	{
@@ -291,13 +290,13 @@ public class RIGUIController : CO_RIGinfo
 							
 			TeamHolder t1 = TeamInfo[i];
 			
-			t1.TeamCO_Sprite.spriteName	= "CO0" + (TeamArray_CO[i]+1).ToString();
+			t1.TeamCO_Sprite.spriteName	= "CO" + (TeamArray_CO[i]+1).ToString("D2");
 			if(TeamArray_CO[i] == 9){
 				t1.TeamCO_SP_Sprite.spriteName = "CO_SP" + (TeamArray_CO[i]+1).ToString();
 			}else{
 				t1.TeamCO_SP_Sprite.spriteName = "CO_SP0" + (TeamArray_CO[i]+1).ToString();
 			}
-			t1.TeamRIG_Sprite.spriteName = "RIG0" + (TeamArray_Rig[i]+1).ToString();
+			t1.TeamRIG_Sprite.spriteName = "RIG" + (TeamArray_Rig[i]+1).ToString("D2");
 			if(TeamArray_Rig[i] == 9){
 				t1.TeamRIG_SP_Sprite.spriteName = "RIG_SP" + (TeamArray_Rig[i]+1).ToString();
 			}else{
@@ -460,7 +459,7 @@ public class RIGUIController : CO_RIGinfo
 	}
 	
 	/// <summary>
-	/// Raises the level by one with no upper bound here. The holders are refilled afterwards so the
+	/// Raises the level by one, up to MAX_UPGRADE_LEVEL. The holders are refilled afterwards so the
 	/// team summary matches.
 	/// </summary>
 	private void UpgradeSpecialAttack()
@@ -468,6 +467,8 @@ public class RIGUIController : CO_RIGinfo
 		
 		int heroIndex = int.Parse(currentRig.name.Substring("RIG".Length,2)) - 1;
 		int upgradeLevel = _dataManager.GetHeroUpgrade(ApplicationManager.HERO_TYPE.RIGG , heroIndex);
+		if (upgradeLevel >= MAX_UPGRADE_LEVEL)
+			return;
 		
 		upgradeLevel++;
 		_dataManager.SetHeroUpgrade(ApplicationManager.HERO_TYPE.RIGG , heroIndex , upgradeLevel);
