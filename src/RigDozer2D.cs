@@ -1293,7 +1293,8 @@ public class RigDozer2D : RigBase2D
 		}
 		else
 		{
-			currentAction = RigCurrentAction.Dead;
+			if(currentAction != RigCurrentAction.DeadStateProcessed)
+				currentAction = RigCurrentAction.Dead;
 		}
 	}
 	
