@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class RigDozerEffectApplicator : MonoBehaviour 
 {
@@ -90,9 +91,9 @@ public class RigDozerEffectApplicator : MonoBehaviour
 	{
 		char[] delimiter = {','};
 		string[] separated = info.effectParameters.Split(delimiter);
-		damageAmount = float.Parse(separated[0]);
-		areaOfEffect = float.Parse(separated[1]);
-		effectDuration = float.Parse(separated[2]);
+		damageAmount = float.Parse(separated[0], CultureInfo.InvariantCulture);
+		areaOfEffect = float.Parse(separated[1], CultureInfo.InvariantCulture);
+		effectDuration = float.Parse(separated[2], CultureInfo.InvariantCulture);
 		
 		this.damageCauser = damageCauser;
 
