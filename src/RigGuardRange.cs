@@ -57,7 +57,8 @@ public class RigGuardRange : MonoBehaviour {
 	/// </summary>
 	public void DropInCreepEnterScene(CreepAI2DBase creep)
 	{
-		if(creep.IsAlive() && !creepsInRange.Contains(creep.GetCreepID()))
+		if(creep.IsAlive() && !creepsInRange.Contains(creep.GetCreepID()) &&
+		   GameManager2D.CanIAttackThisUnitAskedByTowerForMelee(parentRig.unitAttackTargetType, creep.creepMovement))
 		{
 			float dist = Vector3.Distance(creep.GetTransform().position, transform.position);
 			if(dist <= guardRange)
