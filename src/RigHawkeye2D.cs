@@ -1512,6 +1512,7 @@ public class RigHawkeye2D : RigBase2D
                 }
             }
         }
+        meleeChallangesReceived.Clear();
         meleeChallangeAccepted = false;
 		CleanMeleeAttackPoints();		
 	}
