@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class RigHawkeyeEffectApplicator : MonoBehaviour 
 {
@@ -76,10 +77,10 @@ public class RigHawkeyeEffectApplicator : MonoBehaviour
 	{
 		char[] delimiter = {','};
 		string[] separated = info.effectParameters.Split(delimiter);
-		basicDamageAmount = float.Parse(separated[0]);
-		basicAreaOfEffect = float.Parse(separated[1]);
-		rateOfDamageIncrease = float.Parse(separated[2]);
-		rateOfAreaOfEffectIncrease = float.Parse(separated[3]);
+		basicDamageAmount = float.Parse(separated[0], CultureInfo.InvariantCulture);
+		basicAreaOfEffect = float.Parse(separated[1], CultureInfo.InvariantCulture);
+		rateOfDamageIncrease = float.Parse(separated[2], CultureInfo.InvariantCulture);
+		rateOfAreaOfEffectIncrease = float.Parse(separated[3], CultureInfo.InvariantCulture);
 	
 		this.damageCauser = damageCauser;
 	
@@ -112,6 +113,7 @@ public class RigHawkeyeEffectApplicator : MonoBehaviour
 		
 		AudioManager.current.AU_Hawkeye_MomentumExplosion();
 		
+		enabled = false;
 		Destroy(gameObject);
 	}
 
