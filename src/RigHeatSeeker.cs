@@ -101,10 +101,9 @@ public class RigHeatSeeker : MonoBehaviour {
 		float ttt = tt * t;
 
 		Vector3 p = uuu * p0;
-		// The weights here are 5, not the 3 of a standard cubic Bezier, so the curve is pulled
-		// further toward the control points.
-		p += 5 * uu * t * p1;
-		p += 5 * u * tt * p2;
+		// The weights here are the 3 of a standard cubic Bezier.
+		p += 3 * uu * t * p1;
+		p += 3 * u * tt * p2;
 		p += ttt* p3;
 		
 		// Turning the missile toward each new point makes it face along its path.
