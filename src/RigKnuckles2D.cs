@@ -91,6 +91,8 @@ public class RigKnuckles2D : RigBase2D {
 	private float filedEffectDuration;
 	
 	private float filedEffectRemoveTime;
+	// The part of movingSpeed that Shehara Zane's boost still adds; a speed reset to base drops it.
+	private float sheharaZaneMovingSpeedIncrease = 0;
 
 	private bool rangeAttackDoneAfterMovingToFiledEffectPosition = false;
 
@@ -287,6 +289,7 @@ public class RigKnuckles2D : RigBase2D {
 		RejectAllMeleeChallengesAndIssuesForMovingOrDying();
 		//Set Speeds
 		movingSpeed = movingSpeedBase * moveFactorToFiledEffectLocation;
+		sheharaZaneMovingSpeedIncrease = 0;
 		// Walk animation speed scales with the real speed relative to initialMovingSpeed; e.g.
 		// base 1.6 with factor 2 gives 3.2, and 3.2*0.75/1.6 = 1.5.
 		walkingAnimationSpeed = ((movingSpeed*0.75f)/initialMovingSpeed);
@@ -321,6 +324,7 @@ public class RigKnuckles2D : RigBase2D {
 		
 		currentAction = RigCurrentAction.Idle;
 		movingSpeed = movingSpeedBase;
+		sheharaZaneMovingSpeedIncrease = 0;
 		SetWalkingAnimationSpeed();
 		
 		// The boost window starts on arrival, not when the ability was used, so a long walk does
@@ -338,6 +342,7 @@ public class RigKnuckles2D : RigBase2D {
 
 	private void ResetFieldEffectParameters(){
 		movingSpeed = movingSpeedBase;
+		sheharaZaneMovingSpeedIncrease = 0;
 		SetWalkingAnimationSpeed();
 		knuclesEffectStatus = KnuclesFiledEffectStatus.AnotherState;
 	}
@@ -792,6 +797,8 @@ public class RigKnuckles2D : RigBase2D {
 
 	private void InitReachedLocationSpecialAttack(){
 		rangeAttackTypeID  = 2;
+		shortRangeDamageAmount = rangeDamageAmount2;
+		shortRangeAreaOfEffect = rangeAttackAreaOfEffect2;
 		currentAction = RigCurrentAction.ShortRange;
 		anim.SetInteger ("AnimState",(int)currentAction);
 		
@@ -1542,6 +1549,7 @@ public class RigKnuckles2D : RigBase2D {
 		{
 			anim.speed = otherAnimationsSpeed;
 		}
+		sheharaZaneMovingSpeedIncrease = sheharaZaneMovingSpeedIncrease + (movingSpeedBase * movingSpeedIncreasePct);
 		movingSpeed = movingSpeed + (movingSpeedBase * movingSpeedIncreasePct);
 	}
 	
@@ -1557,9 +1565,10 @@ public class RigKnuckles2D : RigBase2D {
 		{
 			anim.speed = otherAnimationsSpeed;
 		}
-		// Moving speed is reduced by the same base-scaled amount it was raised by, so other speed
-		// changes made in between are kept.
-		movingSpeed = movingSpeed - (movingSpeedBase * movingSpeedIncreasePct);
+		// Moving speed is reduced by the boost it still holds, so other speed changes made in
+		// between are kept; a move order or the charge has already reset the boost away.
+		movingSpeed = movingSpeed - sheharaZaneMovingSpeedIncrease;
+		sheharaZaneMovingSpeedIncrease = 0;
 	}
 	
 	protected override string Get_Rig_Name()
