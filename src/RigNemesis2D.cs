@@ -753,9 +753,6 @@ public class RigNemesis2D : RigBase2D {
 					destination1 = this.lockedTargetLongRange.GetCenter() + new Vector3(UnityEngine.Random.Range(bodySize.x/2, bodySize.x), UnityEngine.Random.Range(-bodySize.y, bodySize.y), 0);
 				}
 				
-				//give experiece for CO
-    			GiveExperienceToCOWhenAttacking(this.teamId, this.lockedTargetLongRange.KilledKaAmount, this.lockedTargetLongRange.LivesTaken, this.longRangeDamageAmount);
-				
 				// The first two rockets launch from the first muzzle point and the last two from
 				// the second.
 				NemesisRocket newRocket = ObjectPoolManager.CreatePooled(this.rocketAttackPrefab, dest1Position, Quaternion.identity).GetComponent<NemesisRocket>();
@@ -1013,7 +1010,7 @@ public class RigNemesis2D : RigBase2D {
 				}
 				break;
 			}
-		} else {
+		} else if (this.currentAction != RigCurrentAction.DeadStateProcessed) {
 			this.currentAction = RigCurrentAction.Dead;
 		}
 	}
@@ -1095,6 +1092,7 @@ public class RigNemesis2D : RigBase2D {
 				}
 			}
 		}
+		this.meleeChallangesReceived.Clear();
 		this.meleeChallangeAccepted = false;
 		CleanMeleeAttackPoints();
 	}
