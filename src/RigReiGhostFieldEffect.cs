@@ -185,6 +185,12 @@ public class RigReiGhostFieldEffect : Tower2DGroundUnit
 			// When the last creep withdraws, the next challenge rebuilds the slots.
 			meleeChallangesReceived.Remove(creepID);
 			
+			int slotIndex = meleeAttackingCreepsSlots.IndexOf(creepID);
+			if(slotIndex >= 0)
+			{
+				meleeAttackingCreepsSlots[slotIndex] = "";
+			}
+			
 			if(meleeChallangesReceived.Count == 0)
 			{
 				meleeChallangeAccepted = false;
