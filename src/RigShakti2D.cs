@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Pathfinding;
 
 public class RigShakti2D : RigBase2D
@@ -150,7 +151,7 @@ public class RigShakti2D : RigBase2D
 	/// Parses two strings of "damage,reload" pairs separated by '|'. attackParameters1 holds up to
 	/// three melee attacks and attackParameters2 up to two cannon attacks. For example,
 	/// "12,2.5|20,4" enables melee attacks 1 and 2 with damage 12 and 20 and reloads of 2.5 s and 4
-	/// s. float.Parse throws on a malformed number and uses the current culture's decimal
+	/// s. float.Parse throws on a malformed number and always uses '.' as the decimal
 	/// separator.
 	/// </summary>
 	private void ProcessOtherParameters() {
@@ -178,8 +179,8 @@ public class RigShakti2D : RigBase2D
 		
 		if( meleeAttack_1_Avaliable) {
 			subProperties = columns[0].Split (delimiters2);
-			meleeDamageAmount1 = float.Parse( subProperties[0]);
-			meleeAttackReloadTime1 = float.Parse( subProperties[1]);
+			meleeDamageAmount1 = float.Parse( subProperties[0], CultureInfo.InvariantCulture);
+			meleeAttackReloadTime1 = float.Parse( subProperties[1], CultureInfo.InvariantCulture);
 			meleeDamageHolder[ 1] = meleeDamageAmount1;
 			// The unboosted reload is kept so that removing the rate-of-fire boost can restore it
 			// exactly.
@@ -188,16 +189,16 @@ public class RigShakti2D : RigBase2D
 		
 		if( meleeAttack_2_Avaliable) {
 			subProperties = columns[1].Split (delimiters2);
-			meleeDamageAmount2 = float.Parse( subProperties[0]);
-			meleeAttackReloadTime2 = float.Parse( subProperties[1]);
+			meleeDamageAmount2 = float.Parse( subProperties[0], CultureInfo.InvariantCulture);
+			meleeAttackReloadTime2 = float.Parse( subProperties[1], CultureInfo.InvariantCulture);
 			meleeDamageHolder[ 2] = meleeDamageAmount2;
 			meleeAttackReloadTime2Base = meleeAttackReloadTime2;
 		}
 		
 		if( meleeAttack_3_Avaliable) {
 			subProperties = columns[2].Split (delimiters2);
-			meleeDamageAmount3 = float.Parse( subProperties[0]);
-			meleeAttackReloadTime3 = float.Parse( subProperties[1]);
+			meleeDamageAmount3 = float.Parse( subProperties[0], CultureInfo.InvariantCulture);
+			meleeAttackReloadTime3 = float.Parse( subProperties[1], CultureInfo.InvariantCulture);
 			meleeDamageHolder[ 3] = meleeDamageAmount3;
 			meleeAttackReloadTime3Base = meleeAttackReloadTime3;
 		}
@@ -215,15 +216,15 @@ public class RigShakti2D : RigBase2D
 		
 		if( rangeAttack_1_Avaliable) {
 			subProperties = columns[0].Split (delimiters2);
-			rangeDamageAmount1 = float.Parse( subProperties[0]);
-			rangeAttackReloadTime1 = float.Parse( subProperties[1]);
+			rangeDamageAmount1 = float.Parse( subProperties[0], CultureInfo.InvariantCulture);
+			rangeAttackReloadTime1 = float.Parse( subProperties[1], CultureInfo.InvariantCulture);
 			rangeAttackReloadTime1Base = rangeAttackReloadTime1;
 		}
 		
 		if( rangeAttack_2_Avaliable) {
 			subProperties = columns[1].Split (delimiters2);
-			rangeDamageAmount2 = float.Parse( subProperties[0]);
-			rangeAttackReloadTime2 = float.Parse( subProperties[1]);
+			rangeDamageAmount2 = float.Parse( subProperties[0], CultureInfo.InvariantCulture);
+			rangeAttackReloadTime2 = float.Parse( subProperties[1], CultureInfo.InvariantCulture);
 			rangeAttackReloadTime2Base = rangeAttackReloadTime2;
 		}
 	}
@@ -900,8 +901,10 @@ public class RigShakti2D : RigBase2D
 			}
 		} else {
 			// A completion event that arrives after death only marks the unit Dead, so FixedUpdate
-			// runs the death cleanup.
-			currentAction = RigCurrentAction.Dead;
+			// runs the death cleanup, unless that cleanup has already run.
+			if( currentAction != RigCurrentAction.DeadStateProcessed) {
+				currentAction = RigCurrentAction.Dead;
+			}
 		}
 	}
 	
