@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class RigShaktiEffectApplicator : EffectApplicator 
 {
@@ -29,7 +30,7 @@ public class RigShaktiEffectApplicator : EffectApplicator
 	{
 		char[] delimiter = {','};
 		string[] separated = info.effectParameters.Split(delimiter);
-		effectRadius = float.Parse(separated[0]);
+		effectRadius = float.Parse(separated[0], CultureInfo.InvariantCulture);
 		
 		towersInRange.Clear();
 	}
