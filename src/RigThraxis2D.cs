@@ -881,7 +881,7 @@ public class RigThraxis2D : RigBase2D {
                 ShowFlashes();
 
                 // give Experince
-                GiveExperienceToCOWhenAttacking(teamId, lockedTargetLongRange.KilledKaAmount, lockedTargetLongRange.LivesTaken, shortRangeDamageAmount);
+                GiveExperienceToCOWhenAttacking(teamId, lockedTargetLongRange.KilledKaAmount, lockedTargetLongRange.LivesTaken, longRangeDamageAmount);
 
                 // Beam damage is applied at once on the launch event. The spawned beam is only
                 // visual.
@@ -1199,6 +1199,7 @@ public class RigThraxis2D : RigBase2D {
                 }
             }
         }
+        meleeChallangesReceived.Clear();
         meleeChallangeAccepted = false;
         CleanMeleeAttackPoints();
     }
