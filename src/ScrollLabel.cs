@@ -48,10 +48,14 @@ public class ScrollLabel : CutSceneBase
         }
     }//PlayCutSceneMusic
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Escape))
             GoBack();
+    }
+
+    void FixedUpdate()
+    {
 
         // Auto-scroll pauses while the mouse button or a touch is held, and stops for good once
         // isStop is set.
