@@ -26,7 +26,8 @@ public class SlideTween : MonoBehaviour {
 
 		} 
 		while (this.transform.localPosition.x >= point1) {
-			this.transform.localPosition = new Vector3(this.transform.localPosition.x + 15, this.transform.localPosition.y, this.transform.localPosition.z);
+			this.transform.localPosition = new Vector3(this.transform.localPosition.x - 15, this.transform.localPosition.y, this.transform.localPosition.z);
+			yield return null;
 		}
 
 		yield return null;
