@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Globalization;
+using System.Threading;
 
 
 /// <summary>
@@ -195,7 +197,7 @@ public class TeamDataHolder
 
     // attack1
     private float[] Rei_meleeAttack4_Damage = { 35f, 36.75f, 38.5f, 40.25f, 42f, 43.75f };
-    private float[] Rei_meleeAttack4_ReloadTime = { 1, 0.93f, 6.88f, 6.32f, 5.76f, 5.2f };
+    private float[] Rei_meleeAttack4_ReloadTime = { 1, 0.93f, 0.86f, 0.79f, 0.72f, 0.65f };
 
     // attack2
     private float[] Rei_meleeAttack1_Damage = { 70, 74, 77, 81, 84, 88 };
@@ -308,6 +310,10 @@ public class TeamDataHolder
         // currentAttackLevel, reload times use Reload, the field effect cooldown uses
         // fieldEffectLevel and the field effect parameters use currentFieldEffectLevel.
         ApplicationManager.current.dataManager.GetRigCurrentLevel_Attrib(id, out attackLevel,out HealthDefenceLevel,out currentAttackLevel,out Reload,out currentFieldEffectLevel, out fieldEffectLevel);
+        CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        try
+        {
         if (id == 2)
         {
 
@@ -328,8 +334,8 @@ public class TeamDataHolder
             m_rigInfo.effectParameters = Hawkeye_fieldEffect_Damage[currentFieldEffectLevel] + ", "
                 + Hawkeye_fieldEffect_AreaOfEffect[currentFieldEffectLevel] + ", 0.25, 0.66";
             // Each attack is written as "damage,reload" and attacks are separated by "|". At level
-            // 0 this gives "30,1|60,2|120,4|240,8". Float-to-string uses the current culture, so a
-            // locale with a decimal comma would make a value like 0.93 clash with the ","
+            // 0 this gives "30,1|60,2|120,4|240,8". Floats are written in the invariant culture,
+            // so a value like 0.93 keeps its decimal point and does not clash with the ","
             // separator.
             m_rigInfo.attackParameters1 =
                 Hawkeye_shortRangeAttack1_Damage[currentAttackLevel] + "," + Hawkeye_shortRangeAttack1_ReloadTime[Reload] + "|" +
@@ -545,6 +551,11 @@ public class TeamDataHolder
             m_rigInfo.clickedOutput = "Rei" + "|" +
                        (int)m_rigInfo.healthBase + "|124-241|LIGHT|GHOST";
 
+        }
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = previousCulture;
         }
 
         return m_rigInfo;
