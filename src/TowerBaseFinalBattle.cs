@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Saves every tower slot, the home base's health and the gold to PlayerPrefs, then loads the
@@ -64,11 +65,11 @@ public class TowerBaseFinalBattle : MonoBehaviour {
     		baseDetailsTemp += "," + Id;
     		if (Id == 6) 
     		{
-    			baseDetailsTemp += "," + towerBase.InvolvedTower.levelNo + "," + towerBase.InvolvedTower.specialUpgradeNo + "," + towerBase.InvolvedTower.controlTowerLevel + "," + towerBase.InvolvedTower.towerHealth + "," + towerBase.InvolvedTower.GetTowerBaseHealth();
+    			baseDetailsTemp += "," + towerBase.InvolvedTower.levelNo + "," + towerBase.InvolvedTower.specialUpgradeNo + "," + towerBase.InvolvedTower.controlTowerLevel + "," + towerBase.InvolvedTower.towerHealth.ToString(CultureInfo.InvariantCulture) + "," + towerBase.InvolvedTower.GetTowerBaseHealth().ToString(CultureInfo.InvariantCulture);
     		}
     		else 
     		{
-    			baseDetailsTemp += "," + towerBase.InvolvedTower.levelNo + "," + towerBase.InvolvedTower.specialUpgradeNo + "," + towerBase.InvolvedTower.towerHealth + "," + towerBase.InvolvedTower.GetTowerBaseHealth();
+    			baseDetailsTemp += "," + towerBase.InvolvedTower.levelNo + "," + towerBase.InvolvedTower.specialUpgradeNo + "," + towerBase.InvolvedTower.towerHealth.ToString(CultureInfo.InvariantCulture) + "," + towerBase.InvolvedTower.GetTowerBaseHealth().ToString(CultureInfo.InvariantCulture);
     		}
         }
         baseDetails += baseDetailsTemp + "|";

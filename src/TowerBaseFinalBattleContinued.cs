@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class TowerBaseFinalBattleContinued : MonoBehaviour {
 
@@ -38,13 +39,13 @@ public class TowerBaseFinalBattleContinued : MonoBehaviour {
     				if(towerId == 6)
     				{
     					controlTowerLevel = int.Parse(baseInfoString[4]);
-    					health = float.Parse(baseInfoString[5]);
-    					towerbasehealth = float.Parse(baseInfoString[6]);
+    					health = float.Parse(baseInfoString[5], CultureInfo.InvariantCulture);
+    					towerbasehealth = float.Parse(baseInfoString[6], CultureInfo.InvariantCulture);
     				}
     				else
     				{
-    					health = float.Parse(baseInfoString[4]);
-    					towerbasehealth = float.Parse(baseInfoString[5]);
+    					health = float.Parse(baseInfoString[4], CultureInfo.InvariantCulture);
+    					towerbasehealth = float.Parse(baseInfoString[5], CultureInfo.InvariantCulture);
     				}
                     // The tower is built first so InvolvedTower exists before its saved levels and
                     // health are applied.
