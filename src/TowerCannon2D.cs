@@ -59,7 +59,7 @@ public class TowerCannon2D : Tower2DFixed
 			L6_SpriteAttachment.SetActive(false);
 		}
 		// Slot 0 of the tower attachments unlocks the first special upgrade when the tower starts.
-		if(DataManager.current && enableAttachmentOnLevel4 && DataManager.current.GetTowerAttachments()[0])
+		if(DataManager.current && enableAttachmentOnLevel4 && specialUpgradeNo < 2 && DataManager.current.GetTowerAttachments()[0])
 		{
 			UnlockAttachmentByInterruption();
 		}
