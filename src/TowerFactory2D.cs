@@ -99,8 +99,8 @@ public class TowerFactory2D : Tower2DFixed {
 						if (!upgradeCalledScout_one) {
 							SpawnScout_one(gameObject.transform.position);
 						}
-						// Each read of respawnTimeSCOUT reduces the stored time again, so repeated
-						// respawns get shorter.
+						// respawnTimeSCOUT applies the passive reduction to the base respawn time
+						// on each read.
 						scout_one_SpawningTime = respawnTimeSCOUT;
 						isWaitingScout_one_Spawn = false;
 						upgradeCalledScout_one = false;
@@ -698,13 +698,14 @@ public class TowerFactory2D : Tower2DFixed {
 	float respawnTimeSCOUT {
 		get {			
 			float spawnReduceValue = COPassiveSkillManager2D.current.SpawnDelayPercentage();
+			float reducedRespawnTime = scoutRespawnTime;
 
 			if (spawnReduceValue >= 0 && spawnReduceValue < 1) {
 
-				scoutRespawnTime = scoutRespawnTime - (scoutRespawnTime * spawnReduceValue);
+				reducedRespawnTime = scoutRespawnTime - (scoutRespawnTime * spawnReduceValue);
 			}
 
-			return scoutRespawnTime;
+			return reducedRespawnTime;
 		}
 	}
 
