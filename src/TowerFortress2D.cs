@@ -253,11 +253,11 @@ public partial class TowerFortress2D : Tower2DFixed {
 
     public void SpawnUpgradedScouts()
     {
-        // These flags make a respawn timer that expires after this upgrade skip its spawn, so no
-        // slot gets a duplicate.
-        upgradeCalledSwammer_one = true;
-        upgradeCalledSwammer_two = true;
-        upgradeCalledSwammer_three = true;
+        // A slot that this upgrade refills is flagged, so a respawn timer that expires after this
+        // upgrade skips its spawn and no slot gets a duplicate.
+        upgradeCalledSwammer_one = upgradeCalledSwammer_one || SWAMMER_one == null;
+        upgradeCalledSwammer_two = upgradeCalledSwammer_two || SWAMMER_two == null;
+        upgradeCalledSwammer_three = upgradeCalledSwammer_three || (SWAMMER_three == null && levelNo >= 4);
 
         // The shared unit info is refreshed before it is passed to UpgradeAllUnits and
         // SpawnSwammer_*.
