@@ -436,8 +436,7 @@ public class TowerHUDMain : MonoBehaviour
 		if (levelNumber == 6)
 			ProgressBar_MainUpgrade.spriteName = ProgressBarMainUpgrade_Level_6;
 		
-		// Special level 0 hides the bar and level 1 shows it. Levels 2 and 3 only swap the sprite,
-		// so the bar stays as visible as it already was.
+		// Special level 0 hides the bar and levels 1 to 3 show it.
 		if (specialUpgradeNumber == 0)
 		{
 			NGUITools.SetActive (ProgressBar_SpecialUpgrade.gameObject, false);
@@ -449,9 +448,15 @@ public class TowerHUDMain : MonoBehaviour
 			ProgressBar_SpecialUpgrade.spriteName = ProgressBarSpecialUpgrade_Level_1;
 		}
 		if (specialUpgradeNumber == 2)
+		{
+			NGUITools.SetActive (ProgressBar_SpecialUpgrade.gameObject, true);
 			ProgressBar_SpecialUpgrade.spriteName = ProgressBarSpecialUpgrade_Level_2;
+		}
 		if (specialUpgradeNumber == 3)
+		{
+			NGUITools.SetActive (ProgressBar_SpecialUpgrade.gameObject, true);
 			ProgressBar_SpecialUpgrade.spriteName = ProgressBarSpecialUpgrade_Level_3;
+		}
 	}
 
 	protected virtual void HandleRealtimeUpdate ()
