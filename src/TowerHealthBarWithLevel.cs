@@ -14,9 +14,9 @@ public class TowerHealthBarWithLevel : MonoBehaviour {
         trans = healthSprite.transform;
         originalScale = healthSprite.transform.localScale;
         HealthBarSprite = healthSprite.GetComponent<SpriteRenderer>();
-        // The smallest visible fraction is one tenth of the original x scale, so the bar never
-        // shrinks to a sliver while the tower is alive.
-        lowerLimit = originalScale.x / 10;
+        // The smallest visible fraction is one tenth, so the bar never shrinks below one tenth
+        // of the original x scale while the tower is alive.
+        lowerLimit = 1f / 10;
 
         if (anim) {
             // Speed 0 freezes the badge animator, so Play shows a static frame for the level.
