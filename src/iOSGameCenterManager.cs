@@ -428,10 +428,6 @@ public static int[] achievementClaimNitrusValue = {15,
     10 , 
     15 , 
     20 , 
-    5 , 
-    10 , 
-    15 , 
-    20 , 
     3 , 
     5 , 
     7 ,
@@ -689,11 +685,11 @@ public static int[] achievementClaimNitrusValue = {15,
     {
         try
         {
-            // A null achievementID throws on ToUpper, and the catch below handles it by logging
+            // A null achievementID throws on ToUpperInvariant, and the catch below handles it by logging
             // "Achievement ID not found".
-            if (achievementHolder.ContainsKey(achievementID.ToUpper()))
+            if (achievementHolder.ContainsKey(achievementID.ToUpperInvariant()))
             {
-                Social.ReportProgress(achievementHolder[achievementID.ToUpper()], 100.0, (result) =>
+                Social.ReportProgress(achievementHolder[achievementID.ToUpperInvariant()], 100.0, (result) =>
                 {
                     if (result)
                     {
@@ -721,11 +717,11 @@ public static int[] achievementClaimNitrusValue = {15,
             // is caught below as "SyncAchievements failed".
             for (int i = 0; i < achievementsToSync.Count; i++)
             {
-                if (achievementHolder.ContainsKey(achievementsToSync[i].ToUpper()))
+                if (achievementHolder.ContainsKey(achievementsToSync[i].ToUpperInvariant()))
                 {
                     // The empty callback means per-achievement results are discarded, so a
                     // rejected report is neither retried nor logged.
-                    Social.ReportProgress(achievementHolder[achievementsToSync[i].ToUpper()], 100.0, (result) =>
+                    Social.ReportProgress(achievementHolder[achievementsToSync[i].ToUpperInvariant()], 100.0, (result) =>
                     {
                     });
                 }

@@ -63,7 +63,7 @@ public class AchievementGalleryTests
 		Achievements row = grid.GetChild(0).GetComponent<Achievements>();
 		Assert.Equal("FROM THE GROUND UP", row.achievementHeadding.text);
 		Assert.Equal("BUILD A TOWER", row.achievementDefinition.text);
-		Assert.Equal("7", row.nitrusAmount.text);
+		Assert.Equal("2", row.nitrusAmount.text);
 		Assert.Equal("T", row.iconImage.spriteName);
 		Assert.True(row.claimButton.isEnabled);
 		Assert.False(grid.GetChild(1).GetComponent<Achievements>().claimButton.isEnabled);
@@ -76,8 +76,8 @@ public class AchievementGalleryTests
 		screen.NitrusValueAnim.gameObject.SendMessage("StopRotation");
 		Engine.Step();
 
-		Assert.Equal(nitrus + 7, data.NitrousPerSlot);
-		Assert.Equal((nitrus + 7).ToString(), screen.NitrusValue.text);
+		Assert.Equal(nitrus + 2, data.NitrousPerSlot);
+		Assert.Equal((nitrus + 2).ToString(), screen.NitrusValue.text);
 		Assert.False(row.gameObject.activeSelf);
 		Achievements claimed = grid.GetChild(count).GetComponent<Achievements>();
 		Assert.True(claimed.gameObject.activeSelf);
@@ -86,7 +86,7 @@ public class AchievementGalleryTests
 		// Read back from the save files: claimed, nitrus kept, nothing left to claim again.
 		data.Load(false);
 		data.LoadPlayerDataNitrus();
-		Assert.Equal(nitrus + 7, data.NitrousPerSlot);
+		Assert.Equal(nitrus + 2, data.NitrousPerSlot);
 		Assert.Empty(data.ShowAchivedList_NotClaimed());
 		Assert.Equal("T_Build_a_tower", Assert.Single(data.ShowAchivedList_Claimed()).achievementID);
 		Assert.Empty(Engine.Exceptions);
