@@ -19,14 +19,14 @@ public class particleLayer : MonoBehaviour {
 			// A zero size falls back to the main camera's orthographic size.
 			if(otherSize == 0)
 			{
-				height = Mathf.CeilToInt(Camera.main.orthographicSize) * 1000;
+				height = Mathf.CeilToInt(Camera.main.orthographicSize);
 			}
 			else
 			{
-				height = Mathf.CeilToInt(otherSize) * 1000;
+				height = Mathf.CeilToInt(otherSize);
 			}
-            // Lower objects get a higher order, so they draw in front. With height 5000 and y 2,
-            // the order is (5000 - 2 + 0.53) * 1000 = 4998530.
+            // Lower objects get a higher order, so they draw in front. With height 5 and y 2,
+            // the order is (5 - 2 + 0.53) * 1000 = 3530.
             r.sortingOrder = (int)((height - transform.position.y + 0.53) * 1000d);
             Order = r.sortingOrder;
         }
