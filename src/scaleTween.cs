@@ -43,10 +43,10 @@ public class scaleTween : MonoBehaviour {
 		var startTime = Time.time;
 		while(Time.time < startTime + overTime){
 			// Fraction runs 0 to 1 over 0.4 s; at 0.2 s it is 0.5.
-			transform.position = Vector3.Lerp(source, target, (Time.time - startTime)/overTime);
+			transform.localScale = Vector3.Lerp(source, target, (Time.time - startTime)/overTime);
 			yield return null; //wait for the next frame
 		}
 		// Snaps to the exact target, since the loop's last fraction stays below 1.
-		transform.position = target;
+		transform.localScale = target;
 	} 
 }
