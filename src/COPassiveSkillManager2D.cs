@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Holds the passive bonuses of the active commander. Reached through the static current, which is
@@ -108,44 +109,44 @@ public class COPassiveSkillManager2D : MonoBehaviour {
     {
         if (coID == TeamManager2D.COIDs.CuffDecker)
         {
-            rangeIncreasePercentage = float.Parse(coInfo.passiveSkillParameters);
+            rangeIncreasePercentage = float.Parse(coInfo.passiveSkillParameters, CultureInfo.InvariantCulture);
         }
         else if (coID == TeamManager2D.COIDs.ArkoSen)
         {
-            spawnDelayPercentage = float.Parse(coInfo.passiveSkillParameters);
+            spawnDelayPercentage = float.Parse(coInfo.passiveSkillParameters, CultureInfo.InvariantCulture);
         }
         else if (coID == TeamManager2D.COIDs.NikaNiels)
         {
             // The list is "percentage,interval": index 0 is the percentage and index 1 is the
             // interval.
             string[] retPara = coInfo.passiveSkillParameters.Split(',');
-            healthRegenerateInterval = float.Parse(retPara[1]);
-            healthRegeneratePercentage = float.Parse(retPara[0]);
+            healthRegenerateInterval = float.Parse(retPara[1], CultureInfo.InvariantCulture);
+            healthRegeneratePercentage = float.Parse(retPara[0], CultureInfo.InvariantCulture);
         }
         else if (coID == TeamManager2D.COIDs.MahaRhiko)
         {
             string[] retPara = coInfo.passiveSkillParameters.Split(',');
-            airUnitRangeIncreasePercentage = float.Parse(retPara[0]);
+            airUnitRangeIncreasePercentage = float.Parse(retPara[0], CultureInfo.InvariantCulture);
         }
         else if (coID == TeamManager2D.COIDs.MorbiusTheft)
         {
-            damageIncreasePercentageOfUnits = float.Parse(coInfo.passiveSkillParameters);            
+            damageIncreasePercentageOfUnits = float.Parse(coInfo.passiveSkillParameters, CultureInfo.InvariantCulture);            
         }
         else if (coID == TeamManager2D.COIDs.SheharaZane)
         {
             string[] retPara = coInfo.passiveSkillParameters.Split(',');
-            groundUnitRangeIncreasePercentage = float.Parse(retPara[0]);
+            groundUnitRangeIncreasePercentage = float.Parse(retPara[0], CultureInfo.InvariantCulture);
             
         }
         else if (coID == TeamManager2D.COIDs.CassiusDecker)
         {
             string[] retPara = coInfo.passiveSkillParameters.Split(',');
-            towerCostReductionPercentage = float.Parse(retPara[0]);
+            towerCostReductionPercentage = float.Parse(retPara[0], CultureInfo.InvariantCulture);
         }
         else if (coID == TeamManager2D.COIDs.Korishiya)
         {
             string[] retPara = coInfo.passiveSkillParameters.Split(',');
-            criticalAttackProbabilityIncrease = float.Parse(retPara[0]);
+            criticalAttackProbabilityIncrease = float.Parse(retPara[0], CultureInfo.InvariantCulture);
         }
     }
 }

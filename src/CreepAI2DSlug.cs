@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CreepAI2DSlug : CreepAI2DMoving
 {
@@ -64,21 +65,21 @@ public class CreepAI2DSlug : CreepAI2DMoving
 				// otherParameters is expected as three '|' groups:
 				// "burnDamage,burnInterval,burnDuration|melee1Damage,melee1Reload|melee2Damage,melee2Reload",
 				// for example "5,2,3|20,1.5|40,4". Missing groups throw IndexOutOfRangeException
-				// and bad numbers throw FormatException. float.Parse follows the current culture.
+				// and bad numbers throw FormatException. float.Parse uses the invariant culture.
 				string[] mainParam = otherParameters.Split(charArr1);
 
 				string[] mainParam_0 = mainParam[0].Split(charArr2);
-				lavaBurnDamageAmount = float.Parse(mainParam_0[0]);
-				lavaBurnInterval = float.Parse(mainParam_0[1]);
-				lavaBurnDuration = float.Parse(mainParam_0[2]);
+				lavaBurnDamageAmount = float.Parse(mainParam_0[0], CultureInfo.InvariantCulture);
+				lavaBurnInterval = float.Parse(mainParam_0[1], CultureInfo.InvariantCulture);
+				lavaBurnDuration = float.Parse(mainParam_0[2], CultureInfo.InvariantCulture);
 
 				mainParam_0 = mainParam[1].Split(charArr2);		
-				meleeDamageAmount1 = float.Parse(mainParam_0[0]);
-				meleeAttackReloadTime1 = float.Parse(mainParam_0[1]);
+				meleeDamageAmount1 = float.Parse(mainParam_0[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime1 = float.Parse(mainParam_0[1], CultureInfo.InvariantCulture);
 		
 				mainParam_0 = mainParam[2].Split(charArr2);
-				meleeDamageAmount2 = float.Parse(mainParam_0[0]);
-				meleeAttackReloadTime2 = float.Parse(mainParam_0[1]);
+				meleeDamageAmount2 = float.Parse(mainParam_0[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime2 = float.Parse(mainParam_0[1], CultureInfo.InvariantCulture);
 		}
 
 		protected override void Start(){

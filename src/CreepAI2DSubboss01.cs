@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CreepAI2DSubboss01 : CreepAI2DMoving
 {
@@ -102,28 +103,28 @@ public class CreepAI2DSubboss01 : CreepAI2DMoving
 		
 		// Range Weapon 1
 		string[] weapon1 = weapons[0].Split(weapon_seperator);
-		rangeDamageAmount1 = float.Parse(weapon1[0]);
-		rangeAttackReloadTime1 = float.Parse(weapon1[1]);
-		areaOfEffect1 = float.Parse(weapon1[2]);
+		rangeDamageAmount1 = float.Parse(weapon1[0], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime1 = float.Parse(weapon1[1], CultureInfo.InvariantCulture);
+		areaOfEffect1 = float.Parse(weapon1[2], CultureInfo.InvariantCulture);
 		
 		// Range Weapon 2
 		weapon1 = weapons[1].Split(weapon_seperator);
-		rangeDamageAmount2 = float.Parse(weapon1[0]);
+		rangeDamageAmount2 = float.Parse(weapon1[0], CultureInfo.InvariantCulture);
 		// The splash group puts burn time before reload, unlike the mortar group where reload is
 		// second, so the field order here is not interchangeable.
-		splashDamageTime2 = float.Parse(weapon1[1]);
-		rangeAttackReloadTime2 = float.Parse(weapon1[2]);
-		areaOfEffect2 = float.Parse(weapon1[3]);
+		splashDamageTime2 = float.Parse(weapon1[1], CultureInfo.InvariantCulture);
+		rangeAttackReloadTime2 = float.Parse(weapon1[2], CultureInfo.InvariantCulture);
+		areaOfEffect2 = float.Parse(weapon1[3], CultureInfo.InvariantCulture);
 		
 		// Melee Weapon 1
 		weapon1 = weapons[2].Split(weapon_seperator);
-		meleeDamageAmount1 = float.Parse(weapon1[0]);
-		meleeAttackReloadTime1 = float.Parse(weapon1[1]);
+		meleeDamageAmount1 = float.Parse(weapon1[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime1 = float.Parse(weapon1[1], CultureInfo.InvariantCulture);
 		
 		// Melee Weapon 2
 		weapon1 = weapons[3].Split(weapon_seperator);
-		meleeDamageAmount2 = float.Parse(weapon1[0]);
-		meleeAttackReloadTime2 = float.Parse(weapon1[1]);
+		meleeDamageAmount2 = float.Parse(weapon1[0], CultureInfo.InvariantCulture);
+		meleeAttackReloadTime2 = float.Parse(weapon1[1], CultureInfo.InvariantCulture);
 	}
 	
 	// Use this for initialization

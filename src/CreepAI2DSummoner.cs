@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Pathfinding;
+using System.Globalization;
 
 /// <summary>
 /// Creep AI 2 d summoner.
@@ -62,8 +63,8 @@ public class CreepAI2DSummoner : CreepAI2DMoving
 	
 	private void ProcessOtherParameters(){
 		// otherParameters must hold a float string, such as "6.5", for the summon reload in
-		// seconds. float.Parse throws on null or malformed text and is culture-sensitive.
-		summonReloadTime = float.Parse(otherParameters);
+		// seconds. float.Parse throws on null or malformed text.
+		summonReloadTime = float.Parse(otherParameters, CultureInfo.InvariantCulture);
 	}
 	
 	protected override void Start(){

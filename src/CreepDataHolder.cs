@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 
 /// <summary>
@@ -470,9 +471,9 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=4;
 		killedKaAmount=75;
 		clickedOutput="Goldfin|1000|37.5|All 50|4";
-		// float.ToString() formats with the current culture, so on a locale that uses a decimal
-		// comma the rolled value brings an extra comma into this comma-separated string.
-		otherParameters=string.Concat("5.0,15.0|",UnityEngine.Random.Range(125.0f,175.0f).ToString(),",1.0,4.0|0.5,3.0,1,6.0");
+		// The rolled value is formatted in the invariant culture, so it keeps its decimal point in
+		// this comma-separated string.
+		otherParameters=string.Concat("5.0,15.0|",UnityEngine.Random.Range(125.0f,175.0f).ToString(CultureInfo.InvariantCulture),",1.0,4.0|0.5,3.0,1,6.0");
 		break;
 	case 12:
 		baseHealth=10000.0f;
@@ -497,8 +498,8 @@ public class CreepDataHolder : MonoBehaviour {
 		clickedOutput="DEMIRAGE|5000|84|All 50|10";
 		// The random rolls are made once here, at spawn. They are not rerolled later, and the
 		// difficulty factor applied below does not scale them.
-		otherParameters=string.Concat("0.01|",UnityEngine.Random.Range(180.0f,220.0f).ToString(),",2|",
-			UnityEngine.Random.Range(280.0f,320.0f).ToString(),",3|500,5.5,4|10|6.0,15");
+		otherParameters=string.Concat("0.01|",UnityEngine.Random.Range(180.0f,220.0f).ToString(CultureInfo.InvariantCulture),",2|",
+			UnityEngine.Random.Range(280.0f,320.0f).ToString(CultureInfo.InvariantCulture),",3|500,5.5,4|10|6.0,15");
 		break;
 	case 13:
 		baseHealth=1750.0f;
@@ -544,8 +545,8 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=5;
 		killedKaAmount=150;
 		clickedOutput="Boomhide|1500|95|Armor 50|5";
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(130.0f,170.0f).ToString(),",3|",
-			UnityEngine.Random.Range(270.0f,330.0f).ToString(),",5|600,2.5");
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(130.0f,170.0f).ToString(CultureInfo.InvariantCulture),",3|",
+			UnityEngine.Random.Range(270.0f,330.0f).ToString(CultureInfo.InvariantCulture),",5|600,2.5");
 		break;	
 	case 15:
 		baseHealth=3000.0f;
@@ -570,9 +571,9 @@ public class CreepDataHolder : MonoBehaviour {
 		clickedOutput="Sickleside|3000|155|Nitrus 50|5";
 		// This string has spaces after some of the pipes, so whatever parses it must tolerate
 		// leading spaces in its fields.
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(80.0f,120.0f).ToString(),",1.0,1.0| 100,5.0,10.0,1.0| ",
-			UnityEngine.Random.Range(80.0f,120.0f).ToString(),",1| ",
-			UnityEngine.Random.Range(275.0f,325.0f).ToString(),",5");
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(80.0f,120.0f).ToString(CultureInfo.InvariantCulture),",1.0,1.0| 100,5.0,10.0,1.0| ",
+			UnityEngine.Random.Range(80.0f,120.0f).ToString(CultureInfo.InvariantCulture),",1| ",
+			UnityEngine.Random.Range(275.0f,325.0f).ToString(CultureInfo.InvariantCulture),",5");
 		break;
 	case 16:
 		baseHealth=2500.0f;
@@ -595,9 +596,9 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=7;
 		killedKaAmount=300;
 		clickedOutput="Rraksis|2500|181.25|Armor 50|7";
-		otherParameters=string.Concat("0.07| ",UnityEngine.Random.Range(75.0f,125.0f).ToString(),",2.0,1.0| 0.9,5.0,10.0,1.0| ",
-			UnityEngine.Random.Range(90.0f,110.0f).ToString(),",2.0| ",
-			UnityEngine.Random.Range(225.0f,275.0f).ToString(),",4.0");
+		otherParameters=string.Concat("0.07| ",UnityEngine.Random.Range(75.0f,125.0f).ToString(CultureInfo.InvariantCulture),",2.0,1.0| 0.9,5.0,10.0,1.0| ",
+			UnityEngine.Random.Range(90.0f,110.0f).ToString(CultureInfo.InvariantCulture),",2.0| ",
+			UnityEngine.Random.Range(225.0f,275.0f).ToString(CultureInfo.InvariantCulture),",4.0");
 		break;
 		
 	case 17:
@@ -621,11 +622,11 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=10;
 		killedKaAmount=350;
 		clickedOutput="Bloodspine|4500|150|All 35|10";
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(55.0f,95.0f).ToString(),
-			",2.0| ",UnityEngine.Random.Range(125.0f,175.0f).ToString(),
-			",2.0| ",UnityEngine.Random.Range(550.0f,650.0f).ToString(),",4.0 | 8.0,25.0 | ",
-			UnityEngine.Random.Range(125.0f,175.0f).ToString(),",3.0| ",
-			UnityEngine.Random.Range(75.0f,125.0f).ToString(),",1.5,2.0,0.3,12.0");
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(55.0f,95.0f).ToString(CultureInfo.InvariantCulture),
+			",2.0| ",UnityEngine.Random.Range(125.0f,175.0f).ToString(CultureInfo.InvariantCulture),
+			",2.0| ",UnityEngine.Random.Range(550.0f,650.0f).ToString(CultureInfo.InvariantCulture),",4.0 | 8.0,25.0 | ",
+			UnityEngine.Random.Range(125.0f,175.0f).ToString(CultureInfo.InvariantCulture),",3.0| ",
+			UnityEngine.Random.Range(75.0f,125.0f).ToString(CultureInfo.InvariantCulture),",1.5,2.0,0.3,12.0");
 		break;
 	case 18:
 		baseHealth=1750.0f;
@@ -718,9 +719,9 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=3;
 		killedKaAmount=125;
 		clickedOutput="Underthump|600|112.5|None|3";
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(165.0f,285.0f).ToString(),",3.0,3.0|",
-			UnityEngine.Random.Range(55.0f,95.0f).ToString(),",1.0,2.0|",
-			UnityEngine.Random.Range(5.0f,15.0f).ToString());
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(165.0f,285.0f).ToString(CultureInfo.InvariantCulture),",3.0,3.0|",
+			UnityEngine.Random.Range(55.0f,95.0f).ToString(CultureInfo.InvariantCulture),",1.0,2.0|",
+			UnityEngine.Random.Range(5.0f,15.0f).ToString(CultureInfo.InvariantCulture));
 		break;
 	case 22:
 		baseHealth=3000.0f;
@@ -743,9 +744,9 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=5;
 		killedKaAmount=85;
 		clickedOutput="Lavaslime|3000|62.5|Nitrus 50|5";
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(80.0f,120.0f).ToString(),
-			",10.0,15.0|",UnityEngine.Random.Range(20.0f,30.0f).ToString(),",1| ",
-			UnityEngine.Random.Range(75.0f,100.0f).ToString(),",3");
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(80.0f,120.0f).ToString(CultureInfo.InvariantCulture),
+			",10.0,15.0|",UnityEngine.Random.Range(20.0f,30.0f).ToString(CultureInfo.InvariantCulture),",1| ",
+			UnityEngine.Random.Range(75.0f,100.0f).ToString(CultureInfo.InvariantCulture),",3");
 		break;
 	case 23:
 		baseHealth=7500.0f;
@@ -768,11 +769,11 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=5;
 		killedKaAmount=300;
 		clickedOutput="Whipslash|3000|193.3|Nitrus 50|5";
-		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(40.0f,60.0f).ToString(),",1| ",
-			UnityEngine.Random.Range(80.0f,120.0f).ToString(),
-			",2| ",UnityEngine.Random.Range(225.0f,275.0f).ToString(),",3| ",
-			UnityEngine.Random.Range(80.0f,120.0f).ToString(),",2| ",
-			UnityEngine.Random.Range(275.0f,325.0f).ToString(),",4");
+		otherParameters=string.Concat(string.Empty,UnityEngine.Random.Range(40.0f,60.0f).ToString(CultureInfo.InvariantCulture),",1| ",
+			UnityEngine.Random.Range(80.0f,120.0f).ToString(CultureInfo.InvariantCulture),
+			",2| ",UnityEngine.Random.Range(225.0f,275.0f).ToString(CultureInfo.InvariantCulture),",3| ",
+			UnityEngine.Random.Range(80.0f,120.0f).ToString(CultureInfo.InvariantCulture),",2| ",
+			UnityEngine.Random.Range(275.0f,325.0f).ToString(CultureInfo.InvariantCulture),",4");
 		break;
 	case 24:
 		baseHealth=10000.0f;
@@ -795,9 +796,9 @@ public class CreepDataHolder : MonoBehaviour {
 		livesTaken=10;
 		killedKaAmount=500;
 		clickedOutput="Godflame|5000|299|All 50|10";
-		otherParameters=string.Concat(UnityEngine.Random.Range(250.0f,350.0f).ToString(),",1.0,10.0,3.0|",
-			UnityEngine.Random.Range(50.0f,60.0f).ToString(),",1.0,3.0|",UnityEngine.Random.Range(160.0f,260.0f).ToString(),
-			",6.0,20.0|",UnityEngine.Random.Range(125.0f,175.0f).ToString(),",3.0");
+		otherParameters=string.Concat(UnityEngine.Random.Range(250.0f,350.0f).ToString(CultureInfo.InvariantCulture),",1.0,10.0,3.0|",
+			UnityEngine.Random.Range(50.0f,60.0f).ToString(CultureInfo.InvariantCulture),",1.0,3.0|",UnityEngine.Random.Range(160.0f,260.0f).ToString(CultureInfo.InvariantCulture),
+			",6.0,20.0|",UnityEngine.Random.Range(125.0f,175.0f).ToString(CultureInfo.InvariantCulture),",3.0");
 		break;
 	// Used for any ID without its own case, including IDs above 24 that GetCreepPrefabByID would
 	// reject. Its stats have no matching info-panel entry.

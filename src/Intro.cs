@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 public class Intro : MonoBehaviour 
 {
 	public float waitTime = 4f;
@@ -19,7 +20,7 @@ public class Intro : MonoBehaviour
 			int len = 0;
 			while (len < name.Length && (char.IsDigit(name[len]) || name[len] == '.'))
 				len++;
-			float version = float.Parse(name.Substring(0, len));
+			float version = float.Parse(name.Substring(0, len), CultureInfo.InvariantCulture);
 
 			if (version >= 4.4f) {
 				ImmersiveMode.AddCurrentActivity();

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Pathfinding;
+using System.Globalization;
 
 public class RigDozer2D : RigBase2D
 {
@@ -314,8 +315,8 @@ public class RigDozer2D : RigBase2D
 			if(meleeAttack_1_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[0].Split(splitter2);
-				meleeDamageAmount1 = float.Parse(parameterL_2[0]);
-				meleeAttackReloadTime1 = float.Parse(parameterL_2[1]);
+				meleeDamageAmount1 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime1 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
 				
 				// The Base copy keeps the unboosted reload so that the rate-of-fire effect can be
 				// removed exactly.
@@ -324,24 +325,24 @@ public class RigDozer2D : RigBase2D
 			if(meleeAttack_2_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[1].Split(splitter2);
-				meleeDamageAmount2 = float.Parse(parameterL_2[0]);
-				meleeAttackReloadTime2 = float.Parse(parameterL_2[1]);
+				meleeDamageAmount2 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime2 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
 				
 				meleeAttackReloadTime2Base = meleeAttackReloadTime2;
 			}
 			if(meleeAttack_3_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[2].Split(splitter2);
-				meleeDamageAmount3 = float.Parse(parameterL_2[0]);
-				meleeAttackReloadTime3 = float.Parse(parameterL_2[1]);
+				meleeDamageAmount3 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime3 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
 				
 				meleeAttackReloadTime3Base = meleeAttackReloadTime3;
 			}
 			if(meleeAttack_4_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[3].Split(splitter2);
-				meleeDamageAmount4 = float.Parse(parameterL_2[0]);
-				meleeAttackReloadTime4 = float.Parse(parameterL_2[1]);
+				meleeDamageAmount4 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime4 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
 				
 				meleeAttackReloadTime4Base = meleeAttackReloadTime4;
 			}
@@ -367,18 +368,18 @@ public class RigDozer2D : RigBase2D
 			if(rangeAttack_1_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[0].Split(splitter2);
-				rangeDamageAmount1 = float.Parse(parameterL_2[0]);
-				areaOfEffect1 = float.Parse(parameterL_2[1]);
-				rangeAttackReloadTime1 = float.Parse(parameterL_2[2]);
+				rangeDamageAmount1 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				areaOfEffect1 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
+				rangeAttackReloadTime1 = float.Parse(parameterL_2[2], CultureInfo.InvariantCulture);
 				
 				rangeAttackReloadTime1Base = rangeAttackReloadTime1;
 			}
 			if(rangeAttack_2_Avaliable)
 			{
 				string[] parameterL_2 = parameterL_1[1].Split(splitter2);
-				rangeDamageAmount2 = float.Parse(parameterL_2[0]);
-				areaOfEffect2 = float.Parse(parameterL_2[1]);
-				rangeAttackReloadTime2 = float.Parse(parameterL_2[2]);
+				rangeDamageAmount2 = float.Parse(parameterL_2[0], CultureInfo.InvariantCulture);
+				areaOfEffect2 = float.Parse(parameterL_2[1], CultureInfo.InvariantCulture);
+				rangeAttackReloadTime2 = float.Parse(parameterL_2[2], CultureInfo.InvariantCulture);
 				
 				rangeAttackReloadTime2Base = rangeAttackReloadTime2;
 			}

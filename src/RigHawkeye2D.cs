@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Pathfinding;
+using System.Globalization;
 
 
 public class RigHawkeye2D : RigBase2D
@@ -312,8 +313,8 @@ public class RigHawkeye2D : RigBase2D
             if (shortRangeAttack_1_Available)
             {
                 string[] shortRangeAttackParameters1 = shortRangeAttackParametersAll[0].Split(charsToWorkWith2);
-                shortRangeDamageAmount1 = float.Parse(shortRangeAttackParameters1[0]);
-                shortRangeAttackReloadTime1 = float.Parse(shortRangeAttackParameters1[1]);
+                shortRangeDamageAmount1 = float.Parse(shortRangeAttackParameters1[0], CultureInfo.InvariantCulture);
+                shortRangeAttackReloadTime1 = float.Parse(shortRangeAttackParameters1[1], CultureInfo.InvariantCulture);
                 // The Base copy is what the boss rate-of-fire buff scales from and restores to, so
                 // it must be taken right after parsing.
                 shortRangeAttackReloadTime1Base = shortRangeAttackReloadTime1;
@@ -321,22 +322,22 @@ public class RigHawkeye2D : RigBase2D
             if (shortRangeAttack_2_Available)
             {
                 string[] shortRangeAttackParameters2 = shortRangeAttackParametersAll[1].Split(charsToWorkWith2);
-                shortRangeDamageAmount2 = float.Parse(shortRangeAttackParameters2[0]);
-                shortRangeAttackReloadTime2 = float.Parse(shortRangeAttackParameters2[1]);
+                shortRangeDamageAmount2 = float.Parse(shortRangeAttackParameters2[0], CultureInfo.InvariantCulture);
+                shortRangeAttackReloadTime2 = float.Parse(shortRangeAttackParameters2[1], CultureInfo.InvariantCulture);
                 shortRangeAttackReloadTime2Base = shortRangeAttackReloadTime2;
             }
             if (shortRangeAttack_3_Available)
             {
                 string[] shortRangeAttackParameters3 = shortRangeAttackParametersAll[2].Split(charsToWorkWith2);
-                shortRangeDamageAmount3 = float.Parse(shortRangeAttackParameters3[0]);
-                shortRangeAttackReloadTime3 = float.Parse(shortRangeAttackParameters3[1]);
+                shortRangeDamageAmount3 = float.Parse(shortRangeAttackParameters3[0], CultureInfo.InvariantCulture);
+                shortRangeAttackReloadTime3 = float.Parse(shortRangeAttackParameters3[1], CultureInfo.InvariantCulture);
                 shortRangeAttackReloadTime3Base = shortRangeAttackReloadTime3;
             }
             if (shortRangeAttack_4_Available)
             {
                 string[] shortRangeAttackParameters4 = shortRangeAttackParametersAll[3].Split(charsToWorkWith2);
-                shortRangeDamageAmount4 = float.Parse(shortRangeAttackParameters4[0]);
-                shortRangeAttackReloadTime4 = float.Parse(shortRangeAttackParameters4[1]);
+                shortRangeDamageAmount4 = float.Parse(shortRangeAttackParameters4[0], CultureInfo.InvariantCulture);
+                shortRangeAttackReloadTime4 = float.Parse(shortRangeAttackParameters4[1], CultureInfo.InvariantCulture);
                 shortRangeAttackReloadTime4Base = shortRangeAttackReloadTime4;
             }
         }
@@ -361,17 +362,17 @@ public class RigHawkeye2D : RigBase2D
             if (longRangeAttack_1_Available)
             {
                 string[] longRangeAttackParameters1 = longRangeAttackParametersAll[0].Split(charsToWorkWith2);
-                longRangeDamageAmount1 = float.Parse(longRangeAttackParameters1[0]);
-                longRangeAreaOfEffect1 = float.Parse(longRangeAttackParameters1[1]);
-                longRangeAttackReloadTime1 = float.Parse(longRangeAttackParameters1[2]);
+                longRangeDamageAmount1 = float.Parse(longRangeAttackParameters1[0], CultureInfo.InvariantCulture);
+                longRangeAreaOfEffect1 = float.Parse(longRangeAttackParameters1[1], CultureInfo.InvariantCulture);
+                longRangeAttackReloadTime1 = float.Parse(longRangeAttackParameters1[2], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime1Base = longRangeAttackReloadTime1;
             }
             if (longRangeAttack_2_Available)
             {
                 string[] longRangeAttackParameters2 = longRangeAttackParametersAll[1].Split(charsToWorkWith2);
-                longRangeDamageAmount2 = float.Parse(longRangeAttackParameters2[0]);
-                longRangeAreaOfEffect2 = float.Parse(longRangeAttackParameters2[1]);
-                longRangeAttackReloadTime2 = float.Parse(longRangeAttackParameters2[2]);
+                longRangeDamageAmount2 = float.Parse(longRangeAttackParameters2[0], CultureInfo.InvariantCulture);
+                longRangeAreaOfEffect2 = float.Parse(longRangeAttackParameters2[1], CultureInfo.InvariantCulture);
+                longRangeAttackReloadTime2 = float.Parse(longRangeAttackParameters2[2], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime2Base = longRangeAttackReloadTime2;
             }
         }

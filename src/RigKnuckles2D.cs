@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Pathfinding;
+using System.Globalization;
 
 public class RigKnuckles2D : RigBase2D {
 
@@ -137,8 +138,8 @@ public class RigKnuckles2D : RigBase2D {
 			{
 				string [] att1Strings = attack1Array[0].Split(secondSplitter);
 				
-				meleeDamageAmount1 = float.Parse(att1Strings[0]);
-				meleeAttackReloadTime1 = float.Parse (att1Strings[1]);
+				meleeDamageAmount1 = float.Parse(att1Strings[0], CultureInfo.InvariantCulture);
+				meleeAttackReloadTime1 = float.Parse (att1Strings[1], CultureInfo.InvariantCulture);
 				meleeAttackReloadTime1Base = meleeAttackReloadTime1;
 			}
 		}
@@ -165,19 +166,19 @@ public class RigKnuckles2D : RigBase2D {
 			if(rangeAttack_1_Avaliable)
 			{
 				string [] att1Strings = attack2Array[0].Split(secondSplitter);
-				rangeDamageAmount1 = float.Parse(att1Strings[0]);
-				rangeAttackReloadTime1 = float.Parse(att1Strings[1]);
+				rangeDamageAmount1 = float.Parse(att1Strings[0], CultureInfo.InvariantCulture);
+				rangeAttackReloadTime1 = float.Parse(att1Strings[1], CultureInfo.InvariantCulture);
 				rangeAttackReloadTime1Base = rangeAttackReloadTime1;
-				rangeAttackAreaOfEffect1 = float.Parse(att1Strings[2]);
+				rangeAttackAreaOfEffect1 = float.Parse(att1Strings[2], CultureInfo.InvariantCulture);
 			}
 			
 			if(rangeAttack_2_Avaliable)
 			{
 				string [] att2Strings = attack2Array[1].Split(secondSplitter);
-				rangeDamageAmount2 = float.Parse(att2Strings[0]);	
-				rangeAttackReloadTime2 = float.Parse(att2Strings[1]);
+				rangeDamageAmount2 = float.Parse(att2Strings[0], CultureInfo.InvariantCulture);	
+				rangeAttackReloadTime2 = float.Parse(att2Strings[1], CultureInfo.InvariantCulture);
 				rangeAttackReloadTime2Base = rangeAttackReloadTime2;
-				rangeAttackAreaOfEffect2 = float.Parse(att2Strings[2]);
+				rangeAttackAreaOfEffect2 = float.Parse(att2Strings[2], CultureInfo.InvariantCulture);
 				
 			}
 			// Default short-range values come from the second attack entry; with only one entry
@@ -259,10 +260,10 @@ public class RigKnuckles2D : RigBase2D {
 		// effectParameters is "moveFactor,damageFactor,reloadFactor,duration"; the damage and
 		// reload values are used as multipliers, not percentages.
 		string [] rowValus = rigInfo.effectParameters.Split(firstSplitter);
-		moveFactorToFiledEffectLocation = float.Parse (rowValus[0]);
-		damgeIncreasePctWhenInFieldEffect = float.Parse (rowValus[1]);
-		realoadReducePctWhenInFieldEffect = float.Parse (rowValus[2]);
-		filedEffectDuration = float.Parse (rowValus[3]);
+		moveFactorToFiledEffectLocation = float.Parse (rowValus[0], CultureInfo.InvariantCulture);
+		damgeIncreasePctWhenInFieldEffect = float.Parse (rowValus[1], CultureInfo.InvariantCulture);
+		realoadReducePctWhenInFieldEffect = float.Parse (rowValus[2], CultureInfo.InvariantCulture);
+		filedEffectDuration = float.Parse (rowValus[3], CultureInfo.InvariantCulture);
 		
 		AnimatorStateInfo currentAinmState = anim.GetCurrentAnimatorStateInfo(0);
 		if( (currentAinmState.IsTag("tag_Idle") || currentAinmState.IsTag("tag_Walk")) &&

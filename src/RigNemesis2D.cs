@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class RigNemesis2D : RigBase2D {
 
@@ -167,8 +168,8 @@ public class RigNemesis2D : RigBase2D {
 		RigNemesisEffect fieldEffect = ObjectPoolManager.CreatePooled(this.rigEffectApplicatorPrefab, position, Quaternion.identity).GetComponent<RigNemesisEffect>();
 		// The effect is scaled by current health over base health; at 300 of 600 health it
 		// receives 0.5.
-		fieldEffect.Init(filedEffectRequestedLocation, "Nemesis|" + this.towerID, this.towerHealth/this.towerBaseHealth, float.Parse(effectParameters[1]), 
-			float.Parse(effectParameters[0]), float.Parse(effectParameters[2]), criticalAttackDamageFactor);
+		fieldEffect.Init(filedEffectRequestedLocation, "Nemesis|" + this.towerID, this.towerHealth/this.towerBaseHealth, float.Parse(effectParameters[1], CultureInfo.InvariantCulture), 
+			float.Parse(effectParameters[0], CultureInfo.InvariantCulture), float.Parse(effectParameters[2], CultureInfo.InvariantCulture), criticalAttackDamageFactor);
 		
 		//give experiece for CO
 		GiveExperienceToCOWhenUsingFieldEffect(this.teamId);
@@ -214,9 +215,9 @@ public class RigNemesis2D : RigBase2D {
 			if (this.shortRangeAttack_1_Available) {
 				//damage amount, reaload time, range
 				string[] sortRangeAttack = sortRangeAttack1Parameters[0].Split(attackSeperatorChar);
-				this.shortRangeDamageAmount1 = float.Parse(sortRangeAttack[0]);
-				this.shortRangeAttackReloadTime1 = float.Parse(sortRangeAttack[1]);
-				this.shortRangeAttackRange1 = float.Parse(sortRangeAttack[2]);
+				this.shortRangeDamageAmount1 = float.Parse(sortRangeAttack[0], CultureInfo.InvariantCulture);
+				this.shortRangeAttackReloadTime1 = float.Parse(sortRangeAttack[1], CultureInfo.InvariantCulture);
+				this.shortRangeAttackRange1 = float.Parse(sortRangeAttack[2], CultureInfo.InvariantCulture);
 				
 				// The base reload times are kept so that rate-of-fire effects can be removed by
 				// restoring them.
@@ -239,9 +240,9 @@ public class RigNemesis2D : RigBase2D {
 			if (longRangeAttack_1_Avaliable) {
 				//damage amount, AOE, reload time
 				string[] longRangeAttack = longRangeAttack1Parameters[0].Split(attackSeperatorChar);
-				this.longRangeDamageAmount1 = float.Parse(longRangeAttack[0]);
-				this.longRangeAreaOfEffect1 = float.Parse(longRangeAttack[1]);
-				this.longRangeAttackReloadTime1 = float.Parse(longRangeAttack[2]);
+				this.longRangeDamageAmount1 = float.Parse(longRangeAttack[0], CultureInfo.InvariantCulture);
+				this.longRangeAreaOfEffect1 = float.Parse(longRangeAttack[1], CultureInfo.InvariantCulture);
+				this.longRangeAttackReloadTime1 = float.Parse(longRangeAttack[2], CultureInfo.InvariantCulture);
 				
 				this.longRangeAttackReloadTime1Base = this.longRangeAttackReloadTime1;
 			}
@@ -249,8 +250,8 @@ public class RigNemesis2D : RigBase2D {
 			if (longRangeAttack_2_Avaliable) {
 				//damage amount, reload time
 				string[] longRangeAttack = longRangeAttack1Parameters[1].Split(attackSeperatorChar);
-				this.longRangeDamageAmount2 = float.Parse(longRangeAttack[0]);
-				this.longRangeAttackReloadTime2 = float.Parse(longRangeAttack[1]);
+				this.longRangeDamageAmount2 = float.Parse(longRangeAttack[0], CultureInfo.InvariantCulture);
+				this.longRangeAttackReloadTime2 = float.Parse(longRangeAttack[1], CultureInfo.InvariantCulture);
 				
 				this.longRangeAttackReloadTime2Base = this.longRangeAttackReloadTime2;
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Pathfinding;
 using UnityEngine;
+using System.Globalization;
 
 public class RigRei2D : RigBase2D
 {
@@ -117,7 +118,7 @@ public class RigRei2D : RigBase2D
         char[] SplitItems = new char[1] { ',' };
         string[] StrArray = this.rigInfo.effectParameters.Split(SplitItems);
         RigReiGhostFieldEffect ghostFieldEffect = ((GameObject)Instantiate(this.reiRigEffectApplicatorPrefab, location, Quaternion.identity)).GetComponent<RigReiGhostFieldEffect>();
-        float timeAmount = float.Parse(StrArray[0]);
+        float timeAmount = float.Parse(StrArray[0], CultureInfo.InvariantCulture);
         ghostFieldEffect.InitGhost(timeAmount);
         this.fieldEffectRemoveTime = Time.time + timeAmount;
         this.rigFieldEffectApplied = true;
@@ -191,8 +192,8 @@ public class RigRei2D : RigBase2D
             // IndexOutOfRangeException, and a non-numeric value throws FormatException, so a bad
             // setting stops initialisation here.
             string[] strArray2 = strArray1[0].Split(SplitItems2);
-            this.meleeDamageAmount1 = float.Parse(strArray2[0]);
-            this.meleeAttackReloadTime1 = float.Parse(strArray2[1]);
+            this.meleeDamageAmount1 = float.Parse(strArray2[0], CultureInfo.InvariantCulture);
+            this.meleeAttackReloadTime1 = float.Parse(strArray2[1], CultureInfo.InvariantCulture);
             this.meleeDamageHolder[1] = this.meleeDamageAmount1;
             // The Base copy keeps the unbuffed reload so that
             // RemoveEffect_SheharaZane_IncreaseRateOfFire can restore it exactly, and the buff can
@@ -202,24 +203,24 @@ public class RigRei2D : RigBase2D
         if (this.meleeAttack_2_Avaliable)
         {
             string[] strArray2 = strArray1[1].Split(SplitItems2);
-            this.meleeDamageAmount2 = float.Parse(strArray2[0]);
-            this.meleeAttackReloadTime2 = float.Parse(strArray2[1]);
+            this.meleeDamageAmount2 = float.Parse(strArray2[0], CultureInfo.InvariantCulture);
+            this.meleeAttackReloadTime2 = float.Parse(strArray2[1], CultureInfo.InvariantCulture);
             this.meleeDamageHolder[2] = this.meleeDamageAmount2;
             this.meleeAttackReloadTime2Base = this.meleeAttackReloadTime2;
         }
         if (this.meleeAttack_3_Avaliable)
         {
             string[] strArray2 = strArray1[2].Split(SplitItems2);
-            this.meleeDamageAmount3 = float.Parse(strArray2[0]);
-            this.meleeAttackReloadTime3 = float.Parse(strArray2[1]);
+            this.meleeDamageAmount3 = float.Parse(strArray2[0], CultureInfo.InvariantCulture);
+            this.meleeAttackReloadTime3 = float.Parse(strArray2[1], CultureInfo.InvariantCulture);
             this.meleeDamageHolder[3] = this.meleeDamageAmount3;
             this.meleeAttackReloadTime3Base = this.meleeAttackReloadTime3;
         }
         if (this.meleeAttack_4_Avaliable)
         {
             string[] strArray2 = strArray1[3].Split(SplitItems2);
-            this.meleeDamageAmount4 = float.Parse(strArray2[0]);
-            this.meleeAttackReloadTime4 = float.Parse(strArray2[1]);
+            this.meleeDamageAmount4 = float.Parse(strArray2[0], CultureInfo.InvariantCulture);
+            this.meleeAttackReloadTime4 = float.Parse(strArray2[1], CultureInfo.InvariantCulture);
             this.meleeDamageHolder[4] = this.meleeDamageAmount4;
             this.meleeAttackReloadTime4Base = this.meleeAttackReloadTime4;
         }
@@ -240,15 +241,15 @@ public class RigRei2D : RigBase2D
         if (this.rangeAttack_1_Avaliable)
         {
             string[] strArray2 = strArray3[0].Split(SplitItems2);
-            this.rangeDamageAmount1 = float.Parse(strArray2[0]);
-            this.rangeAttackReloadTime1 = float.Parse(strArray2[1]);
+            this.rangeDamageAmount1 = float.Parse(strArray2[0], CultureInfo.InvariantCulture);
+            this.rangeAttackReloadTime1 = float.Parse(strArray2[1], CultureInfo.InvariantCulture);
             this.rangeAttackReloadTime1Base = this.rangeAttackReloadTime1;
         }
         if (!this.rangeAttack_2_Avaliable)
             return;
         string[] strArray4 = strArray3[1].Split(SplitItems2);
-        this.rangeDamageAmount2 = float.Parse(strArray4[0]);
-        this.rangeAttackReloadTime2 = float.Parse(strArray4[1]);
+        this.rangeDamageAmount2 = float.Parse(strArray4[0], CultureInfo.InvariantCulture);
+        this.rangeAttackReloadTime2 = float.Parse(strArray4[1], CultureInfo.InvariantCulture);
         this.rangeAttackReloadTime2Base = this.rangeAttackReloadTime2;
     }
 

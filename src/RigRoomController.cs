@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Drives the rig room screen. It greys out every rig tile, marks the owned ones, tags the rigs
@@ -173,9 +174,9 @@ public class RigRoomController : MonoBehaviour {
 
         if (vals.Length > 0)
         {
-            Selected_Rig_Melee_Damage.text = float.Parse(vals[0]) == 0? "N/A": (float.Parse(vals[0]) / float.Parse(reload[0])).ToString("F1");
-            Selected_Rig_Cannon_Damage.text = float.Parse(vals[1]) == 0 ? "N/A" : (float.Parse(vals[1]) / float.Parse(reload[1])).ToString("F1");
-            Selected_Rig_Rocket_Damage.text = float.Parse(vals[2]) == 0 ? "N/A" : (float.Parse(vals[2]) / float.Parse(reload[2])).ToString("F1");
+            Selected_Rig_Melee_Damage.text = float.Parse(vals[0], CultureInfo.InvariantCulture) == 0? "N/A": (float.Parse(vals[0], CultureInfo.InvariantCulture) / float.Parse(reload[0], CultureInfo.InvariantCulture)).ToString("F1");
+            Selected_Rig_Cannon_Damage.text = float.Parse(vals[1], CultureInfo.InvariantCulture) == 0 ? "N/A" : (float.Parse(vals[1], CultureInfo.InvariantCulture) / float.Parse(reload[1], CultureInfo.InvariantCulture)).ToString("F1");
+            Selected_Rig_Rocket_Damage.text = float.Parse(vals[2], CultureInfo.InvariantCulture) == 0 ? "N/A" : (float.Parse(vals[2], CultureInfo.InvariantCulture) / float.Parse(reload[2], CultureInfo.InvariantCulture)).ToString("F1");
         }
     }
     private void ResetFieldEffectStats()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Pathfinding;
+using System.Globalization;
 
 public class RigThraxis2D : RigBase2D {
 
@@ -124,14 +125,14 @@ public class RigThraxis2D : RigBase2D {
         // 1 = duration
         // 2 = FE type
 
-        effectRemoveTime = Time.time + float.Parse(splitParams[1]);
+        effectRemoveTime = Time.time + float.Parse(splitParams[1], CultureInfo.InvariantCulture);
 
         rigEffectApplicatorObject = ObjectPoolManager.CreatePooled(rigEffectApplicatorPrefab, location, Quaternion.identity).GetComponent<RigThraxisEffectApplicator>();
         // The causer tag "Thraxis|" plus towerID is the same string used for weapon damage, so
         // damage from the field effect is credited to this unit.
-        rigEffectApplicatorObject.Init(float.Parse(splitParams[0]), "Thraxis|" + towerID);
+        rigEffectApplicatorObject.Init(float.Parse(splitParams[0], CultureInfo.InvariantCulture), "Thraxis|" + towerID);
         fieldEffectOn = true;
-        effectIconPoper.ShowRigEffectForDuration(float.Parse(splitParams[1]));
+        effectIconPoper.ShowRigEffectForDuration(float.Parse(splitParams[1], CultureInfo.InvariantCulture));
         return true;
     }
 
@@ -201,8 +202,8 @@ public class RigThraxis2D : RigBase2D {
                 // The short-range segment is "damage,reload". A missing second field makes the
                 // index access throw.
                 string[] weaponParams = attackParams[0].Split(weaponParamSplitChar);
-                shortRangeDamageAmount1 = float.Parse(weaponParams[0]);
-                shortRangeAttackReloadTime1 = float.Parse(weaponParams[1]);
+                shortRangeDamageAmount1 = float.Parse(weaponParams[0], CultureInfo.InvariantCulture);
+                shortRangeAttackReloadTime1 = float.Parse(weaponParams[1], CultureInfo.InvariantCulture);
                 // The base reload is kept so the rate-of-fire effect can subtract a fraction of it
                 // and later restore it exactly.
                 shortRangeAttackReloadTime1Base = shortRangeAttackReloadTime1; // for critical attack later
@@ -235,26 +236,26 @@ public class RigThraxis2D : RigBase2D {
             if (longRangeAttack_1_Avaliable) {
                 // Rocket segment: damage, area of effect, reload.
                 string[] weaponParams = attackParams[0].Split(weaponParamSplitChar);
-                longRangeDamageAmount1 = float.Parse(weaponParams[0]);
-                longRangeAreaOfEffect1 = float.Parse(weaponParams[1]);
-                longRangeAttackReloadTime1 = float.Parse(weaponParams[2]);
+                longRangeDamageAmount1 = float.Parse(weaponParams[0], CultureInfo.InvariantCulture);
+                longRangeAreaOfEffect1 = float.Parse(weaponParams[1], CultureInfo.InvariantCulture);
+                longRangeAttackReloadTime1 = float.Parse(weaponParams[2], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime1Base = longRangeAttackReloadTime1;
             }
             if (longRangeAttack_2_Avaliable) {
                 // Curling-rocket segment: damage, area of effect, damage duration, reload. It
                 // carries four fields where the rocket segment carries three.
                 string[] weaponParams = attackParams[1].Split(weaponParamSplitChar);
-                longRangeDamageAmount2 = float.Parse(weaponParams[0]);
-                longRangeAreaOfEffect2 = float.Parse(weaponParams[1]);
-                longRangeDamageDuration2 = float.Parse(weaponParams[2]);
-                longRangeAttackReloadTime2 = float.Parse(weaponParams[3]);
+                longRangeDamageAmount2 = float.Parse(weaponParams[0], CultureInfo.InvariantCulture);
+                longRangeAreaOfEffect2 = float.Parse(weaponParams[1], CultureInfo.InvariantCulture);
+                longRangeDamageDuration2 = float.Parse(weaponParams[2], CultureInfo.InvariantCulture);
+                longRangeAttackReloadTime2 = float.Parse(weaponParams[3], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime2Base = longRangeAttackReloadTime2;
             }
             if (longRangeAttack_3_Avaliable) {
                 // Beam segment: damage, reload. It has no area of effect.
                 string[] weaponParams = attackParams[2].Split(weaponParamSplitChar);
-                longRangeDamageAmount3 = float.Parse(weaponParams[0]);
-                longRangeAttackReloadTime3 = float.Parse(weaponParams[1]);
+                longRangeDamageAmount3 = float.Parse(weaponParams[0], CultureInfo.InvariantCulture);
+                longRangeAttackReloadTime3 = float.Parse(weaponParams[1], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime3Base = longRangeAttackReloadTime3;
             }
         }

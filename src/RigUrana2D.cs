@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 public class RigUrana2D : RigBase2D {
 
@@ -196,11 +197,11 @@ public class RigUrana2D : RigBase2D {
 			}
 			if(shortRangeAttack_1_Available) {
 				string[] splitRigInfoAttack1 = splitRigInfo1[0].Split(splitArrayRigInfo2);
-				// float.Parse throws if a field is missing or not a number, and it uses the
-				// current culture's decimal separator.
-				shortRangeDamageAmount1 = float.Parse(splitRigInfoAttack1[0]);
-				shortRangeAreaOfEffect1 = float.Parse(splitRigInfoAttack1[1]);
-				shortRangeAttackReloadTime1 = float.Parse(splitRigInfoAttack1[2]);
+				// float.Parse throws if a field is missing or not a number, and it uses '.' as the
+				// decimal separator.
+				shortRangeDamageAmount1 = float.Parse(splitRigInfoAttack1[0], CultureInfo.InvariantCulture);
+				shortRangeAreaOfEffect1 = float.Parse(splitRigInfoAttack1[1], CultureInfo.InvariantCulture);
+				shortRangeAttackReloadTime1 = float.Parse(splitRigInfoAttack1[2], CultureInfo.InvariantCulture);
                 // The base reload is kept so rate-of-fire buffs can be applied and removed
                 // relative to it.
                 shortRangeAttackReloadTime1Base = shortRangeAttackReloadTime1;
@@ -216,9 +217,9 @@ public class RigUrana2D : RigBase2D {
 			}
 			if(longRangeAttack_1_Available) {
 				string[] splitRigInfoAttack1 = splitRigInfo1[0].Split(splitArrayRigInfo2);
-				longRangeDamageAmount1 = float.Parse(splitRigInfoAttack1[0]);
-				longRangeAreaOfEffect1 = float.Parse(splitRigInfoAttack1[1]);
-				longRangeAttackReloadTime1 = float.Parse(splitRigInfoAttack1[2]);
+				longRangeDamageAmount1 = float.Parse(splitRigInfoAttack1[0], CultureInfo.InvariantCulture);
+				longRangeAreaOfEffect1 = float.Parse(splitRigInfoAttack1[1], CultureInfo.InvariantCulture);
+				longRangeAttackReloadTime1 = float.Parse(splitRigInfoAttack1[2], CultureInfo.InvariantCulture);
                 longRangeAttackReloadTime1Base = longRangeAttackReloadTime1;
 			}
 		}
@@ -408,9 +409,9 @@ public class RigUrana2D : RigBase2D {
 		// Format is "damage,areaOfEffect,duration". It is parsed on every strike, so a malformed
 		// value throws here instead of at init.
 		string[] splitRigInfo = rigInfo.effectParameters.Split(new char[] { ',' });
-		float dmgAmt = float.Parse(splitRigInfo[0]);
-		float aoe = float.Parse(splitRigInfo[1]);
-		float dur = float.Parse(splitRigInfo[2]);
+		float dmgAmt = float.Parse(splitRigInfo[0], CultureInfo.InvariantCulture);
+		float aoe = float.Parse(splitRigInfo[1], CultureInfo.InvariantCulture);
+		float dur = float.Parse(splitRigInfo[2], CultureInfo.InvariantCulture);
 		// Damage from the strike is tagged "Urana|" plus the unique towerID.
 		applicator.Init(dmgAmt, aoe, dur, "Urana|" + towerID);
 

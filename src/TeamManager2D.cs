@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class TeamManager2D : MonoBehaviour {
 
@@ -602,11 +603,11 @@ public class TeamManager2D : MonoBehaviour {
 	/// </summary>
 	private bool ApplyCONikaNielsFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float time = float.Parse(paramList[1]);
-		float shakeValue = float.Parse(paramList[2]);
-		float ramp = float.Parse(paramList[3]);
-		float dur = float.Parse(paramList[4]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float time = float.Parse(paramList[1], CultureInfo.InvariantCulture);
+		float shakeValue = float.Parse(paramList[2], CultureInfo.InvariantCulture);
+		float ramp = float.Parse(paramList[3], CultureInfo.InvariantCulture);
+		float dur = float.Parse(paramList[4], CultureInfo.InvariantCulture);
         CONikaNielsEffectApplicator o = ObjectPoolManager.CreatePooled(
                             NikaNielsEffectApplicatorPrefab, 
                             location, Quaternion.identity).
@@ -619,10 +620,10 @@ public class TeamManager2D : MonoBehaviour {
 
 	private bool ApplyCOCuffDeckerFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float speedDecreaseAmount = float.Parse(paramList[1]);
-		float damaageReducePercent = float.Parse(paramList[2]);
-		float time = float.Parse(paramList[3]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float speedDecreaseAmount = float.Parse(paramList[1], CultureInfo.InvariantCulture);
+		float damaageReducePercent = float.Parse(paramList[2], CultureInfo.InvariantCulture);
+		float time = float.Parse(paramList[3], CultureInfo.InvariantCulture);
 
         COCuffDeckerEffectApplicator cco = ObjectPoolManager.CreatePooled(
                             CuffDeckerEffectApplicatorPrefab, 
@@ -639,9 +640,9 @@ public class TeamManager2D : MonoBehaviour {
 	/// </summary>
 	private bool ApplyCOArkoSenFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float speedIncrease = float.Parse(paramList[1]);
-		float speedDecrease = float.Parse(paramList[2]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float speedIncrease = float.Parse(paramList[1], CultureInfo.InvariantCulture);
+		float speedDecrease = float.Parse(paramList[2], CultureInfo.InvariantCulture);
 
         GameObject[] toControl = GameObject.FindGameObjectsWithTag("tag_FactoryGuardRange");
 		if(toControl.Length > 0) {
@@ -677,9 +678,9 @@ public class TeamManager2D : MonoBehaviour {
 	/// </summary>
 	private bool ApplyCOMahaRhikoFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float speedIncrease = float.Parse(paramList[1]);
-		float speedDecrease = float.Parse(paramList[2]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float speedIncrease = float.Parse(paramList[1], CultureInfo.InvariantCulture);
+		float speedDecrease = float.Parse(paramList[2], CultureInfo.InvariantCulture);
 
         GameObject[] toControl = GameObject.FindGameObjectsWithTag("tag_FactoryGuardRange");
 		if(toControl.Length > 0) {
@@ -712,11 +713,11 @@ public class TeamManager2D : MonoBehaviour {
 
 	private bool ApplyCOSheharaZaneFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float damageAreaTime = float.Parse(paramList[1]);
-		float animationSpeedDecreaseRate = float.Parse(paramList[2]);
-		float speedDecreaseRate = float.Parse(paramList[3]);
-		float time = float.Parse(paramList[4]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float damageAreaTime = float.Parse(paramList[1], CultureInfo.InvariantCulture);
+		float animationSpeedDecreaseRate = float.Parse(paramList[2], CultureInfo.InvariantCulture);
+		float speedDecreaseRate = float.Parse(paramList[3], CultureInfo.InvariantCulture);
+		float time = float.Parse(paramList[4], CultureInfo.InvariantCulture);
         
         COSheharaZaneEffectApplicator cco = ObjectPoolManager.CreatePooled(
                             SheharaZaneEffectApplicatorPrefab, 
@@ -730,8 +731,8 @@ public class TeamManager2D : MonoBehaviour {
 
 	private bool ApplyCOMorbiusTheftFieldEffect(COInfo info, RigBase2D effectCauser, Vector3 location) {
 		string[] paramList = info.effectParameters.Split(splitIdentifier);
-		float range = float.Parse(paramList[0]);
-		float time = float.Parse(paramList[1]);
+		float range = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+		float time = float.Parse(paramList[1], CultureInfo.InvariantCulture);
         
         COMorbiusTheftEffectApplicator cco = ObjectPoolManager.CreatePooled(
                             MorbiusTheftEffectApplicatorPrefab, 
@@ -757,8 +758,8 @@ public class TeamManager2D : MonoBehaviour {
 			if(!towerComponent.isCOInside && towerComponent.towerType == Tower2D.TowerType.GroundUnit) {
 				FactoryUnitBase2D selectedFactoryUnit = clickedUnit.GetComponent<FactoryUnitBase2D>();
 				string[] paramList = info.effectParameters.Split(splitIdentifier);
-				float damagePerSec = float.Parse(paramList[0]);
-				float time = float.Parse(paramList[1]);
+				float damagePerSec = float.Parse(paramList[0], CultureInfo.InvariantCulture);
+				float time = float.Parse(paramList[1], CultureInfo.InvariantCulture);
 
                 // The bomb is placed 0.2 units above the unit's destroyed-icon position.
                 Vector3 iconPos = selectedFactoryUnit.GetBasedGotDestroyedIconPosition() + new Vector3(0, 0.2f, 0);
@@ -935,7 +936,7 @@ public class TeamManager2D : MonoBehaviour {
 				int id = int.Parse(tempData[0]);
 				if(id == teamid) {
 					// we found the rig that was destroyed and will now come back alive
-					toReturn = float.Parse(tempData[1]);
+					toReturn = float.Parse(tempData[1], CultureInfo.InvariantCulture);
 				}
 				else {
 					// we wont use this, return to storage

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Drives one level's waves. Each wave is "|"-separated, each group ":"-separated, and each group
@@ -247,7 +248,7 @@ public class WaveManager : MonoBehaviour {
 		int qty = int.Parse(arrWavePattern[2]);
 		int nodeNum = int.Parse(arrWavePattern[3]);
 		
-		float delay = float.Parse(arrWavePattern[4]);
+		float delay = float.Parse(arrWavePattern[4], CultureInfo.InvariantCulture);
 
 		yield return new WaitForSeconds(duration);
 		
