@@ -113,12 +113,15 @@ public class CampaignHandler : MonoBehaviour {
 		if( _operatingSystem.Contains( "Android OS" ) )
 		{
 			// "Android OS " is 11 characters, so this takes the three characters after it, e.g.
-			// "Android OS 4.4.2 / API-19" gives "4.4". It assumes a single-digit major and minor
-			// version.
+			// "Android OS 4.4.2 / API-19" gives "4.4". Only their leading digits and dots are
+			// parsed, so "Android OS 9 / API-28" gives 9.
 			_operatingSystem = _operatingSystem.Substring( 11, 3);
+			int len = 0;
+			while( len < _operatingSystem.Length && ( char.IsDigit( _operatingSystem[ len ] ) || _operatingSystem[ len ] == '.' ) )
+				len++;
 			// Invariant culture makes "." the decimal separator on every device locale; a locale
 			// that uses "," would otherwise misread the version.
-			float osVerion = float.Parse( _operatingSystem, CultureInfo.InvariantCulture );
+			float osVerion = float.Parse( _operatingSystem.Substring( 0, len ), CultureInfo.InvariantCulture );
 
 			// Immersive mode is added only from 4.4 up; older versions have it cleared.
 			if( osVerion >= 4.4f )

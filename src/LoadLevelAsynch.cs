@@ -20,11 +20,14 @@ public class LoadLevelAsynch : MonoBehaviour
         string os = SystemInfo.operatingSystem.ToString();
 
         // Takes the three characters after "Android OS ", so "Android OS 4.4.2 / API-19" gives
-        // 4.4. float.Parse throws if those characters are not a number.
+        // 4.4; only their leading digits and dots are parsed, so "Android OS 9 / API-28" gives 9.
         if (os.Contains("Android OS"))
         {
             os = os.Substring(11, 3);
-            if (float.Parse(os, System.Globalization.CultureInfo.InvariantCulture) >= 4.4f)
+            int len = 0;
+            while (len < os.Length && (char.IsDigit(os[len]) || os[len] == '.'))
+                len++;
+            if (float.Parse(os.Substring(0, len), System.Globalization.CultureInfo.InvariantCulture) >= 4.4f)
             {
                 ImmersiveMode.AddCurrentActivity();
             }
