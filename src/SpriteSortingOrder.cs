@@ -14,8 +14,8 @@ public class SpriteSortingOrder : MonoBehaviour
 
     private void Start()
     {
-        // The layering size is rounded up and scaled by 1000, so a size of 4.2 gives 5000.
-        height = Mathf.CeilToInt(GameManager2D.current.GetOriginalOtherSizeForLayering()) * 1000;
+        // The layering size is rounded up, so a size of 4.2 gives 5.
+        height = Mathf.CeilToInt(GameManager2D.current.GetOriginalOtherSizeForLayering());
     }
 
     /// <summary>

@@ -22,14 +22,14 @@ public class SpriteSortingOrderFixed : MonoBehaviour
         // A layering size of 0 falls back to the main camera's orthographic size, rounded up.
         if (area == 0.0f)
         {
-            height = Mathf.CeilToInt(Camera.main.orthographicSize) * 1000;
+            height = Mathf.CeilToInt(Camera.main.orthographicSize);
         }
         else
         {
-            height = Mathf.CeilToInt(area) * 1000;
+            height = Mathf.CeilToInt(area);
         }
-        // 0.53 is added in world units before scaling. With height 5000 and y 2, this gives (5000
-        // - 2 + 0.53) * 1000.
+        // 0.53 is added in world units before scaling. With height 5 and y 2, this gives (5 - 2
+        // + 0.53) * 1000.
         spriteRender.sortingOrder = (int)((height - gameObject.transform.position.y + 0.53) * 1000);
     }
 

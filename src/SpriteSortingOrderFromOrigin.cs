@@ -17,7 +17,7 @@ public class SpriteSortingOrderFromOrigin : MonoBehaviour
 
     private void Start()
     {
-        height = Mathf.CeilToInt(GameManager2D.current.GetOriginalOtherSizeForLayering()) * 1000;
+        height = Mathf.CeilToInt(GameManager2D.current.GetOriginalOtherSizeForLayering());
     }
 
     private void FixedUpdate()

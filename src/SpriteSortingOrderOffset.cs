@@ -23,11 +23,11 @@ public class SpriteSortingOrderOffset : MonoBehaviour
 
         if( area == 0.0f )
         {
-            height = Mathf.CeilToInt(Camera.main.orthographicSize) * 1000;
+            height = Mathf.CeilToInt(Camera.main.orthographicSize);
         }
         else
         {
-            height = Mathf.CeilToInt(area) * 1000;
+            height = Mathf.CeilToInt(area);
         }
         spriteRender.sortingOrder = (int)((height - gameObject.transform.position.y + 0.53 + offsetY) * 1000);
     }
