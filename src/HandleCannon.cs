@@ -17,6 +17,7 @@ public class HandleCannon : MonoBehaviour
 	protected Vector3 cannonNozzlePosition;
 	protected float reloadTime;
 	protected float reloadTimeBase;
+	protected float reloadTimeMultiplier = 1f;
 	protected float damageAmount;
 	protected float attackRadious;
 	protected Vector3 exitPosition;
@@ -189,9 +190,9 @@ public class HandleCannon : MonoBehaviour
 			if(reloadTime <= 0)
 			{
 				act = Actions.Waiting;
-				// After the countdown, the base value is restored, which also drops any
-				// rate-of-fire change made by AddEffect.
-				reloadTime = reloadTimeBase;
+				// After the countdown, the base value is restored, scaled by any rate-of-fire
+				// change made by AddEffect.
+				reloadTime = reloadTimeBase * reloadTimeMultiplier;
 			}
 		}
 	}
@@ -223,15 +224,17 @@ public class HandleCannon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This scales only the current countdown. It is lost at the next reload reset.
+	/// This scales the current countdown and every reload until the effect is removed.
 	/// </summary>
 	public void AddEffect_SheharaZane_IncreaseRateOfFire(float rateOfFireIncreasePct)
 	{
+		reloadTimeMultiplier = rateOfFireIncreasePct;
 		reloadTime = reloadTime * rateOfFireIncreasePct;
 	}
 	
 	public void RemoveEffect_SheharaZane_IncreaseRateOfFire()
 	{
+		reloadTimeMultiplier = 1f;
 		reloadTime = reloadTimeBase;
 	}
 

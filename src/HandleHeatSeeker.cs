@@ -23,6 +23,7 @@ public class HandleHeatSeeker : MonoBehaviour
 
     protected float reloadTime;
     protected float reloadTimeBase;
+    protected float reloadTimeMultiplier = 1f;
     protected float damageAmount;
     protected float damageRadious;
     protected float seakerSpeed;
@@ -172,7 +173,7 @@ public class HandleHeatSeeker : MonoBehaviour
             if (reloadTime <= 0)
             {
                 AttackOnCreep();
-                reloadTime = reloadTimeBase;
+                reloadTime = reloadTimeBase * reloadTimeMultiplier;
             }
         }
 
@@ -209,11 +210,12 @@ public class HandleHeatSeeker : MonoBehaviour
     }
 
     /// <summary>
-    /// Scales the reload currently remaining, not reloadTimeBase. The base value restored after the
-    /// next shot undoes the boost. For example, 2s remaining with 0.5 gives 1s.
+    /// Scales the reload currently remaining and every later reload until the effect is removed.
+    /// For example, 2s remaining with 0.5 gives 1s.
     /// </summary>
     public void AddEffect_SheharaZane_IncreaseRateOfFire(float rateOfFireIncreasePct)
     {
+        reloadTimeMultiplier = rateOfFireIncreasePct;
         reloadTime = reloadTime * rateOfFireIncreasePct;
     }
 
@@ -222,6 +224,7 @@ public class HandleHeatSeeker : MonoBehaviour
     /// </summary>
     public void RemoveEffect_SheharaZane_IncreaseRateOfFire()
     {
+        reloadTimeMultiplier = 1f;
         reloadTime = reloadTimeBase;
     }
 

@@ -31,6 +31,7 @@ public class HandleNitro : MonoBehaviour
 
     protected float reloadTime;
     protected float reloadTimeBase;
+    protected float reloadTimeMultiplier = 1f;
     protected float nitroDamageAmount;
     protected float nitroSplashArea;
     protected float nitroAttackRange;
@@ -263,9 +264,8 @@ public class HandleNitro : MonoBehaviour
             if (reloadTime <= 0)
             {
                 act = Actions.Waiting;
-                // Resets to the base value, so a rate-of-fire buff applied earlier is lost after
-                // its first reload.
-                reloadTime = reloadTimeBase;
+                // Resets to the base value, scaled while a rate-of-fire buff is applied.
+                reloadTime = reloadTimeBase * reloadTimeMultiplier;
             }
         }
     }
@@ -309,11 +309,13 @@ public class HandleNitro : MonoBehaviour
     {
         // The factor multiplies the current reload, so a value below 1 shortens it: 2 s × 0.8
         // gives 1.6 s. Calling it twice compounds the change.
+        reloadTimeMultiplier = rateOfFireIncreasePct;
         reloadTime = reloadTime * rateOfFireIncreasePct;
     }
 
     public void RemoveEffect_SheharaZane_IncreaseRateOfFire()
     {
+        reloadTimeMultiplier = 1f;
         reloadTime = reloadTimeBase;
     }
 

@@ -28,6 +28,7 @@ public class HandleRocket : MonoBehaviour
 
     protected float reloadTime;
     protected float reloadTimeBase;
+    protected float reloadTimeMultiplier = 1f;
     protected float damageAmount;
     protected float spalshRadious;
     protected float attackRadious;
@@ -225,7 +226,7 @@ public class HandleRocket : MonoBehaviour
             if (reloadTime <= 0)
             {
                 act = Actions.Waiting;
-                reloadTime = reloadTimeBase;
+                reloadTime = reloadTimeBase * reloadTimeMultiplier;
             }
         }
     }
@@ -271,13 +272,15 @@ public class HandleRocket : MonoBehaviour
 
     public void AddEffect_SheharaZane_IncreaseRateOfFire(float rateOfFireIncreasePct)
     {
-        // Scales only the remaining time of the current reload. The next reload uses the unscaled
-        // base value again.
+        // Scales the remaining time of the current reload and every later reload until the
+        // effect is removed.
+        reloadTimeMultiplier = rateOfFireIncreasePct;
         reloadTime = reloadTime * rateOfFireIncreasePct;
     }
 
     public void RemoveEffect_SheharaZane_IncreaseRateOfFire()
     {
+        reloadTimeMultiplier = 1f;
         reloadTime = reloadTimeBase;
     }
 
