@@ -80,7 +80,7 @@ public class HandleLaser : MonoBehaviour
 		if(other.gameObject.tag.Equals("tag_Creep"))
 		{
 			CreepAI2DBase tmpCreep = other.gameObject.GetComponent<CreepAI2DBase>();
-			if (tmpCreep != null && tmpCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving) { creepsInRange2D.Add (tmpCreep.GetCreepID ()); }
+			if (tmpCreep != null && tmpCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving && !creepsInRange2D.Contains (tmpCreep.GetCreepID ())) { creepsInRange2D.Add (tmpCreep.GetCreepID ()); }
 		}
 	}
 	
@@ -98,7 +98,7 @@ public class HandleLaser : MonoBehaviour
 		if (creep != null && creep.IsAlive() && !creep.IsInvincible())
 		{
 			float dst = Vector3.Distance(creep.GetCenter(), ParentTower.GetCenter());
-			if (dst <= attackRadious)
+			if (dst <= attackRadious && !creepsInRange2D.Contains(creep.GetCreepID()))
 			{
 				creepsInRange2D.Add(creep.GetCreepID());
 			}

@@ -96,7 +96,7 @@ public class HandleRocket : MonoBehaviour
 			CreepAI2DBase tempCreep = other.gameObject.GetComponent<CreepAI2DBase>();
 			// Entry and exit use the same filter, so every ID added is removed again. Creeps of
 			// type NOTMoving never enter the list.
-			if(tempCreep != null && tempCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving) {
+			if(tempCreep != null && tempCreep.creepMovement != GameManager2D.UnitMovementType.NOTMoving && !creepsInRange2D.Contains(tempCreep.GetCreepID())) {
 				creepsInRange2D.Add(tempCreep.GetCreepID());
 			}
         }
@@ -121,7 +121,7 @@ public class HandleRocket : MonoBehaviour
         // path.
         if ( creep != null && creep.IsAlive() && creep.IsInvincible() == false) {
             float tempDist = Vector3.Distance(creep.GetCenter(), ParentTower.GetCenter());
-            if(tempDist <= attackRadious) {  
+            if(tempDist <= attackRadious && !creepsInRange2D.Contains(creep.GetCreepID())) {  
                 creepsInRange2D.Add(creep.GetCreepID());
             }
         }
