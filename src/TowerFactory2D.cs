@@ -235,14 +235,14 @@ public class TowerFactory2D : Tower2DFixed {
 	}
 
 	/// <summary>
-	/// Setting every upgradeCalled flag first makes pending countdowns finish without spawning
-	/// duplicates of the scouts replaced here.
+	/// Flagging each slot this upgrade refills makes its pending countdown finish without spawning
+	/// a duplicate of the scout replaced here.
 	/// </summary>
 	public void SpawnUpgradedScouts() {
 		
-		upgradeCalledScout_one = true;
-		upgradeCalledScout_two = true;
-		upgradeCalledScout_three = true;
+		upgradeCalledScout_one = upgradeCalledScout_one || SCOUT_one == null;
+		upgradeCalledScout_two = upgradeCalledScout_two || SCOUT_two == null;
+		upgradeCalledScout_three = upgradeCalledScout_three || (SCOUT_three == null && levelNo >= 4);
 
 		InitParameters_SCOUTS();
 
