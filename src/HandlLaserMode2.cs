@@ -73,7 +73,7 @@ public class HandlLaserMode2 : HandleLaser
 	}
 	protected override void LaserAttackOnCreep()
 	{
-		if (act == Actions.Idle)
+		if (act == Actions.Waiting)
 		{
 			if (ParentTower.CanAttackCreeps()) 
 			{

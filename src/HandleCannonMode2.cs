@@ -147,7 +147,7 @@ public class HandleCannonMode2 : HandleCannon
 	}
 	protected override void CannonAttackOnCreep()
 	{
-		if (act == Actions.Idle)
+		if (act == Actions.Waiting)
 		{
 			if (ParentTower.CanAttackCreeps()) 
 			{

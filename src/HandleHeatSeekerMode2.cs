@@ -118,14 +118,13 @@ public class HandleHeatSeekerMode2 : HandleHeatSeeker
 	}
 	protected override void AttackOnCreep()
 	{
-		if (act == Actions.Idle) 
+		if (act == Actions.Waiting) 
 		{
 			if (ParentTower.CanAttackCreeps ()) 
 			{
 				if ((GameManager2D.current.CommandCenterControlIsAvailable)&&(ApplicationManager.StartLevel)) 
 				{
-					// act ends as Waiting whether or not a target was found, so something outside
-					// this method must return it to Idle.
+					// act ends as Waiting whether or not a target was found.
 					act = Actions.ReadyToAttack;
 					LockedCrrepForAttack = LockCreep2D ();
 					if (LockedCrrepForAttack != null)
