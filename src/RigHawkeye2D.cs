@@ -1393,7 +1393,7 @@ public class RigHawkeye2D : RigBase2D
                 GoBackToIdleAfterAttack();
             }
         }
-        else
+        else if (currentAction != RigCurrentAction.DeadStateProcessed)
         {
             currentAction = RigCurrentAction.Dead;
         }

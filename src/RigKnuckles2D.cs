@@ -1054,7 +1054,7 @@ public class RigKnuckles2D : RigBase2D {
 				}
 			}
 		}
-		else
+		else if(currentAction != RigCurrentAction.DeadStateProcessed)
 		{
 			currentAction = RigCurrentAction.Dead;
 		}

@@ -907,7 +907,7 @@ public class RigRei2D : RigBase2D
                 }
             }
         }
-        else
+        else if (this.currentAction != RigRei2D.RigCurrentAction.DeadStateProcessed)
             this.currentAction = RigRei2D.RigCurrentAction.Dead;
     }
 

@@ -1112,7 +1112,7 @@ public class RigThraxis2D : RigBase2D {
                 }
             }
         }
-        else { // dont move to dead state for a second because actRange gets null ref because of last frame creep dying and it try to get value
+        else if (currentAction != RigCurrentAction.DeadStateProcessed) { // dont move to dead state for a second because actRange gets null ref because of last frame creep dying and it try to get value
             currentAction = RigCurrentAction.Dead;
         }
     }

@@ -1254,7 +1254,7 @@ public class RigUrana2D : RigBase2D {
 			} else if(animID == (int) GameManager2D.RigEffectQueueReturnValues.OTHR_UranaEffect) {
 				shadowAnimScaleState = 2;
 			}
-		} else {
+		} else if(currentAction != RigCurrentAction.DeadStateProcessed) {
 			currentAction = RigCurrentAction.Dead;
 		}
 	}
