@@ -873,6 +873,7 @@ public class FactoryUnitDeathScout2D : FactoryUnitBase2D
 			}
 		}
 
+		meleeChallangesReceived.Clear();
 		meleeChallangeAccepted = false;
 		CleanMeleeAttackPoints ();
 	}
