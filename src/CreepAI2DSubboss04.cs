@@ -23,6 +23,7 @@ public class CreepAI2DSubboss04 : CreepAI2DMoving
     private List<string> unitsThatAreMeleeAttackingMe;
     private Tower2D lockedTargetMelee;
     private Tower2D lockedTargetRange;
+    private Tower2D tempRangeAttackTower;
     private bool rangeAttackLockOn;
     private bool meleeAttackLockOn;
     //RangeDamage
@@ -445,12 +446,12 @@ public class CreepAI2DSubboss04 : CreepAI2DMoving
 //Range attack sequence done
             else if (animID == 2001 || animID == 3001 || animID == 5001 || animID == 5002)
             {
-                // A ranged hit lands only while the locked tower is still inside the long sight
+                // A ranged hit lands only while the attacked tower is still inside the long sight
                 // collider. Otherwise the hit frame does nothing.
-                if (lockedTargetRange != null && creepMeleeSightLongRange.TowerInRange(lockedTargetRange.towerID))
+                if (tempRangeAttackTower != null && creepMeleeSightLongRange.TowerInRange(tempRangeAttackTower.towerID))
                 {
-                    lockedTargetRange.TakeDamage(creepID, rangeDamageAmount, GameManager2D.UsedWeapon.Melee);
-                    ObjectPoolManager.CreatePooled(chainHitReaction, lockedTargetRange.GetPointInsideTower(), Quaternion.identity);
+                    tempRangeAttackTower.TakeDamage(creepID, rangeDamageAmount, GameManager2D.UsedWeapon.Melee);
+                    ObjectPoolManager.CreatePooled(chainHitReaction, tempRangeAttackTower.GetPointInsideTower(), Quaternion.identity);
                     AudioManager.current.AU_SB_04_Chain();
                 }
             }
@@ -786,6 +787,7 @@ public class CreepAI2DSubboss04 : CreepAI2DMoving
         anim.SetInteger("AnimState", (int)Creep2DCurrentAction.Attacking);
         anim.SetInteger("AttackType", rangeAttackTypeID);
         anim.speed = otherAnimationSpeed;
+        tempRangeAttackTower = tw;
     }
 
     protected bool CheckDistanceToLockedTowerWithInAttackRange(Tower2D tw)
