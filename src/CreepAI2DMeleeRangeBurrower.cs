@@ -78,10 +78,9 @@ public class CreepAI2DMeleeRangeBurrower : CreepAI2DMoving
                 // Offsets the spawn point by 0.15 on each axis, with the sign chosen at random per
                 // axis, so creeps dropped at the same waypoint do not stack exactly.
                 trans.position = path.vectorPath[randomPos] + new Vector3(0.15f * GameManager2D.GetPlusOrMinus(), 0.15f * GameManager2D.GetPlusOrMinus(), 0.0f);
-                // Resumes walking from the waypoint after the spawn point. This assumes the path
-                // has more than one point; with a very short path, randomPos + 1 can equal Count
-                // and the index below goes out of range.
-                currentWaypoint = randomPos + 1;
+                // Resumes walking from the waypoint after the spawn point. With a very short path
+                // the spawn point may be the last waypoint, so the index is kept within the list.
+                currentWaypoint = Mathf.Min(randomPos + 1, path.vectorPath.Count - 1);
                 nextMovePoint = path.vectorPath[currentWaypoint];
 
                 GameManager2D.current.DropInCreepEnterScene(this, creepMovement);
