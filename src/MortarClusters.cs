@@ -38,9 +38,10 @@ public class MortarClusters : MonoBehaviour {
 		{
 			elevationHeight = targetPosition.y - transform.position.y;
 			var youPos = Mathf.Abs(targetPosition.y);
-			// The peak height is 5–10% of the absolute y of the target. At y = 0 it is zero, so vY
-			// is zero too.
+			// The peak height is 5–10% of the absolute y of the target, raised to at least the
+			// elevation so the arc still reaches the target.
 			parabolaHeight = Random.Range(youPos * heightFactor1, youPos * heightFactor2);
+			parabolaHeight = Mathf.Max(parabolaHeight, elevationHeight);
 			// vY = sqrt(2gh) is the launch speed that peaks at height h. With h = 0.49, vY ≈ 3.1.
 			vY = Mathf.Sqrt(2*gravity*parabolaHeight);			
 			// Squared time to apex minus the time needed to rise by the elevation. It is negative
