@@ -32,7 +32,7 @@ public class COCuffDeckerEffectApplicator : EffectApplicator
         // The collider is a separate, unpooled instance. Start runs again on each reuse, so each
         // activation makes its own collider, and it is destroyed explicitly when the field
         // expires.
-        fieldEffCol = ((GameObject)(GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
+        fieldEffCol = ((GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
         fieldEffCol.Init(effectRadius, this);
     }
 

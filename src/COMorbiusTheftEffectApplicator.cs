@@ -29,7 +29,7 @@ public class COMorbiusTheftEffectApplicator : EffectApplicator
 
         // Start runs again on reuse, so each activation makes its own unpooled collider, and it is
         // destroyed explicitly on expiry.
-        fieldEffCol = ((GameObject)(GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
+        fieldEffCol = ((GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
         fieldEffCol.Init(effectRadius, this);
     }
 

@@ -31,7 +31,7 @@ public class CONikaNielsEffectApplicator : EffectApplicator
 
         // Each activation makes its own unpooled collider, which is destroyed explicitly on
         // expiry.
-        fieldEffCol = ((GameObject)(GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
+        fieldEffCol = ((GameObject)Instantiate(fieldEffectColliderPrefab, transform.position, Quaternion.identity)).GetComponent<EffectApplicatorCollider>();
         fieldEffCol.Init(effectRadius, this);
     }
 
