@@ -306,5 +306,23 @@ public class CampaignTests
 		Assert.Equal(new[] { "CampaignUI", "LoadingUI", "InfoUI", "LoadingUI", "Level_#3" }, Engine.LevelsRequested);
 		Assert.Equal(2, ApplicationManager.CurrentLevel);
 		Assert.Empty(Engine.Exceptions);
+
+		// In chapter two, back on the slides goes through the loading screen to the DLC1 map; play
+		// there on map 24 then loads Level_#24, not the map again.
+		ApplicationManager.IS_DLC1_SELECTED = true;
+		slides.GoBack();
+		Engine.Step();
+		LoadingScene();
+		Engine.Run(60);
+		CampaignHandlerDLC1 dlc1 = new GameObject("CampaignHandlerDLC1").AddComponent<CampaignHandlerDLC1>();
+		dlc1.SetFocusedMap(24);
+		dlc1.SendMessage("StartLevel");
+		Engine.Step();
+		LoadingScene();
+		Engine.Run(60);
+		ApplicationManager.IS_DLC1_SELECTED = false;
+		Assert.Equal(new[] { "CampaignUI", "LoadingUI", "InfoUI", "LoadingUI", "Level_#3",
+			"LoadingUI", "CampaignUI_DLC1", "LoadingUI", "Level_#24" }, Engine.LevelsRequested);
+		Assert.Empty(Engine.Exceptions);
 	}
 }
