@@ -297,6 +297,23 @@ public class UpgradeTests
 		Assert.Equal(2, data.GetHeroUpgrade(ApplicationManager.HERO_TYPE.RIGG, 0));
 		Assert.Equal(0, data.GetHeroUpgrade(ApplicationManager.HERO_TYPE.RIGG, 1));
 		Assert.Equal(30, data.NitrousPerSlot);
+
+		// Four more presses reach the top level, 6; one more press past it keeps 6 saved and shown.
+		for (int i = 0; i < 5; i++)
+			rigRoom.gameObject.SendMessage("UpgradeSpecialAttack");
+		Assert.Equal("6", rigRoom.TeamInfo[0].TeamRIG_SPupgrade_Label.text);
+		data.Load(false);
+		Assert.Equal(6, data.GetHeroUpgrade(ApplicationManager.HERO_TYPE.RIGG, 0));
+
+		// With team 1 on CO 10 and rig 10 (id 9), the reopened room's team summary shows
+		// their sprites "CO10" and "RIG10".
+		data.SetTeams(ApplicationManager.HERO_TYPE.CO, 0, 9);
+		data.SetTeams(ApplicationManager.HERO_TYPE.RIGG, 0, 9);
+		rigRoom = BuildRigRoom();
+		rigRoom.gameObject.SetActive(true);
+		Engine.Step();
+		Assert.Equal("CO10", rigRoom.TeamInfo[0].TeamCO_Sprite.spriteName);
+		Assert.Equal("RIG10", rigRoom.TeamInfo[0].TeamRIG_Sprite.spriteName);
 		Assert.Empty(Engine.Exceptions);
 	}
 
