@@ -576,6 +576,10 @@ public class TeamDataHolder
         int fegllvl, phgllvl;
         fegllvl = ApplicationManager.current.dataManager.GetCOFieldEffectLevel(id);
         phgllvl = ApplicationManager.current.dataManager.GetCOPassiveEffectLevel(id);
+        CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        try
+        {
         if (id == 2) //Cuff Decker
         {
             m_coInfo.coId = 2;
@@ -701,6 +705,11 @@ public class TeamDataHolder
 
             m_coInfo.clickedOutput = "Korishiya" + "|TARGET|CRITICAL STRIKE";
    
+        }
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = previousCulture;
         }
         return m_coInfo;
 
