@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,7 @@ public class RigTests
 		rig._AudioLoop = prefab.AddComponent<AudioLoop>();
 		rig.anim = Child(prefab, "Body").AddComponent<Animator>();
 		rig.anim.Play("tag_Idle");
+		rig.anim.gameObject.AddComponent<RigAnimEventReceiver>().parentUnit = rig;
 		rig.center = Child(prefab, "Center").transform;
 		rig.unitSelectedEffect = Child(prefab, "Selected").AddComponent<SpriteRenderer>();
 		rig.rigAttackRange = Child(prefab, "AttackRange");
@@ -60,7 +62,30 @@ public class RigTests
 		icons.midSpriteRender = Child(icons.gameObject, "Mid").AddComponent<SpriteRenderer>();
 		icons.coSpriteRender = Child(icons.gameObject, "CO").AddComponent<SpriteRenderer>();
 		rig.effectIconPoper = icons;
+		rig.unitExplosionPrefab = Engine.NewPrefab("UnitExplosion");
+		rig.unitExplosionPrefab.AddComponent<Animator>();
+		rig.unitExplosionPrefab.AddComponent<UnitExplosion>();
+		rig.frontAttackPoint1 = rig.frontAttackPoint2 = Child(prefab, "FrontAttackPoint").transform;
+		rig.backAttackPoint1 = rig.backAttackPoint2 = Child(prefab, "BackAttackPoint").transform;
+		rig.dozerRigEffectApplicatorPrefab = DozerFieldPrefab();
 		Engine.ResourcePrefabs["RigPrefabs/RigDozer"] = prefab;
+	}
+
+	// The Dozer's field, Malevolence: the fire bomb it throws, with its trail, and the blast the
+	// bomb bursts into, whose sprite and trigger collider are sized to the field's area.
+	static GameObject DozerFieldPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("RigDozerEffectApplicator");
+		prefab.AddComponent<SpriteRenderer>();
+		RigDozerEffectApplicator bomb = prefab.AddComponent<RigDozerEffectApplicator>();
+		bomb.trail = Child(prefab, "Trail").AddComponent<ParticleSystem>();
+		bomb.bombBlast = Engine.NewPrefab("BombBlast");
+		bomb.rigDozerExplosion = Engine.NewPrefab("RigDozerEffectExplosion");
+		RigDozerEffectExplosion blast = bomb.rigDozerExplosion.AddComponent<RigDozerEffectExplosion>();
+		blast.sprite = Child(blast.gameObject, "Sprite");
+		blast.fieldEffectColliderPrefab = FieldEffectColliderPrefab();
+		blast.fieldEffect = Engine.NewPrefab("RigDozerEffect");
+		return prefab;
 	}
 
 	// A CO field's trigger collider, which the applicator scales to the field's radius.
@@ -140,6 +165,20 @@ public class RigTests
 		return manager;
 	}
 
+	// The battle HUD's team panel, whose health meter each hit on the rig updates.
+	static void TeamPanel()
+	{
+		GameObject hud = new GameObject("HUD_Controller");
+		hud.SetActive(false);
+		COSkillController panel = Child(hud, "COSkill").AddComponent<COSkillController>();
+		panel.HealthMeter = Widget<UISlider>(hud, "HealthMeter");
+		hud.AddComponent<HUDUIController>().COSkillIndicators = new COSkillController[] { panel };
+		GameManager2D.current.HUD_NormalHoder = new GameObject("HUD_Normal");
+		GameManager2D.current.HUD_MobileHolder = new GameObject("HUD_Mobile");
+		GameManager2D.current.HUD_Controller = GameManager2D.current.HUD_ControllerMobile = hud;
+		GameManager2D.current.HandleHUD_visibility();
+	}
+
 	// Job 11: the special mission's Dozer comes down at team 1's spawn point; sent to a place past
 	// the wall it walks round the wall's end along the A* path and stops there. Its commander
 	// Shehara Zane's passive skill lengthened its range (3 by 5% at level 0), and her field,
@@ -194,16 +233,7 @@ public class RigTests
 		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0), TeamManager2D.COIDs.CuffDecker);
 		Engine.Step();
 		RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
-		// The battle HUD's team panel, whose health meter each hit on the rig updates.
-		GameObject hud = new GameObject("HUD_Controller");
-		hud.SetActive(false);
-		COSkillController panel = Child(hud, "COSkill").AddComponent<COSkillController>();
-		panel.HealthMeter = Widget<UISlider>(hud, "HealthMeter");
-		hud.AddComponent<HUDUIController>().COSkillIndicators = new COSkillController[] { panel };
-		GameManager2D.current.HUD_NormalHoder = new GameObject("HUD_Normal");
-		GameManager2D.current.HUD_MobileHolder = new GameObject("HUD_Mobile");
-		GameManager2D.current.HUD_Controller = GameManager2D.current.HUD_ControllerMobile = hud;
-		GameManager2D.current.HandleHUD_visibility();
+		TeamPanel();
 		float health = rig.GetTowerHealth();
 		rig.TakeDamage("Creep", 100f, GameManager2D.UsedWeapon.Melee);
 		Assert.Equal(health - 100f, rig.GetTowerHealth(), 3);
@@ -222,5 +252,58 @@ public class RigTests
 		Assert.Equal(health - 100f, rig.GetTowerHealth(), 3);
 		foreach (Exception e in Engine.Exceptions)
 			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
+	}
+
+	// Job 11: the Dozer, worn down to nothing, blows up once; an attack animation that ends after
+	// its death was dealt with does not blow it up again. (The HUD's team buttons are not built,
+	// so reporting the team dead fails in GameManager2D and the wreck is not removed.)
+	[Fact]
+	public void DozerBlowsUpOnceWhenAnAttackAnimationEndsAfterItsDeath()
+	{
+		Engine.Reset();
+		TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0), TeamManager2D.COIDs.CuffDecker);
+		Engine.Step();
+		RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
+		TeamPanel();
+		rig.TakeDamage("Creep", 1e9f, GameManager2D.UsedWeapon.Melee);
+		Engine.Step();
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(UnitExplosion)));
+		// The first melee attack's animation ends late and sends its event.
+		rig.anim.SendMessage("AnimationCompleted", 201, SendMessageOptions.RequireReceiver);
+		Engine.Run(5);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(UnitExplosion)));
+		foreach (Exception e in Engine.Exceptions)
+			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
+	}
+
+	// Job 11 on a phone set to German, whose numbers have a decimal comma: Shehara Zane's passive
+	// skill lengthens the Dozer's range by 5%, and the Dozer's own field (level 0), thrown at a
+	// place, bursts over its 2-unit area, as anywhere else.
+	[Fact]
+	public void DozersFieldBurstsOverItsAreaOnAPhoneWithADecimalComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Engine.Reset();
+			TeamManager2D manager = BattleWithDozerTeam(new Vector3(-2.5f, -0.5f, 0), TeamManager2D.COIDs.SheharaZane);
+			Engine.Step();
+			RigDozer2D rig = (RigDozer2D)manager.GetTeamRig(0);
+			Assert.Equal(3f * 1.05f, rig.rigRangeAttackArea.GetComponent<CircleCollider2D>().radius, 4);
+			Assert.True(manager.ApplyRigFieldEffect(0, new Vector3(-2.5f, 1.5f, 0), null, true));
+			// The throwing animation's event that lets the bomb go.
+			rig.anim.SendMessage("AnimationCompleted", 4444, SendMessageOptions.RequireReceiver);
+			Engine.Run(120);
+			RigDozerEffectExplosion blast = (RigDozerEffectExplosion)UnityEngine.Object.FindObjectOfType(typeof(RigDozerEffectExplosion));
+			Assert.NotNull(blast);
+			Assert.Equal(2f / 0.37f, blast.sprite.transform.localScale.x, 3);
+			foreach (Exception e in Engine.Exceptions)
+				Assert.Equal(typeof(GameManager2D), ThrownIn(e));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }
