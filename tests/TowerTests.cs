@@ -215,6 +215,40 @@ public class TowerTests
 		// Hit by the range's edge: level 1's range, 3, reaches the creep's one-unit box, which walks
 		// on while the bullet flies.
 		Assert.True(Vector3.Distance(creep.GetTransform().position, tower.transform.position) < 4f, "hit out of range at " + creep.GetTransform().position);
+
+		// Shehara Zane's boost halves the reload for as long as it lasts: over the next 8 s, the
+		// creep still in range, it takes more hits (15 each) than the 11 an unboosted cannon lands.
+		tower.AddEffect_SheharaZane_IncreaseRateOfFire(0.5f, 1f, 1f);
+		health = creep.GetCreepCurrentHealth();
+		Engine.Run(480);
+		Assert.True(health - creep.GetCreepCurrentHealth() > 11 * 15f, "boosted hits: " + (health - creep.GetCreepCurrentHealth()) / 15f);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Job 10: a creep that appears inside the cannon's range (a drop-in, which the game announces
+	// and the range's trigger also sees) is shot, and once it has walked out of range and stands
+	// there, the cannon no longer fires at it.
+	[Fact]
+	public void CannonTowerLetsADropInCreepGoOnceItWalksOutOfRange()
+	{
+		TowerBase2D towerBase = Battle();
+		GameManager2D.current.PlacingTower(towerBase.GetBasePosition, TowerCategory.CANNON, towerBase);
+		Tower2DFixed tower = towerBase.InvolvedTower;
+		Engine.Step();
+		tower.TowerSpawnAnim.SendMessage("StopSpawnAnimation");
+
+		CreepAI2DMoving creep = (CreepAI2DMoving)Creep(1, new Vector3(1.5f, -1.5f, 0), new Vector3(4.5f, -1.5f, 0));
+		Engine.Step();
+		creep.StopInvincibility();
+		GameManager2D.current.DropInCreepEnterScene(creep, GameManager2D.UnitMovementType.Ground);
+		// It walks to its goal, past the range of 3, in about 6 s.
+		Engine.Run(480);
+		Assert.True(creep.GetCreepCurrentHealth() < creep.GetCreepBaseHealth(), "creep not hit");
+		Assert.True(Vector3.Distance(creep.GetTransform().position, tower.transform.position) > 4f, "still in range at " + creep.GetTransform().position);
+
+		float health = creep.GetCreepCurrentHealth();
+		Engine.Run(180);
+		Assert.Equal(health, creep.GetCreepCurrentHealth());
 		Assert.Empty(Engine.Exceptions);
 	}
 
