@@ -172,7 +172,7 @@ public class BattleOutcomeTests
 		return dir;
 	}
 
-	// Job 10, win: Play starts Level_#18's one wave; its creep comes from the spawn point, is shot
+	// Win: Play starts Level_#18's one wave; its creep comes from the spawn point, is shot
 	// down past the gate (coins for the kill), and clearing the last wave with all 20 hearts wins
 	// 3 stars, the one-time 20-heart, star and vault nitrus, which the win screen adds up, and the
 	// next level, keeping the team's experience: all read back from the slot's save.
@@ -215,7 +215,7 @@ public class BattleOutcomeTests
 		Assert.Equal(nitrus, reloaded.NitrousPerSlot);
 	}
 
-	// Job 10, loss: on Level_#1 the spawn point, asked as the wave manager asks it, sends two
+	// Loss: on Level_#1 the spawn point, asked as the wave manager asks it, sends two
 	// Demirage bosses (10 hearts each) that walk out of the exit; the hearts run out, the level is
 	// lost, and the slot gains no stars, no progress and no nitrus.
 	[Fact]

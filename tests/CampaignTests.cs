@@ -43,7 +43,7 @@ public class CampaignTests
 		return menu;
 	}
 
-	// Job 2: a new game in an empty slot opens the first chapter's intro cut scene, whose scroll
+	// A new game in an empty slot opens the first chapter's intro cut scene, whose scroll
 	// marks the first map as shown; after a restart, continuing that slot opens the campaign map
 	// with the slot current.
 	[Fact]
@@ -116,7 +116,7 @@ public class CampaignTests
 		return scroll;
 	}
 
-	// Job 2, delete: a played slot, once deleted, stays empty after a restart, with no nitrus and
+	// Delete: a played slot, once deleted, stays empty after a restart, with no nitrus and
 	// no story cut scene marked played for the new game started in it.
 	[Fact]
 	public void DeletedSlot_StaysClearedAfterRestart()
@@ -247,7 +247,7 @@ public class CampaignTests
 		Engine.Run(5);
 	}
 
-	// Job 3, normal map: with two levels done, the centre over map 4 shows no play button and play
+	// Normal map: with two levels done, the centre over map 4 shows no play button and play
 	// starts nothing; over map 3 play asks for the loading scene, which shows level 3's intro slides
 	// (InfoUI) first and, once they are skipped, loads Level_#3 with CurrentLevel 2.
 	[Fact]

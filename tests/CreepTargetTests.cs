@@ -68,7 +68,7 @@ public class CreepTargetTests
 		return unit;
 	}
 
-	// Job 10: a Ragefist (CreepAI2DMeleeRange, creep 2: range 1.35) walking its path range-attacks
+	// A Ragefist (CreepAI2DMeleeRange, creep 2: range 1.35) walking its path range-attacks
 	// a fixed tower standing by it, however close; a flying unit just as close is passed over,
 	// since units nearer than 30% of the range are left for melee and a flier is out of melee.
 	// The creep's second look for targets comes 0.5 to 1 s in (the first, at once, finds its
@@ -99,7 +99,7 @@ public class CreepTargetTests
 		Assert.True(Vector3.Distance(creep.GetTransform().position, tower.transform.position) < 1.35f * 0.3f);
 	}
 
-	// Job 10: a Vilesnout (CreepAI2DShooting, creep 1) stops by a fixed tower in its sight and
+	// A Vilesnout (CreepAI2DShooting, creep 1) stops by a fixed tower in its sight and
 	// shoots it.
 	[Fact]
 	public void VilesnoutStopsAndShootsAFixedTowerInSight()

@@ -179,7 +179,7 @@ public class RigTests
 		GameManager2D.current.HandleHUD_visibility();
 	}
 
-	// Job 11: the special mission's Dozer comes down at team 1's spawn point; sent to a place past
+	// The special mission's Dozer comes down at team 1's spawn point; sent to a place past
 	// the wall it walks round the wall's end along the A* path and stops there. Its commander
 	// Shehara Zane's passive skill lengthened its range (3 by 5% at level 0), and her field,
 	// dropped on it, speeds it by half its base 1.2 units a second.
@@ -224,7 +224,7 @@ public class RigTests
 			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
 	}
 
-	// Job 11: Cuff Decker's field (level 0: damage taken 50%, for 6 s), dropped on the Dozer,
+	// Cuff Decker's field (level 0: damage taken 50%, for 6 s), dropped on the Dozer,
 	// halves a hit on it; once the field's time is up the same hit takes its whole amount again.
 	[Fact]
 	public void CuffDeckersFieldHalvesTheHitsOnTheRigInsideUntilItEnds()
@@ -254,7 +254,7 @@ public class RigTests
 			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
 	}
 
-	// Job 11: the Dozer, worn down to nothing, blows up once; an attack animation that ends after
+	// The Dozer, worn down to nothing, blows up once; an attack animation that ends after
 	// its death was dealt with does not blow it up again. (The HUD's team buttons are not built,
 	// so reporting the team dead fails in GameManager2D and the wreck is not removed.)
 	[Fact]
@@ -276,7 +276,7 @@ public class RigTests
 			Assert.Equal(typeof(GameManager2D), ThrownIn(e));
 	}
 
-	// Job 11 on a phone set to German, whose numbers have a decimal comma: Shehara Zane's passive
+	// On a phone set to German, whose numbers have a decimal comma: Shehara Zane's passive
 	// skill lengthens the Dozer's range by 5%, and the Dozer's own field (level 0), thrown at a
 	// place, bursts over its 2-unit area, as anywhere else.
 	[Fact]

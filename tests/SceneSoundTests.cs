@@ -18,7 +18,7 @@ public class SceneSoundTests
 		return Path.Combine(Path.GetTempPath(), "scenesound-" + System.Guid.NewGuid().ToString("N"));
 	}
 
-	// Job 14: a cut-scene point on the campaign map, named by its scene number, loads that cut
+	// A cut-scene point on the campaign map, named by its scene number, loads that cut
 	// scene; the story there scrolls through to its end with the cut-scene music on, and its back
 	// button returns to the campaign map.
 	[Fact]
@@ -71,7 +71,7 @@ public class SceneSoundTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 15: in battle the pause menu's checkboxes call SetMusicToggle / SetSoundToggle by name.
+	// In battle the pause menu's checkboxes call SetMusicToggle / SetSoundToggle by name.
 	// Music off stops the level music and is saved; a sound does not play while sound is off; a
 	// battle begun with sound off plays sounds once the menu turns it on.
 	[Fact]

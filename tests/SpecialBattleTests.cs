@@ -159,7 +159,7 @@ public class SpecialBattleTests
 		return tutorial;
 	}
 
-	// Job 12: the tutorial level steps through its messages as the player does what each asks:
+	// The tutorial level steps through its messages as the player does what each asks:
 	// the intro, the drag hint, the command centre spot, then one build spot at a time.
 	[Fact]
 	public void Tutorial_StepsForwardAsThePlayerBuilds()
@@ -250,7 +250,7 @@ public class SpecialBattleTests
 		return tower;
 	}
 
-	// Job 13, enemy-base battle: the base stays shielded while an enemy tower stands; the tower's
+	// Enemy-base battle: the base stays shielded while an enemy tower stands; the tower's
 	// fall pays its gold and opens the base, and the base's fall wins the level with its stars.
 	[Fact]
 	public void BaseBattle_TowerFallOpensBase_BaseFallWinsTheLevel()

@@ -189,7 +189,7 @@ public class TowerTests
 		return TestScene.Spawn(prefab, at, target);
 	}
 
-	// Job 10 (issue 7): a cannon tower built on a base finds a creep walking into its range through
+	// A cannon tower built on a base finds a creep walking into its range through
 	// HandleCannon's trigger and fires CannonBullets that lower the creep's health.
 	[Fact]
 	public void CannonTowerShootsACreepWalkingIntoItsRange()
@@ -225,7 +225,7 @@ public class TowerTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 10: a creep that appears inside the cannon's range (a drop-in, which the game announces
+	// A creep that appears inside the cannon's range (a drop-in, which the game announces
 	// and the range's trigger also sees) is shot, and once it has walked out of range and stands
 	// there, the cannon no longer fires at it.
 	[Fact]
@@ -252,7 +252,7 @@ public class TowerTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 10: tapping the base opens the build panel; the cannon button, tapped once to preview and
+	// Tapping the base opens the build panel; the cannon button, tapped once to preview and
 	// again to build, takes its price (95). Tapping the built tower opens its panel: upgrading to
 	// level 2 takes 124; selling gives back 90% of each price paid, cut to whole coins (85 + 111),
 	// frees the base, and takes the tower out of a creep's attack range.
@@ -306,7 +306,7 @@ public class TowerTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 11 (issue 7): the blast of Nemesis' field effect, on its instant-kill roll, kills a
+	// The blast of Nemesis' field effect, on its instant-kill roll, kills a
 	// creep however resistant (creep 8 takes 35% less).
 	[Fact]
 	public void NemesisBlastInstantKillKillsAResistantCreep()

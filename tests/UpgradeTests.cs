@@ -114,7 +114,7 @@ public class UpgradeTests
 		return Array.ConvertAll(row.GetComponentsInChildren<ItemAttrib>(), a => a.btnBack.spriteName);
 	}
 
-	// Job 5: the selected rig's rows show its saved steps as bought and the next as ready. A tapped
+	// The selected rig's rows show its saved steps as bought and the next as ready. A tapped
 	// ready step shows its value and cost; confirming buys it with nitrus, step after step, until
 	// the nitrus falls short of the cost. A bought step, or a rig not owned, buys nothing. The
 	// levels and the balance stand after a restart.

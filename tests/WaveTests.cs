@@ -43,7 +43,7 @@ public class WaveTests
 		return ApplicationManager.current.EnemyCountForLevel;
 	}
 
-	// Job 10: WaveManager counts the enemies of the plan WaveData holds for the level played:
+	// WaveManager counts the enemies of the plan WaveData holds for the level played:
 	// Level_#1's 82 creeps; a boss battle plays level 21's plan whatever the current level; and
 	// every campaign and DLC1 level the game can start has a plan WaveManager reads.
 	[Fact]
@@ -71,7 +71,7 @@ public class WaveTests
 		return box;
 	}
 
-	// Job 3, DLC1 map: with no DLC1 level done, a map two ahead stays locked and its play does
+	// DLC1 map: with no DLC1 level done, a map two ahead stays locked and its play does
 	// nothing; the centre trigger over "Map_01" focuses map 23, and play starts Level_#23.
 	[Fact]
 	public void Dlc1Map_LaterMapStaysLocked_FirstMapStartsLevel23()
@@ -126,7 +126,7 @@ public class WaveTests
 		return new GameObject(name).AddComponent<T>();
 	}
 
-	// Job 4, officers' den: the CO tiles show owned COs and the team's badge; pressing an owned
+	// Officers' den: the CO tiles show owned COs and the team's badge; pressing an owned
 	// tile offers it, and selecting it for the team saves it and moves the badge.
 	[Fact]
 	public void OfficersDen_TileOffersOwnedCO_SelectingMovesTeamBadge()
