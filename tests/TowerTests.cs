@@ -189,10 +189,8 @@ public class TowerTests
 		return TestScene.Spawn(prefab, at, target);
 	}
 
-	// A cannon tower built on a base finds a creep walking into its range through
-	// HandleCannon's trigger and fires CannonBullets that lower the creep's health.
-	[Fact]
-	public void CannonTowerShootsACreepWalkingIntoItsRange()
+	// A cannon tower built on the battle's base, its build animation played to the end.
+	static Tower2DFixed CannonTower()
 	{
 		TowerBase2D towerBase = Battle();
 		GameManager2D.current.PlacingTower(towerBase.GetBasePosition, TowerCategory.CANNON, towerBase);
@@ -200,6 +198,15 @@ public class TowerTests
 		Engine.Step();
 		// The end of the build animation's clip.
 		tower.TowerSpawnAnim.SendMessage("StopSpawnAnimation");
+		return tower;
+	}
+
+	// A cannon tower built on a base finds a creep walking into its range through
+	// HandleCannon's trigger and fires CannonBullets that lower the creep's health.
+	[Fact]
+	public void CannonTowerShootsACreepWalkingIntoItsRange()
+	{
+		Tower2DFixed tower = CannonTower();
 
 		// The creep's spawn invincibility ends at the level's gate, before the tower's range.
 		GameObject gate = new GameObject("InvincibilityEndGate");
@@ -231,11 +238,7 @@ public class TowerTests
 	[Fact]
 	public void CannonTowerLetsADropInCreepGoOnceItWalksOutOfRange()
 	{
-		TowerBase2D towerBase = Battle();
-		GameManager2D.current.PlacingTower(towerBase.GetBasePosition, TowerCategory.CANNON, towerBase);
-		Tower2DFixed tower = towerBase.InvolvedTower;
-		Engine.Step();
-		tower.TowerSpawnAnim.SendMessage("StopSpawnAnimation");
+		Tower2DFixed tower = CannonTower();
 
 		CreepAI2DMoving creep = (CreepAI2DMoving)Creep(1, new Vector3(1.5f, -1.5f, 0), new Vector3(4.5f, -1.5f, 0));
 		Engine.Step();
