@@ -188,14 +188,6 @@ public class ApplicationManager : MonoBehaviour {
 		
 		CalculateDeviceSize();
 		
-		// These statics are reset before the duplicate check, so a duplicate instance created on a
-		// later scene load still clears the current slot, level and stars.
-		CurrentSlot = GAME_SLOTS.NO_SLOT;
-		
-		CurrentLevel = 0;
-		
-		StarsTotalForSlot = 0;
-		
 		if(current != null && current != this) // Prerequisites to check for singleton
 		{
 			Destroy(this.gameObject);
@@ -204,6 +196,14 @@ public class ApplicationManager : MonoBehaviour {
 		}
 		else
 		{
+			
+			// Only the kept instance clears the current slot, level and stars; a duplicate woken
+			// by a later load of its scene leaves them as they are.
+			CurrentSlot = GAME_SLOTS.NO_SLOT;
+			
+			CurrentLevel = 0;
+			
+			StarsTotalForSlot = 0;
 			
 			DontDestroyOnLoad(this.gameObject);
 			current=this;

@@ -37,6 +37,12 @@ public class EngineTests
 		dataManager.SetTeams(ApplicationManager.HERO_TYPE.CO, 0, 5);
 		dataManager.Save();
 
+		// Back to the intro: its scene's managers wake again as duplicates and go, leaving the
+		// kept ones and the chosen slot.
+		BootScene(dir);
+		Assert.Same(app, ApplicationManager.current);
+		Assert.Equal(ApplicationManager.GAME_SLOTS.SLOT2, ApplicationManager.CurrentSlot);
+
 		// A fresh start: the old managers are gone, the new ones read the save file.
 		Engine.Reset();
 		DataManager reloaded = BootScene(dir);
