@@ -47,9 +47,7 @@ public class TowerHumanBase : Tower2DFixed
 	
 	public override void TakeDamage(string damageCauser, float damageAmount , GameManager2D.UsedWeapon weapon){
 		if (isAlive){
-			// Health drops by GetTakeDamageAmount(damageAmount) and also by the raw damageAmount.
 			towerHealth -= 	GetTakeDamageAmount(damageAmount);
-			towerHealth -= damageAmount;
 			this.UpdateTowerFixedHealthBar();
 			
 			if (towerHealth <=0){

@@ -282,8 +282,14 @@ public class SpecialBattleTests
 		gm.BaseBattleMnger = manager;
 		foreach (GameObject go in new[] { gm.gameObject, mortar.gameObject, enemyBase.gameObject, managerObject })
 			go.SetActive(true);
+		TowerHumanBase humanBase = new GameObject("HumanBase").AddComponent<TowerHumanBase>();
 		Engine.Run(130);
 		DataManager data = ApplicationManager.current.dataManager;
+
+		// The player's own base loses a creep's hit once.
+		float humanBaseHealth = humanBase.GetTowerHealth();
+		humanBase.TakeDamage("creep", 100f, GameManager2D.UsedWeapon.ShortRange);
+		Assert.Equal(humanBaseHealth - 100f, humanBase.GetTowerHealth());
 		int nitrous = data.NitrousPerSlot;
 		int gold = ApplicationManager.Gold;
 
