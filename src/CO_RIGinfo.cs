@@ -199,9 +199,9 @@ public class CO_RIGinfo : MonoBehaviour {
 		{"Range : 15","Range : 15.3","Range : 15.6","Range:16.2","Range:16.8","Range:18"},
 		{"Shield : 0.25|Range : 15","Shield : 0.255|Range : 15.3","Shield : 0.26|Range : 15.6","Shield:0.27|Range:16.2","Shield:0.28|Range:16.8","Shield:0.3|Range:18"},
 		{"Damage : 75|Kill% : 2.5|Range : 15","Damage : 76.5|Kill% : 2.55|Range : 15.3","Damage : 78|Kill% : 2.6|Range : 15.6","Damage:81|Kill% : 2.7|Range:16.2","Damage:84|Kill% : 2.8|Range:16.8","Damage:90|Kill% : 3|Range:18"},
+		{"Range : 20","Range : 20.4","Range : 20.8","Range : 21.6","Range : 22.4","Range : 24"},
 		{"Damage : 75|Chain : 10|Chain Damage : 0.55|Range : 15","Damage : 76.5|Chain : 10.2|Chain Damage : 0.561|Range : 15.3","Damage : 78|Chain : 10.4|Chain Damage : 0.572|Range:15.6","Damage : 81|Chain : 10.8|Chain Damage : 0.594|Range:16.2","Damage : 84|Chain : 11.2|Chain Damage : 0.616|Range:16.8","Damage : 90|Chain : 12|Chain Damage : 0.66|Range:18"},
-		{"Distance : 15|Range : 15","Distance : 15.3|Range : 15.3","Distance : 15.6|Range : 15.6","Distance:16.2|Range:16.2","Distance:16.8|Range:16.85","Distance:18|Range:18"},
-		{"Range : 20","Range : 20.4","Range : 20.8","Range : 21.6","Range : 22.4","Range : 24"}
+		{"Distance : 15|Range : 15","Distance : 15.3|Range : 15.3","Distance : 15.6|Range : 15.6","Distance:16.2|Range:16.2","Distance:16.8|Range:16.85","Distance:18|Range:18"}
 	};
 
 

@@ -133,6 +133,9 @@ public class UpgradeTests
 		room.SendMessage("SelectAttribUpgrade", armor[0].gameObject, SendMessageOptions.RequireReceiver);
 		room.SendMessage("ConfirmAttribUpgrade", null, SendMessageOptions.RequireReceiver);
 		Assert.Equal(0, data.GetRigCurrentLevel_Attrib(3, DataManager.RIG_ATTRIBUTES.ARMOR));
+		// REI's field effect shows its own stats, not KALI's chain.
+		room.rigs[7].gameObject.SendMessage("SelectCOUnit");
+		Assert.Equal("Range : 20", room.FieldEffectStats[0].text);
 
 		room.rigs[1].gameObject.SendMessage("SelectCOUnit");
 		Assert.Equal("SHAKTI", room.Selected_Rig_Title.text);
