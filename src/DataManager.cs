@@ -3723,6 +3723,11 @@ public class DataManager : MonoBehaviour
     {
         if (ApplicationManager.IS_DLC1_SELECTED == true)
         {
+            if (level >= 23)
+            {
+                level = level - 22;
+            }
+
             switch (ApplicationManager.CurrentSlot)
             {
 

@@ -320,6 +320,9 @@ public class CampaignTests
 		Engine.Step();
 		LoadingScene();
 		Engine.Run(60);
+		// The map's lock animation, once marked played, reads back as played.
+		ApplicationManager.current.dataManager.SetMapLockAnimationPlayed(24, true);
+		Assert.True(ApplicationManager.current.dataManager.IsMapLockAnimationPlayed(24));
 		ApplicationManager.IS_DLC1_SELECTED = false;
 		Assert.Equal(new[] { "CampaignUI", "LoadingUI", "InfoUI", "LoadingUI", "Level_#3",
 			"LoadingUI", "CampaignUI_DLC1", "LoadingUI", "Level_#24" }, Engine.LevelsRequested);
