@@ -623,9 +623,9 @@ public class GameManager2D : MonoBehaviour
         cyborgTowersInPlay.Add(tw);
     }
 
-    public void CyborgTowerRemovedFromGame(string towerID)
+    public void CyborgTowerRemovedFromGame(CyborgTowerBase tw)
     {
-        towersInPlay.Remove(towerID);
+        cyborgTowersInPlay.Remove(tw);
     }
 
     // Adding or removing towers from game
