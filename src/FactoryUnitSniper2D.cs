@@ -187,8 +187,6 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
         // head toward the origin.
         Vector3 fightPosition = Vector3.zero;
         
-        currentAction = FactoryUnitAction.Intercepting;
-        
         NNInfo nodeInfo = AstarPath.active.GetNearest(creep.GetTransform().position, NNConstraint.Default);
         if (nodeInfo.node != null) {
             fightPosition = (Vector3)nodeInfo.node.position;
@@ -258,7 +256,7 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
                             nextLongRangeAttackAvailableTime = Time.time + longRangeAttackReloadTime;
                             RemoveFlashes();
                         }else{
-                            lockedTargetRange.TakeDamage(damageCauserID, shortRangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
+                            lockedTargetRange.TakeDamage(damageCauserID, longRangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
                         }
                     }else{
                         RemoveFlashes();
@@ -382,7 +380,7 @@ public class FactoryUnitSniper2D : FactoryUnitBase2D
             LookAtLockedTarget(lockedTargetRange);
             currentAction = FactoryUnitAction.Attacking;
             anim.SetInteger("AnimState", (int)currentAction);
-            lockedTargetRange.TakeDamage(damageCauserID, shortRangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
+            lockedTargetRange.TakeDamage(damageCauserID, longRangeDamageAmount, GameManager2D.UsedWeapon.ShortRange);
             ShowFlashes();
             AudioManager.current.AU_ProtoSniperAttack();
         }else{

@@ -330,4 +330,78 @@ public class TowerTests
 		Assert.False(creep.IsAlive());
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	// The Proto Sniper prefab: its level 1 and 3 parts, an animator whose events reach it, its range
+	// trigger (sized by the unit) and the beam it fires from its attack points.
+	static GameObject SniperPrefab()
+	{
+		GameObject prefab = Engine.NewPrefab("ProtoSniper");
+		prefab.AddComponent<Seeker>();
+		prefab.AddComponent<AudioSource>();
+		FactoryUnitSniper2D unit = prefab.AddComponent<FactoryUnitSniper2D>();
+		unit.unitCategory = FactoryUnitBase2D.FactoryUnitCategory.Sniper;
+		unit._AudioLoop = prefab.AddComponent<AudioLoop>();
+		unit.unitLevel1 = Widget<FactoryUnitPartHolder>(prefab, "Level1");
+		unit.unitLevel3 = Widget<FactoryUnitPartHolder>(prefab, "Level3");
+		unit.anim = Widget<Animator>(prefab, "Body");
+		unit.anim.gameObject.AddComponent<FactoryUnitAnimEventReceiver>().parentUnit = unit;
+		unit.center = Child(prefab, "Center").transform;
+		unit.unitSelectedIndicatorObj = Widget<SpriteRenderer>(prefab, "Selected");
+		unit.updateLevel = Widget<FactoryUnitUpdateLevel>(prefab, "LevelBadge");
+		unit.updateLevel.anim = unit.updateLevel.gameObject.AddComponent<Animator>();
+		unit.attackPoint_N = unit.attackPoint_NW = unit.attackPoint_W = unit.attackPoint_SW = unit.attackPoint_S = Child(prefab, "AttackPoint").transform;
+		GameObject range = Child(prefab, "AttackRange");
+		range.AddComponent<CircleCollider2D>().isTrigger = true;
+		range.AddComponent<FactoryUnitAttackRange>().parentUnit = unit;
+		HealthBar bar = Widget<HealthBar>(prefab, "HealthBar");
+		bar.healthSprite = Child(bar.gameObject, "Bar");
+		bar.healthSprite.AddComponent<SpriteRenderer>();
+		unit.electricShockPrefab = Engine.NewPrefab("ElectricShock");
+		unit.electricShockPrefab.AddComponent<BoxCollider2D>();
+		ElectricShock beam = unit.electricShockPrefab.AddComponent<ElectricShock>();
+		beam.electricHitEffectPrefab = Engine.NewPrefab("ElectricHit");
+		beam.electricHitEffectPrefab.AddComponent<SafeRemove>();
+		beam.electricMuzzleFlash = Engine.NewPrefab("MuzzleFlash");
+		return prefab;
+	}
+
+	// A war factory's HandleSnipers, at special upgrade 1, spawns its Proto Sniper at the base. A creep
+	// appearing in the sniper's range takes level 1's long-range damage, 200, from the beam's first
+	// hit and again when the attack animation ends.
+	[Fact]
+	public void ProtoSniperBeamHitsACreepForItsLevelsLongRangeDamage()
+	{
+		TowerBase2D towerBase = Battle();
+		// The level's play button has been pressed.
+		ApplicationManager.StartLevel = true;
+		towerBase.UnitSpawnPosition = Child(towerBase.gameObject, "UnitSpawn");
+		GameObject factory = new GameObject("TowerFactory");
+		factory.SetActive(false);
+		TowerFactory2D tower = factory.AddComponent<TowerFactory2D>();
+		tower.towerBase = towerBase;
+		tower.towerID = "F1";
+		HandleSnipers snipers = new GameObject("HandleSnipers").AddComponent<HandleSnipers>();
+		snipers.SniperPrefab = SniperPrefab();
+		snipers.SniperGuardRangePrefab = Engine.NewPrefab("SniperGuardRange");
+		snipers.SniperGuardRangePrefab.AddComponent<CircleCollider2D>().isTrigger = true;
+		snipers.SniperGuardRangePrefab.AddComponent<SpriteRenderer>();
+		snipers.SniperGuardRangePrefab.AddComponent<GuardRangeFactory2D>();
+		snipers.SpawnSnipers(tower, 1, false);
+		FactoryUnitSniper2D sniper = (FactoryUnitSniper2D)snipers.GetSniperGuardRange().GetGuardingUnits()[0];
+		// It walks to its post, within 0.75 of the guard range's centre at the base.
+		Engine.Run(240);
+
+		// 2.1 from the centre: within the beam's range of 3 wherever the post is.
+		CreepAI2DMoving creep = (CreepAI2DMoving)Creep(1, new Vector3(1.5f, -1.5f, 0), new Vector3(4.5f, -1.5f, 0));
+		Engine.Step();
+		creep.StopInvincibility();
+		float health = creep.GetCreepCurrentHealth();
+		for (int frame = 0; frame < 120 && creep.GetCreepCurrentHealth() == health; frame++)
+			Engine.Step();
+		Assert.Equal(health - 200f, creep.GetCreepCurrentHealth());
+		// The attack animation ends while the beam lasts and sends its event.
+		sniper.anim.SendMessage("AnimationCompleted", 2, SendMessageOptions.RequireReceiver);
+		Assert.Equal(health - 400f, creep.GetCreepCurrentHealth());
+		Assert.Empty(Engine.Exceptions);
+	}
 }
