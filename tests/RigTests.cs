@@ -54,9 +54,7 @@ public class RigTests
 		rig.guardRangePrefab = Engine.NewPrefab("RigGuardRange");
 		rig.guardRangePrefab.AddComponent<CircleCollider2D>().isTrigger = true;
 		rig.guardRangePrefab.AddComponent<RigGuardRange>();
-		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
+		HealthBarOn(prefab);
 		GroundUnitEffectIconPoper icons = Child(prefab, "EffectIcons").AddComponent<GroundUnitEffectIconPoper>();
 		icons.rigSpriteRender = Child(icons.gameObject, "Rig").AddComponent<SpriteRenderer>();
 		icons.midSpriteRender = Child(icons.gameObject, "Mid").AddComponent<SpriteRenderer>();

@@ -133,10 +133,16 @@ static class TestScene
 		creep.anim = body.AddComponent<Animator>();
 		creep.creepSprite = body.AddComponent<SpriteRenderer>();
 		creep.center = Child(holder, "Center").transform;
+		HealthBarOn(prefab);
+		return creep;
+	}
+
+	// A unit's health bar, on a child of its own, with the sprite it scales.
+	public static void HealthBarOn(GameObject prefab)
+	{
 		HealthBar bar = Child(prefab, "HealthBar").AddComponent<HealthBar>();
 		bar.healthSprite = Child(bar.gameObject, "Bar");
 		bar.healthSprite.AddComponent<SpriteRenderer>();
-		return creep;
 	}
 
 	// The creep's sight, on a child of its own; its circle is returned to be sized.

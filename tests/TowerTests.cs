@@ -353,9 +353,7 @@ public class TowerTests
 		GameObject range = Child(prefab, "AttackRange");
 		range.AddComponent<CircleCollider2D>().isTrigger = true;
 		range.AddComponent<FactoryUnitAttackRange>().parentUnit = unit;
-		HealthBar bar = Widget<HealthBar>(prefab, "HealthBar");
-		bar.healthSprite = Child(bar.gameObject, "Bar");
-		bar.healthSprite.AddComponent<SpriteRenderer>();
+		HealthBarOn(prefab);
 		unit.electricShockPrefab = Engine.NewPrefab("ElectricShock");
 		unit.electricShockPrefab.AddComponent<BoxCollider2D>();
 		ElectricShock beam = unit.electricShockPrefab.AddComponent<ElectricShock>();
